@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ActivityDungeonsChapterHelpTips : NGUI_windowBase {
+
+    public UISprite BackGoundImage;
+    public UILabel TipsLabel;
+    public void SetTipsContent(string str)
+    {
+        if (TipsLabel != null)
+        {
+            TipsLabel.text = str;
+            // Background height grows 20 per line plus 30 padding. Example: 3 lines give 90. The
+            // width depends on the parent window.
+            string[] strArray = str.Split(new string[] { "\n" }, System.StringSplitOptions.None);
+
+            Vector3 pre = BackGoundImage.transform.localScale;
+            if (fatherWindow.name == "WindowActivityDungeonsChapter")
+            {
+                BackGoundImage.transform.localScale = new Vector3(320, strArray.Length * 20 + 30, pre.z);
+            }
+            else
+            {
+                BackGoundImage.transform.localScale = new Vector3(420, strArray.Length * 20 + 30, pre.z);
+            }
+        }
+    }
+}

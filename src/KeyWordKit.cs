@@ -1,0 +1,34 @@
+/**
+* LIB 敏感错误
+*/
+public class KeyWordKit {
+	
+	private static TextValidity textValidity = new TextValidity();
+	
+	public static void setString( string[] strs )
+	{
+		textValidity.setInvalidTexts( strs );
+		Log.debug("The keywords length is :" + strs.Length );
+	}
+	
+	public static string isKeyWords( string str )
+	{
+		return textValidity.valid( str );
+	}
+	
+	public static string replaceKeyWords(string str)
+	{
+		string[] tt = textValidity.getInvalidTexts();
+		
+		if(tt == null)
+		{
+			return str;
+		}
+		
+		for(int i = 0, len = tt.Length; i < len; i ++) 
+		{
+			str = TextKit.replaceAll(str, tt[i], "***");
+		}		
+		return str;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PVZ_windowPlantGeniusHelpTips : NGUI_windowBase
+{
+	
+	
+	private void OnPress()
+	{
+		hideWindow();
+	}
+	
+    protected override void begin()
+    {
+        base.begin();
+
+        NGUI_buttonBase bb = PVZ_window_plantGenius.instance.buttonHelp;
+        // Placed at the help button's position with z set to -100.
+        transform.localPosition = new Vector3( bb.transform.localPosition.x, bb.transform.localPosition.y, -100 );
+        
+    }
+}

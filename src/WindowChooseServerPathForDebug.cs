@@ -1,0 +1,130 @@
+using UnityEngine;
+
+public class WindowChooseServerPathForDebug :NGUI_windowBase
+{
+    public static WindowChooseServerPathForDebug instance;
+    public UIInput input;
+    public UIPopupList popupList;
+
+    /// <summary>
+    /// PlayerPrefs keys for the typed host and the chosen list entry.
+    /// </summary>
+    string key1 = "data1";
+    string key2 = "data2";
+    public string resultUrl
+    {
+        get
+        {
+            return "http://" + urlBody;
+        }
+    }
+    /// <summary>
+    /// Only the list entry is trimmed. For example, input "s1" with entry " .server-a.example "
+    /// gives "s1.server-a.example".
+    /// </summary>
+    public string urlBody
+    {
+        get
+        {
+            string uiList_data = (  (popupList.selection).Trim());
+            return input.text + uiList_data;
+        }
+    }
+
+    /// <summary>
+    /// Text before the last occurrence of the first known suffix found, checked in the order a, b,
+    /// c. For example, "s1.server-a.example" gives "s1". Returns empty when no suffix is present.
+    /// </summary>
+    public string hostCode
+    {
+        get{
+            if (urlBody.Contains(".server-a.example"))
+            {
+                int index = urlBody.LastIndexOf(".server-a.example");
+               return  urlBody.Substring(0, index);
+            }
+            else if (urlBody.Contains(".server-b.example"))
+            {
+                int index = urlBody.LastIndexOf(".server-b.example");
+                return urlBody.Substring(0, index);
+            }else if (urlBody.Contains(".server-c.example"))
+            {
+                int index = urlBody.LastIndexOf(".server-c.example");
+                return urlBody.Substring(0, index);
+            }
+            return string.Empty;
+        }
+    }
+
+    protected override void begin(){
+        base.begin();
+        instance =this;
+        popupList.onSelectionChange = OnSelectionChange;
+        // Applies the handler to the current entry so the input's visibility matches it before
+        // saved values are loaded.
+        OnSelectionChange(popupList.selection);
+
+        LoadData();
+    }
+
+    void SaveData()
+    {
+        PlayerPrefs.SetString(key1, input.text);
+        PlayerPrefs.SetString(key2, popupList.selection);
+    }
+
+    void LoadData()
+    {
+        // GetString returns empty for a missing key, and blank stored values are ignored, so the
+        // current defaults stay.
+        string v1 = PlayerPrefs.GetString(key1);
+        if (v1.Trim() != string.Empty)
+        {
+            input.text = v1;
+        }
+
+        string v2 = PlayerPrefs.GetString(key2);
+        if (v2.Trim() != string.Empty)
+        {
+            popupList.selection = v2;
+        }
+    }
+
+    public bool SetSerPath()
+    {
+        bool isSave = false;
+        // Saves only when the entry is a full host, or a "."-suffix together with a non-blank
+        // typed prefix. The path and host code are applied either way. An empty selection throws
+        // here.
+        if (popupList.selection[0] == '.' && input.text.Trim() != string.Empty || popupList.selection[0] != '.'){
+            isSave = true;
+        }
+        PVZ_networkManager.ServerPath = resultUrl;
+        PVZ_networkManager.hostCode = hostCode;
+        if (isSave)
+        {
+            SaveData();
+        }
+        return isSave;
+    }
+
+    protected override void Update()
+    {
+        base.Update();
+    }
+
+    void OnSelectionChange(string item)
+    {
+        // An entry beginning with "." is a suffix that needs a typed prefix. Any other entry is a
+        // full host, so the input is cleared to keep it out of urlBody.
+        if (item[0] == '.')
+        {
+            input.gameObject.SetActive(true);
+        }
+        else
+        {
+            input.text = string.Empty;
+            input.gameObject.SetActive(false);
+        }
+    }
+}

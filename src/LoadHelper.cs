@@ -73,7 +73,7 @@ public class LoadHelper
             {
                 requestProgressSum += loadingRequestList[i].netNode.progress;
             }
-            float requestFinishPercent = (requestProgressSum / loadingRequestList.Count + (requestGroupCount - waitLoadingRequest.Count - loadingRequest.Count) * 1f) / requestGroupCount;
+            float requestFinishPercent = ((loadingRequestList.Count == 0 ? 0f : requestProgressSum / loadingRequestList.Count) + (requestGroupCount - waitLoadingRequest.Count - loadingRequest.Count - loadingRequestList.Count) * 1f) / requestGroupCount;
             return requestFinishPercent;
         }
     }
@@ -183,7 +183,7 @@ public class LoadHelper
     {
         lock (waitLoadingRequest)
         {
-            if (waitLoadingRequest.Count == 0)
+            if (waitLoadingRequest.Count == 0 && loadingRequest.Count == 0)
             {
                 if (!isRequestGroup)
                 {

@@ -1,0 +1,150 @@
+// The start's scene and command interpreter: what the game's first scene holds, and the typed
+// commands (open, click, press, release, drag, type, select, wait, show, quit) that play the
+// screen's part. The tests drive it in-process.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public class Interpreter
+{
+    private readonly TextWriter output;
+
+    public Interpreter(TextWriter output)
+    {
+        this.output = output;
+    }
+
+    /// <summary>
+    /// The server setting comes first, then the scene: the camera with UICamera, the UI root, the
+    /// audio object, the debug tools and the game manager, which starts the game.
+    /// </summary>
+    public void Start(string server, string chat)
+    {
+        PVZ_networkManager.ServerPath = server.TrimEnd('/');
+        if (chat != null) PVZ_networkManager.chatServerAddress = chat;
+
+        new GameObject("Camera", typeof(Camera), typeof(UICamera));
+        GameObject root = new GameObject("UIRoot", typeof(UIRoot));
+        NGUI_manager.UIScaleRoot = root;
+        GameObject audio = new GameObject("audio", typeof(audio_ctrl));
+        game_manager.audioManager = audio;
+        new GameObject("DebugToolManager", typeof(DebugToolManager));
+        new GameObject("game_manager", typeof(game_manager));
+        Engine.Frame(0f);
+    }
+
+    /// <summary>
+    /// Runs one command line; false after quit.
+    /// </summary>
+    public bool Execute(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        string arg = words.Length > 1 ? words[1] : null;
+        string rest = words.Length > 2 ? words[2] : string.Empty;
+        switch (words[0])
+        {
+            case "open":
+                if (NGUI_manager.openWindow(arg, null) == null) output.WriteLine("no window " + arg);
+                break;
+            case "click":
+                Click(arg);
+                break;
+            case "press":
+            case "release":
+                if (!UICamera.Press(Find(arg), words[0] == "press")) output.WriteLine("nothing to press at " + arg);
+                break;
+            case "drag":
+                string[] d = rest.Split(' ');
+                if (!UICamera.Drag(Find(arg), new Vector2(Number(d[0]), Number(d[1])))) output.WriteLine("nothing to drag at " + arg);
+                break;
+            case "type":
+                GameObject input = Find(arg);
+                if (input == null || input.GetComponent<UIInput>() == null) output.WriteLine("no input at " + arg);
+                else input.GetComponent<UIInput>().Submit(rest);
+                break;
+            case "select":
+                GameObject popup = Find(arg);
+                if (popup == null || popup.GetComponent<UIPopupList>() == null) output.WriteLine("no list at " + arg);
+                else popup.GetComponent<UIPopupList>().selection = rest;
+                break;
+            case "wait":
+                Engine.Run(Number(arg));
+                break;
+            case "show":
+                GameObject top = arg == null ? NGUI_manager.UIScaleRoot : Find(arg);
+                if (top == null) output.WriteLine("nothing at " + arg);
+                else Show(top.transform, 0);
+                break;
+            case "quit":
+                return false;
+            default:
+                output.WriteLine("unknown command " + words[0]);
+                break;
+        }
+        return true;
+    }
+
+    public void Quit()
+    {
+        Engine.Quit();
+    }
+
+    /// <summary>
+    /// A button that the window knows only by its name, and that its prefab does not hold, is
+    /// clicked through the window's buttonEventBase, as NGUI_buttonBase's click would do.
+    /// </summary>
+    private void Click(string path)
+    {
+        GameObject go = Find(path);
+        if (go != null)
+        {
+            if (!UICamera.Click(go)) output.WriteLine("nothing to click at " + path);
+            return;
+        }
+        int slash = path.LastIndexOf('/');
+        GameObject owner = slash > 0 ? Find(path.Substring(0, slash)) : null;
+        NGUI_windowBase window = owner == null ? null : owner.GetComponent<NGUI_windowBase>();
+        if (window == null || !owner.activeInHierarchy) output.WriteLine("nothing to click at " + path);
+        else window.buttonEventBase(path.Substring(slash + 1));
+    }
+
+    private static GameObject Find(string path)
+    {
+        if (string.IsNullOrEmpty(path)) return null;
+        Transform t = NGUI_manager.UIScaleRoot.transform.Find(path);
+        return t == null ? null : t.gameObject;
+    }
+
+    private static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// One line an active object, indented by depth, with what its widgets hold.
+    /// </summary>
+    private void Show(Transform t, int depth)
+    {
+        if (!t.gameObject.activeSelf) return;
+        StringBuilder line = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+        UIPanel panel = t.GetComponent<UIPanel>();
+        if (panel != null && !panel.enabled) line.Append(" (hidden)");
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null) line.Append(" label=\"").Append(label.text).Append('"');
+        UISprite sprite = t.GetComponent<UISprite>();
+        if (sprite != null) line.Append(" sprite=").Append(sprite.spriteName);
+        UIInput input = t.GetComponent<UIInput>();
+        if (input != null) line.Append(" input=\"").Append(input.text).Append('"');
+        UISlider slider = t.GetComponent<UISlider>();
+        if (slider != null) line.Append(" slider=").Append(slider.sliderValue.ToString(CultureInfo.InvariantCulture));
+        UIPopupList list = t.GetComponent<UIPopupList>();
+        if (list != null) line.Append(" selection=\"").Append(list.selection).Append('"');
+        Collider col = t.GetComponent<Collider>();
+        if (col != null) line.Append(col.enabled ? " [button]" : " [button off]");
+        output.WriteLine(line.ToString());
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
+    }
+}

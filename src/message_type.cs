@@ -1,0 +1,5 @@
+public enum message_type
+{
+    DIALOG_YES,
+    WIN_DISTROY
+}

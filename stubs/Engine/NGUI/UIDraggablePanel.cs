@@ -1,0 +1,8 @@
+// Stand-in for NGUI's UIDraggablePanel: a scroll view; keeps whether its content overflows vertically.
+using UnityEngine;
+
+public class UIDraggablePanel : MonoBehaviour
+{
+    // Whether the content is taller than the panel; nothing is measured here, the host may set it.
+    public bool shouldMoveVertically { get; set; }
+}

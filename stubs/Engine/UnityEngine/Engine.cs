@@ -156,7 +156,7 @@ namespace UnityEngine
 
         internal static void DestroyNow(Object obj)
         {
-            if (obj.destroyed) return;
+            if (obj.destroyed || obj.dying) return;
             GameObject go = obj as GameObject;
             Component comp = obj as Component;
             if (go != null) DestroyGameObject(go);
@@ -169,7 +169,12 @@ namespace UnityEngine
         {
             List<GameObject> tree = new List<GameObject>();
             Collect(go, tree);
-            foreach (GameObject g in tree) g.activeState = false;
+            foreach (GameObject g in tree)
+            {
+                g.dying = true;
+                g.activeState = false;
+                foreach (Component c in g.components) c.dying = true;
+            }
             foreach (GameObject g in tree)
                 foreach (Component c in g.components.ToArray())
                 {
@@ -193,13 +198,14 @@ namespace UnityEngine
 
         static void Collect(GameObject go, List<GameObject> tree)
         {
-            if (go.destroyed) return;
+            if (go.destroyed || go.dying) return;
             tree.Add(go);
             foreach (Transform child in go.tr.children.ToArray()) Collect(child.go, tree);
         }
 
         static void DestroyComponent(Component c)
         {
+            c.dying = true;
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {

@@ -151,7 +151,7 @@ namespace UnityEngine
                 if (!moved)
                 {
                     stack.Pop();
-                    if (stack.Count == 0) done = true;
+                    if (stack.Count == 0) Finish();
                     continue;
                 }
                 object y = top.Current;
@@ -159,9 +159,21 @@ namespace UnityEngine
                 if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
                 if (y is WaitForSeconds) resumeAt = Time.now + ((WaitForSeconds)y).seconds;
                 else if (y is WWW) waitWWW = (WWW)y;
-                else if (y is Coroutine) waitCoroutine = (Coroutine)y;
+                else if (y is Coroutine)
+                {
+                    if (((Coroutine)y).done) continue;
+                    waitCoroutine = (Coroutine)y;
+                }
                 return;
             }
+        }
+
+        // Ends the coroutine; those that wait for it go on at once.
+        void Finish()
+        {
+            done = true;
+            foreach (Coroutine co in Engine.coroutines.ToArray())
+                if (co.waitCoroutine == this && !co.done) co.Step();
         }
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
         static int lastId;
         int instanceId = ++lastId;
         string objName = "";
-        internal bool destroyed;
+        internal bool destroyed, dying;
 
         public virtual string name { get { return objName; } set { objName = value; } }
 

@@ -40,7 +40,8 @@ namespace UnityEngine
         static Component AddPart(GameObject go, Type type)
         {
             Component c = type == typeof(Transform) ? go.tr : go.GetComponent(type) ?? go.AddComponent(type);
-            if ((DerivesFrom(type, "NGUI_buttonBase") || DerivesFrom(type, "UIButtonColor")) && go.GetComponent<Collider>() == null)
+            if ((DerivesFrom(type, "NGUI_buttonBase") || DerivesFrom(type, "UIButtonColor") || DerivesFrom(type, "UIImageButton"))
+                && go.GetComponent<Collider>() == null)
                 go.AddComponent<BoxCollider>();
             return c;
         }

@@ -1,7 +1,9 @@
 // Stand-in for NGUI's UIFilledSprite: a sprite that keeps how much of it is filled (0..1).
+using UnityEngine;
+
 public class UIFilledSprite : UISprite
 {
-    float mFillAmount = 1f;
+    [SerializeField] float mFillAmount = 1f;
 
     public float fillAmount
     {

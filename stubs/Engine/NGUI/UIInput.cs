@@ -8,7 +8,7 @@ public class UIInput : MonoBehaviour
     public GameObject eventReceiver;
     public string functionName = "OnSubmit";
 
-    string mText = "";
+    [SerializeField] string mText = "";
 
     public virtual string text
     {

@@ -5,10 +5,10 @@ public class UILabel : UIWidget
 {
     public enum Effect { None, Shadow, Outline }
 
-    string mText = "";
-    Effect mEffect = Effect.None;
-    Color mEffectColor = Color.black;
-    int mLineWidth;
+    [SerializeField] string mText = "";
+    [SerializeField] Effect mEffect = Effect.None;
+    [SerializeField] Color mEffectColor = Color.black;
+    [SerializeField] int mLineWidth;
 
     public string text { get { return mText; } set { mText = value ?? ""; MarkAsChanged(); } }
     public Effect effectStyle { get { return mEffect; } set { mEffect = value; MarkAsChanged(); } }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    float mAlpha = 1f;
+    [SerializeField] float mAlpha = 1f;
 
     public float alpha { get { return mAlpha; } set { mAlpha = value < 0f ? 0f : value > 1f ? 1f : value; } }
 }

@@ -12,7 +12,7 @@ public class UIPopupList : MonoBehaviour
     public string functionName = "OnSelectionChange";
     public OnSelectionChange onSelectionChange;
 
-    string mSelection = "";
+    [SerializeField] string mSelection = "";
 
     // Setting a different item shows it on textLabel and notifies the delegate and eventReceiver.
     public string selection

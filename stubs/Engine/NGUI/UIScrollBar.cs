@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class UIScrollBar : MonoBehaviour
 {
-    float mValue;
-    float mSize = 1f;
+    [SerializeField] float mValue;
+    [SerializeField] float mSize = 1f;
 
     public float scrollValue { get { return mValue; } set { mValue = Clamp01(value); } }
     public float barSize { get { return mSize; } set { mSize = Clamp01(value); } }

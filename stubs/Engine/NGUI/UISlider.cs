@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-    float mValue = 1f;
+    [SerializeField] float mValue = 1f;
 
     public float sliderValue { get { return mValue; } set { mValue = value < 0f ? 0f : value > 1f ? 1f : value; } }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-    string mSpriteName = "";
+    [SerializeField] string mSpriteName = "";
 
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; MarkAsChanged(); } }
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-    Material mMat;
-    Texture mTex;
+    [SerializeField] Material mMat;
+    [SerializeField] Texture mTex;
 
     // A texture widget always has a material, as in a prefab; one is made when none was given.
     public Material material

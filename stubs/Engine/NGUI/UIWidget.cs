@@ -3,8 +3,8 @@ using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
 {
-    Color mColor = Color.white;
-    int mDepth;
+    [SerializeField] Color mColor = Color.white;
+    [SerializeField] int mDepth;
 
     public Color color { get { return mColor; } set { mColor = value; MarkAsChanged(); } }
 

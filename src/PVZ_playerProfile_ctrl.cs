@@ -29,6 +29,10 @@ public class PVZ_playerProfile_ctrl
         {
             game_manager.Player = JsonMapper.ToObject<PVZ_playerProfile_ctrl>(node.netNode.text);
         }
+        else
+        {
+            Debug.LogError("player data: " + node.netNode.error);
+        }
         if (window != null)
         {
             window._NetMessage(node, node.state);

@@ -72,10 +72,6 @@ public class PVZ_networkManager
             sendNetMessage(node);
         }
         group.SetState(net_state.AllOver);
-        if (group == netGroup)
-        {
-            fullScreenLoading = false;
-        }
     }
 
     /// <summary>

@@ -44,6 +44,10 @@ public class Interpreter
         if (words.Length == 0) return true;
         string arg = words.Length > 1 ? words[1] : null;
         string rest = words.Length > 2 ? words[2] : string.Empty;
+        if (words[0] != "type" && words[0] != "select" && words[0] != "drag" && rest.Length > 0)
+        {
+            arg += " " + rest;
+        }
         switch (words[0])
         {
             case "open":
@@ -57,8 +61,9 @@ public class Interpreter
                 if (!UICamera.Press(Find(arg), words[0] == "press")) output.WriteLine("nothing to press at " + arg);
                 break;
             case "drag":
-                string[] d = rest.Split(' ');
-                if (!UICamera.Drag(Find(arg), new Vector2(Number(d[0]), Number(d[1])))) output.WriteLine("nothing to drag at " + arg);
+                string[] d = (arg + " " + rest).Split(' ');
+                arg = string.Join(" ", d, 0, d.Length - 2);
+                if (!UICamera.Drag(Find(arg), new Vector2(Number(d[d.Length - 2]), Number(d[d.Length - 1])))) output.WriteLine("nothing to drag at " + arg);
                 break;
             case "type":
                 GameObject input = Find(arg);

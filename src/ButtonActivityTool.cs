@@ -14,7 +14,7 @@ public class ButtonActivityTool : NGUI_ButtonTipsBase
 
     public UILabel Num;
 
-    public void InitUI(string id, string num)
+    public void InitUI(string id, string num = "")
     {
         int Int_Id = int.Parse(id);
 

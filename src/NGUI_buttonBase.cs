@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Base for every button. NGUI sends OnClick to the button's collider; the click runs
-/// DoClickEvent, then the father window's buttonEventBase with the button's object name.
+/// DoClickEvent, whose base tells the father window's buttonEventBase the button's object name.
 /// </summary>
 public class NGUI_buttonBase : pvz_monobase
 {
@@ -35,16 +35,20 @@ public class NGUI_buttonBase : pvz_monobase
         fatherWindow = window;
     }
 
+    /// <summary>
+    /// Tells the father window of the click; an override that does not call it keeps the click
+    /// to itself.
+    /// </summary>
     public virtual void DoClickEvent()
     {
+        if (fatherWindow != null)
+        {
+            fatherWindow.buttonEventBase(gameObject.name);
+        }
     }
 
     private void OnClick()
     {
         DoClickEvent();
-        if (fatherWindow != null)
-        {
-            fatherWindow.buttonEventBase(gameObject.name);
-        }
     }
 }

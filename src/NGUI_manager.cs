@@ -8,6 +8,17 @@ using System.Collections.Generic;
 public class NGUI_manager
 {
     public static GameObject UIScaleRoot;
+    /// <summary>
+    /// The camera of the game's scene (set by the start).
+    /// </summary>
+    public static Camera GameCamera;
+    public static PVZ_windowMain mainWindow;
+    public static PVZ_title playerTitle;
+    public static GameObject caveWindow;
+    public static PVZ_windowPlantChoose plantChooseWindow;
+    public static CrossServerWindowQualifying csQualifyingWindow;
+    public static CrossServerReadyAttack csReadyAttackWindow;
+    public static CrossServerWindowFinal csWindowFinal;
     private static List<NGUI_windowBase> windowList = new List<NGUI_windowBase>();
 
     public static GameObject openWindow(string windowName)
@@ -106,5 +117,76 @@ public class NGUI_manager
             pos = new Vector3(t.localPosition.x + pos.x * t.localScale.x, t.localPosition.y + pos.y * t.localScale.y, t.localPosition.z + pos.z * t.localScale.z);
         }
         return pos;
+    }
+
+    /// <summary>
+    /// Takes every row out of the table and destroys it.
+    /// </summary>
+    public static void ClearUITable(UITable table)
+    {
+        if (table == null)
+        {
+            return;
+        }
+        List<Transform> rows = new List<Transform>();
+        foreach (Transform row in table.transform)
+        {
+            rows.Add(row);
+        }
+        foreach (Transform row in rows)
+        {
+            row.parent = null;
+            Object.Destroy(row.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// The error line window with the text, its messages going to the father.
+    /// </summary>
+    public static void Create_NGUI_MessageBoxError(string text, NGUI_windowBase father)
+    {
+        GameObject win = openWindow("PVZ_messagebox_lineError", father);
+        if (win != null)
+        {
+            win.GetComponent<PVZ_messagebox_errorLine>().startError(text);
+        }
+    }
+
+    /// <summary>
+    /// The mouse position in the scene (the game camera's view of the screen point).
+    /// </summary>
+    public static Vector3 getMousePosition()
+    {
+        return GameCamera.ScreenToWorldPoint(Input.mousePosition);
+    }
+
+    /// <summary>
+    /// The sprite shows the face of that face URL: the URL's file name without its extension.
+    /// </summary>
+    public static void getSpriteName(UISprite sprite, string face)
+    {
+        if (sprite == null || face == null)
+        {
+            return;
+        }
+        string name = face.Replace("\\", "/");
+        name = name.Substring(name.LastIndexOf('/') + 1);
+        int dot = name.LastIndexOf('.');
+        sprite.spriteName = dot > 0 ? name.Substring(0, dot) : name;
+    }
+
+    /// <summary>
+    /// A plant button's mark of where the plant stands (0 garden, 1 arena, 2 territory): a sprite
+    /// child of the button.
+    /// </summary>
+    public static GameObject CreatePlantIco_ico(int kind, GameObject button)
+    {
+        GameObject ico = new GameObject("ico_InIco" + kind);
+        ico.transform.parent = button.transform;
+        ico.transform.localPosition = Vector3.zero;
+        ico.transform.localScale = Vector3.one;
+        UISprite sprite = ico.AddComponent<UISprite>();
+        sprite.spriteName = "ico_InIco" + kind;
+        return ico;
     }
 }

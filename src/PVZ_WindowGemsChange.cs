@@ -199,7 +199,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         }
         else if (gameObjName == "BtGetGems")
         {
-            NGUI_windowBase win = NGUI_manager.openWindow("PVZ_windowStore",null);
+            GameObject win = NGUI_manager.openWindow("PVZ_windowStore",null);
 			PVZ_windowStore temp = win.GetComponent<PVZ_windowStore>();
 			temp.isOpenFromWindowMain = false;
         }

@@ -34,6 +34,81 @@ public class PVZ_XML_manager
     }
 
     /// <summary>
+    /// The number in the text as a float; text that is no number gives 0.
+    /// </summary>
+    public static float GetValue(string text)
+    {
+        float value;
+        return float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0f;
+    }
+
+    /// <summary>
+    /// The number in the element's attribute of that name; a missing attribute gives 0.
+    /// </summary>
+    public static float GetValue(string attributeName, XmlElement element)
+    {
+        return GetValue(element.GetAttribute(attributeName));
+    }
+
+    public static decimal GetValue_Decimal(string text)
+    {
+        decimal value;
+        return decimal.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0m;
+    }
+
+    public static long GetValue_Long(string text)
+    {
+        return (long)GetValue_Decimal(text);
+    }
+
+    public static double GetValue_double(string text)
+    {
+        double value;
+        return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0d;
+    }
+
+    /// <summary>
+    /// "1" and "true" (any case) are true.
+    /// </summary>
+    public static bool stringToBool(string text)
+    {
+        return text != null && (text.Trim() == "1" || text.Trim().ToLowerInvariant() == "true");
+    }
+
+    /// <summary>
+    /// The XML file of that path in Resources.
+    /// </summary>
+    public static XmlDocument LoadFileFormResources(string path)
+    {
+        return LoadFileFormString((Resources.Load(path) as TextAsset).text);
+    }
+
+    /// <summary>
+    /// The XML document in the text; null when the text is no XML.
+    /// </summary>
+    public static XmlDocument LoadFileFormString(string text)
+    {
+        XmlDocument doc = new XmlDocument();
+        try
+        {
+            doc.LoadXml(text);
+        }
+        catch (XmlException)
+        {
+            return null;
+        }
+        return doc;
+    }
+
+    /// <summary>
+    /// Where a data file of that name is kept on this machine: below the Resources folder.
+    /// </summary>
+    public static string ReturnOS_Path(string name)
+    {
+        return Resources.Root + name;
+    }
+
+    /// <summary>
     /// A reply the server refused is an XML document with a response element of 0 and the error
     /// text in its data element; a request that failed is refused with its error. Any other reply
     /// is accepted, its text being the data.

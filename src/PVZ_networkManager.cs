@@ -23,6 +23,52 @@ public class PVZ_networkManager
         return new PVZ_netNode_ctrl(father, description, id, url);
     }
 
+    private static Dictionary<int, System.Xml.XmlElement> requestTable;
+
+    /// <summary>
+    /// A request of the request table (Resources/xml/requests: request[id, description, url]),
+    /// its URL on ServerPath with the cookie at the end.
+    /// </summary>
+    public static PVZ_netNode_ctrl createNetNodeFromXML(NGUI_windowBase father, int id)
+    {
+        if (requestTable == null)
+        {
+            requestTable = new Dictionary<int, System.Xml.XmlElement>();
+            System.Xml.XmlDocument doc = PVZ_XML_manager.LoadFileFormResources("xml/requests");
+            foreach (System.Xml.XmlElement request in doc.DocumentElement.SelectNodes("request"))
+            {
+                requestTable[int.Parse(request.GetAttribute("id"))] = request;
+            }
+        }
+        System.Xml.XmlElement entry = requestTable[id];
+        return createNetNode(father, entry.GetAttribute("description"), id, ServerPath + entry.GetAttribute("url") + PVZ_Cookie);
+    }
+
+    /// <summary>
+    /// Loads the picture at the URL into the texture; the art is not decoded here, the texture
+    /// gets a blank picture named after the URL once it is loaded. An empty URL loads nothing.
+    /// </summary>
+    public static void beginImageNode(UITexture texture, string url)
+    {
+        if (texture == null || string.IsNullOrEmpty(url))
+        {
+            return;
+        }
+        game_manager.gameManager.StartCoroutine(loadImage(texture, url));
+    }
+
+    private static IEnumerator loadImage(UITexture texture, string url)
+    {
+        WWW image = new WWW(url);
+        yield return image;
+        if (string.IsNullOrEmpty(image.error) && texture != null)
+        {
+            Texture2D picture = new Texture2D(64, 64);
+            picture.name = url;
+            texture.mainTexture = picture;
+        }
+    }
+
     public static void addNetNodeToList(PVZ_netNode_ctrl node)
     {
         netGroup.netNodeList.Add(node);

@@ -112,7 +112,7 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         switch (gameObjName)
         {
             case "Button_sure":
-                NGUI_manager.openWindow("PVZ_windowBloodLiquid", this).GetComponent<PVZ_windowBloodLiquid>();
+                NGUI_manager.openWindow("PVZ_windowBloodLiquid", this).GetComponent<PVZ_windowBloodLiquid>().SetLastWindow(this);
                 break;
             case "ButtonSwitch":
                 // The local state changes only after the server confirms, through the TurnOn or

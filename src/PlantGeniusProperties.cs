@@ -38,6 +38,7 @@ public class PlantGeniusProperties : MonoBehaviour
 		PoJi = 6,
 		DuWu = 7,
 		JingHua = 8,
+		HP = 9,
 	}
 
 	/// <summary>

@@ -1,11 +1,11 @@
 using UnityEngine;
 
-public class UnityUtilty
+public static class UnityUtilty
 {
     /// <summary>
     /// GUI部件提取方法
     /// </summary>
-    public static T GetNGUIPart<T>(Transform root, string name) where T : Component
+    public static T GetNGUIPart<T>(this Transform root, string name) where T : Component
     {
         if (root == null)
         {

@@ -19,10 +19,10 @@ public class CoreButtonTests : GameTest
         Run("click RecordingWindow/ButtonOption", "wait 0.1");
         NGUI_windowOption option = Window<NGUI_windowOption>("NGUI_windowOption");
         Assert.Same(window, option.GetFatherWindow());
-        Assert.Equal(new[] { "ButtonOption" }, window.clicks);
+        Assert.Empty(window.clicks);
 
-        Run("click RecordingWindow/Attack");
-        Assert.Equal(new[] { "ButtonOption", "Attack" }, window.clicks);
+        Run("click RecordingWindow/ButtonTips", "click RecordingWindow/Attack");
+        Assert.Equal(new[] { "ButtonTips", "Attack" }, window.clicks);
         Assert.Contains("nothing to click", Run("click Nowhere/Attack"));
     }
 

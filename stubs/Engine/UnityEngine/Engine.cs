@@ -50,6 +50,9 @@ namespace UnityEngine
         }
 
         // Frames for that much game time, then more while replies are in flight or waited for (up to 15 s of real time).
+        // Set by the host: true while other work that a frame will hand on is in flight (a chat link, say); Run awaits it as it does WWW.
+        public static Func<bool> busy;
+
         public static void Run(float seconds, float deltaTime = 1f / 30f)
         {
             int frames = (int)Math.Ceiling(seconds / deltaTime - 1e-3);
@@ -57,7 +60,7 @@ namespace UnityEngine
             Stopwatch clock = Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < 15)
             {
-                bool inFlight = WWW.inFlight > 0;
+                bool inFlight = WWW.inFlight > 0 || (busy != null && busy());
                 bool justDone = Interlocked.Exchange(ref WWW.completed, 0) != 0;
                 if (!inFlight && !justDone && !WaitingOnWWW()) break;
                 if (inFlight) Thread.Sleep(5);
@@ -95,6 +98,7 @@ namespace UnityEngine
             Screen.width = 960;
             Screen.height = 640;
             Input.mousePosition = Vector3.zero;
+            busy = null;
             Application.platform = RuntimePlatform.WindowsPlayer;
             Application.runInBackground = false;
             AudioListener.volume = 1f;

@@ -15,6 +15,98 @@ namespace UnityEngine
             { "bgm", "AudioSource" },
             { "otherSound", "AudioSource" },
             { "PVZ_messagebox_lineError", "PVZ_messagebox_errorLine" },
+            // chat
+            // social
+            // plants
+            { "PVZ_battleTitle", "PVZ_windowBattleTitle" },
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+            { "PVZ_limitTimeConsumeMoneyWindow", "PVZ_limitChargeMoneyWindow1" },
+            { "PVZ_contestAwardWindow", "PVZ_contestAward" },
+            { "PVZ_friendAwardWindow", "PVZ_fiendAwardWindow" },
+        };
+
+        // Array and List fields of components or GameObjects: how many children "<field><i>" (i from 0) the
+        // prefab holds, by "Class.field", where the field's own initializer (an array of that length) does not say.
+        public static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
+        {
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+        };
+
+        // Parts that the code finds by name or path rather than by field: prefab name (or class name) -> entries
+        // "path/below/the/root:Type,Type" (":Type" for the root itself); missing objects on the path are made.
+        public static readonly Dictionary<string, string[]> Parts = new Dictionary<string, string[]>
+        {
+            // shared
+            { "PVZ_Window_msgItemOption", new[] { "Add_count:NGUI_buttonBase", "reduction_count:NGUI_buttonBase", "Button_sure:NGUI_buttonBase", "Button_cancel:NGUI_buttonBase" } },
+            { "PVZ_newPlayer_win", new[] { "font/textback:UISlicedSprite" } },
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+        };
+
+        // A field's child named otherwise than the field, where the code compares the object's name: "Class.field" -> name.
+        public static readonly Dictionary<string, string> Names = new Dictionary<string, string>
+        {
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+        };
+
+        // Inspector links between parts: prefab name (or class name) -> entries "ownerPath.field=path,path" that set
+        // the field (a component, GameObject, array or List) of the component at ownerPath ("" for the root) to
+        // the objects at those paths (their component of the field's element type).
+        public static readonly Dictionary<string, string[]> Links = new Dictionary<string, string[]>
+        {
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+        };
+
+        // Art and effect prefabs that are not here: a Resources path prefix -> the parts of the blank object
+        // that stands in for each prefab under it (same entries as Parts; none for a bare object).
+        public static readonly Dictionary<string, string[]> Art = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "PVZ/effect/", new string[0] },
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
         };
 
         const int MaxDepth = 3;
@@ -33,14 +125,79 @@ namespace UnityEngine
                 if (panel != null) go.AddComponent(panel);
             }
             Component main = AddPart(go, type);
-            if (main != null) Fill(main, 1, new HashSet<Type> { type });
+            Complete(main, 1, new HashSet<Type>());
+            string[] parts;
+            if (prefabName != type.Name && Parts.TryGetValue(prefabName, out parts)) AddParts(go, parts, 1);
+            string[] links;
+            if (Links.TryGetValue(prefabName, out links) || Links.TryGetValue(type.Name, out links)) Link(go, links);
+            foreach (UIPopupList list in go.GetComponentsInChildren<UIPopupList>(true))
+                if (list.eventReceiver == null) list.eventReceiver = go;
             return go;
         }
 
+        // The blank stand-in for an art or effect prefab under a path of the Art table, or null.
+        internal static GameObject BuildArt(string path)
+        {
+            string best = null;
+            foreach (string prefix in Art.Keys)
+                if (path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && (best == null || prefix.Length > best.Length)) best = prefix;
+            if (best == null) return null;
+            GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
+            AddParts(go, Art[best], 1);
+            return go;
+        }
+
+        // Entries "path:Type,Type" below root: each object on the path made when missing, each type added and filled.
+        static void AddParts(GameObject root, string[] entries, int depth)
+        {
+            foreach (string entry in entries)
+            {
+                int colon = entry.LastIndexOf(':');
+                string path = colon < 0 ? entry : entry.Substring(0, colon);
+                Transform at = root.tr;
+                if (path.Length > 0)
+                    foreach (string name in path.Split('/'))
+                    {
+                        Transform next = at.Find(name);
+                        if (next == null)
+                        {
+                            GameObject child = new GameObject(name, true);
+                            child.tr.Attach(at);
+                            next = child.tr;
+                        }
+                        at = next;
+                    }
+                if (colon < 0) continue;
+                foreach (string typeName in entry.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type t = FindType(typeName.Trim());
+                    if (t == null) throw new ArgumentException("Prefabs: no component class " + typeName);
+                    if (t == typeof(Transform) || at.go.GetComponent(t) != null) continue;
+                    Complete(AddPart(at.go, t), depth + 1, new HashSet<Type>());
+                }
+            }
+        }
+
+        // A new part filled as deep as MaxDepth, then given the parts that the Parts table names for its class.
+        static void Complete(Component part, int depth, HashSet<Type> path)
+        {
+            if (part == null || part is Transform) return;
+            Type t = part.GetType();
+            if (depth <= MaxDepth && !path.Contains(t))
+            {
+                path.Add(t);
+                Fill(part, depth, path);
+                path.Remove(t);
+            }
+            string[] parts;
+            if (depth <= MaxDepth && Parts.TryGetValue(t.Name, out parts)) AddParts(part.go, parts, depth);
+        }
+
+        // The component of that type on go (added when missing), with a collider where it takes the pointer.
         static Component AddPart(GameObject go, Type type)
         {
             Component c = type == typeof(Transform) ? go.tr : go.GetComponent(type) ?? go.AddComponent(type);
-            if ((DerivesFrom(type, "NGUI_buttonBase") || DerivesFrom(type, "UIButtonColor") || DerivesFrom(type, "UIImageButton"))
+            if ((DerivesFrom(type, "NGUI_buttonBase") || DerivesFrom(type, "UIButtonColor") || DerivesFrom(type, "UIImageButton") || TakesPointer(type))
                 && go.GetComponent<Collider>() == null)
                 go.AddComponent<BoxCollider>();
             return c;
@@ -52,23 +209,105 @@ namespace UnityEngine
             foreach (FieldInfo f in Serialization.Fields(owner.GetType()))
             {
                 Type t = f.FieldType;
-                if (f.IsDefined(typeof(HideInInspector), false) || !(f.GetValue(owner) is null)) continue;
+                if (f.IsDefined(typeof(HideInInspector), false)) continue;
+                if (t.IsArray || Serialization.IsList(t))
+                {
+                    FillArray(owner, f, depth, path);
+                    continue;
+                }
+                if (!(f.GetValue(owner) is null)) continue;
                 bool isObject = t == typeof(GameObject);
+                if (isObject && owner.GetType().Assembly == typeof(Component).Assembly) continue;
                 if (!isObject && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component)
                     || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || DerivesFrom(t, "NGUI_windowBase") || path.Contains(t)))
                     continue;
-                GameObject child = new GameObject(f.Name, true);
+                string childName;
+                GameObject child = new GameObject(Names.TryGetValue(owner.GetType().Name + "." + f.Name, out childName) ? childName : f.Name, true);
                 child.tr.Attach(owner.transform);
                 if (isObject) { f.SetValue(owner, child); continue; }
                 Component part = AddPart(child, t);
                 f.SetValue(owner, part);
-                if (part != null && depth < MaxDepth)
-                {
-                    path.Add(t);
-                    Fill(part, depth + 1, path);
-                    path.Remove(t);
-                }
+                Complete(part, depth + 1, path);
             }
+        }
+
+        // Entries "ownerPath.field=path,path": the field of the component at ownerPath set to the objects at the paths.
+        static void Link(GameObject root, string[] entries)
+        {
+            foreach (string entry in entries)
+            {
+                int eq = entry.IndexOf('=');
+                string left = entry.Substring(0, eq);
+                int dot = left.LastIndexOf('.');
+                Transform owner = dot < 0 ? root.tr : root.tr.Find(left.Substring(0, dot));
+                string fieldName = left.Substring(dot + 1);
+                string[] paths = entry.Substring(eq + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                FieldInfo field = null;
+                Component target = null;
+                foreach (Component c in owner.go.components)
+                    if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
+                if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
+                Type ft = field.FieldType;
+                Type element = ft.IsArray ? ft.GetElementType() : Serialization.IsList(ft) ? ft.GetGenericArguments()[0] : ft;
+                Array values = Array.CreateInstance(element, paths.Length);
+                for (int i = 0; i < paths.Length; i++)
+                {
+                    Transform at = root.tr.Find(paths[i]);
+                    if (at == null) throw new ArgumentException("Prefabs: no part " + paths[i] + " in " + root.name);
+                    values.SetValue(element == typeof(GameObject) ? (object)at.go : at.go.GetComponent(element), i);
+                }
+                if (ft.IsArray) field.SetValue(target, values);
+                else if (Serialization.IsList(ft))
+                {
+                    System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+                    foreach (object o in values) list.Add(o);
+                    field.SetValue(target, list);
+                }
+                else field.SetValue(target, values.GetValue(0));
+            }
+        }
+
+        // An array or List of components or GameObjects: children "<field><i>", as many as Counts or the initializer says.
+        static void FillArray(Component owner, FieldInfo f, int depth, HashSet<Type> path)
+        {
+            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            bool isObject = t == typeof(GameObject);
+            if (!isObject && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component)
+                || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || DerivesFrom(t, "NGUI_windowBase")))
+                return;
+            System.Collections.IList current = f.GetValue(owner) as System.Collections.IList;
+            int count;
+            if (!Counts.TryGetValue(owner.GetType().Name + "." + f.Name, out count)) count = f.FieldType.IsArray && current != null ? current.Count : 0;
+            if (count == 0) return;
+            Array array = Array.CreateInstance(t, count);
+            for (int i = 0; i < count; i++)
+            {
+                object existing = current != null && i < current.Count ? current[i] : null;
+                if (existing is Object && (Object)existing != null) { array.SetValue(existing, i); continue; }
+                GameObject child = new GameObject(f.Name + i, true);
+                child.tr.Attach(owner.transform);
+                if (isObject) { array.SetValue(child, i); continue; }
+                Component part = AddPart(child, t);
+                array.SetValue(part, i);
+                Complete(part, depth + 1, path);
+            }
+            if (f.FieldType.IsArray) f.SetValue(owner, array);
+            else
+            {
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+                foreach (object o in array) list.Add(o);
+                f.SetValue(owner, list);
+            }
+        }
+
+        // A script of the game that takes clicks, presses or drags (its own OnClick/OnPress/OnDrag).
+        static bool TakesPointer(Type type)
+        {
+            if (type.Assembly == typeof(Component).Assembly) return false;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (string name in new[] { "OnClick", "OnPress", "OnDrag" })
+                    if (t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null) return true;
+            return false;
         }
 
         static bool DerivesFrom(Type t, string baseName)

@@ -40,6 +40,8 @@ namespace UnityEngine
             }
             GameObject prefab = Prefabs.Build(last);
             if (prefab != null) return prefab;
+            GameObject art = Prefabs.BuildArt(path);
+            if (art != null) return art;
             if (path.ToLowerInvariant().Contains("texture/")) return new Texture2D(64, 64) { name = last };
             if (path.StartsWith("audio/", StringComparison.OrdinalIgnoreCase)) return new AudioClip { name = last };
             return null;

@@ -1,0 +1,6 @@
+/// <summary>
+/// The spending panel of the rewards hub.
+/// </summary>
+public class PVZ_consumeMoneyWindow : NGUI_windowBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The serverbattle message reply; the message window reads none of its fields.
+/// </summary>
+public class QualifyingMsg
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One reward entry of a limited-time event record.
+/// </summary>
+public class Reward
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One reward entry of a gift event record.
+/// </summary>
+public class storeObjectClass
+{
+}

@@ -12,13 +12,15 @@ public abstract class GameTest : IDisposable
     protected readonly StringWriter Screen = new StringWriter();
     protected readonly string Data = Directory.CreateTempSubdirectory("replies").FullName;
     protected readonly GameServer.Server Server;
+    /// <summary>What the server stand-in printed: a line for each request, with the reply file used.</summary>
+    protected readonly StringWriter ServerLog = new StringWriter();
     protected readonly Interpreter Player;
 
     protected GameTest()
     {
         Engine.Reset();
         PlayerPrefs.FilePath = Path.Combine(Data, "playerprefs.json");
-        Server = new GameServer.Server(0, Data, TextWriter.Null);
+        Server = new GameServer.Server(0, Data, TextWriter.Synchronized(ServerLog));
         Server.Start();
         Reply("pvz/index.php/default/user", "{\"Id\":7,\"NickName\":\"Ann\",\"grade\":12}");
         Player = new Interpreter(Screen);

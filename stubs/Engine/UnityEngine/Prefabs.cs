@@ -1,6 +1,7 @@
 // Stand-in for prefab assets: a prefab is built from its script, with a child for each serialized component/GameObject field.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -22,6 +23,7 @@ namespace UnityEngine
             // genius
             // dungeons
             // activitydungeons
+            { "ActivityFubenDungeonsChoose", "ActivityDungeonsChooseWindow" },
             // jewelmine
             // crossserver
             // activities
@@ -58,12 +60,18 @@ namespace UnityEngine
             // genius
             // dungeons
             // activitydungeons
+            {
+                "WindowActivityDungeonsChapter", new[] { "ChapterPanel/containPanel:UIGrid", "LevelsPanel:ActivityDungeonsLevelsManager",
+                    "LevelsPanel/ItemRoot:UIGrid" }.Concat(Enumerable.Range(1, 12).Select(i => "LevelsPanel/LevelsItemTemplate/ChapterButton" + i + ":ActivityLevelItem")).ToArray()
+            },
+            { "WindowActivityDungeonsGate", Enumerable.Range(1, 12).Select(i => "LevelsPanel/ChapterButton" + i + ":ActivityGateItem").ToArray() },
             // jewelmine
             // crossserver
             // activities
         };
 
-        // A field's child named otherwise than the field, where the code compares the object's name: "Class.field" -> name.
+        // A field's child named otherwise than the field, where the code compares the object's name, or placed below
+        // objects of its own ("holder/name"): "Class.field" -> name.
         public static readonly Dictionary<string, string> Names = new Dictionary<string, string>
         {
             // chat
@@ -72,6 +80,7 @@ namespace UnityEngine
             // genius
             // dungeons
             // activitydungeons
+            { "WindowActivityDungeonsChapter.containPanel", "ChapterPanel/containPanel" },
             // jewelmine
             // crossserver
             // activities
@@ -154,19 +163,7 @@ namespace UnityEngine
             {
                 int colon = entry.LastIndexOf(':');
                 string path = colon < 0 ? entry : entry.Substring(0, colon);
-                Transform at = root.tr;
-                if (path.Length > 0)
-                    foreach (string name in path.Split('/'))
-                    {
-                        Transform next = at.Find(name);
-                        if (next == null)
-                        {
-                            GameObject child = new GameObject(name, true);
-                            child.tr.Attach(at);
-                            next = child.tr;
-                        }
-                        at = next;
-                    }
+                Transform at = Holder(root, path);
                 if (colon < 0) continue;
                 foreach (string typeName in entry.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
@@ -191,6 +188,25 @@ namespace UnityEngine
             }
             string[] parts;
             if (depth <= MaxDepth && Parts.TryGetValue(t.Name, out parts)) AddParts(part.go, parts, depth);
+        }
+
+        // The object at that path below root ("" for root itself), each missing object on the way made.
+        static Transform Holder(GameObject root, string path)
+        {
+            Transform at = root.tr;
+            if (path.Length > 0)
+                foreach (string name in path.Split('/'))
+                {
+                    Transform next = at.Find(name);
+                    if (next == null)
+                    {
+                        GameObject child = new GameObject(name, true);
+                        child.tr.Attach(at);
+                        next = child.tr;
+                    }
+                    at = next;
+                }
+            return at;
         }
 
         // The component of that type on go (added when missing), with a collider where it takes the pointer.
@@ -222,8 +238,10 @@ namespace UnityEngine
                     || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || DerivesFrom(t, "NGUI_windowBase") || path.Contains(t)))
                     continue;
                 string childName;
-                GameObject child = new GameObject(Names.TryGetValue(owner.GetType().Name + "." + f.Name, out childName) ? childName : f.Name, true);
-                child.tr.Attach(owner.transform);
+                if (!Names.TryGetValue(owner.GetType().Name + "." + f.Name, out childName)) childName = f.Name;
+                int slash = childName.LastIndexOf('/');
+                GameObject child = new GameObject(childName.Substring(slash + 1), true);
+                child.tr.Attach(slash < 0 ? owner.transform : Holder(owner.go, childName.Substring(0, slash)));
                 if (isObject) { f.SetValue(owner, child); continue; }
                 Component part = AddPart(child, t);
                 f.SetValue(owner, part);
@@ -300,10 +318,11 @@ namespace UnityEngine
             }
         }
 
-        // A script of the game that takes clicks, presses or drags (its own OnClick/OnPress/OnDrag).
+        // A script of the game that takes clicks, presses or drags (its own OnClick/OnPress/OnDrag); a window's root
+        // gets a collider only from the Parts table (":BoxCollider").
         static bool TakesPointer(Type type)
         {
-            if (type.Assembly == typeof(Component).Assembly) return false;
+            if (type.Assembly == typeof(Component).Assembly || DerivesFrom(type, "NGUI_windowBase")) return false;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (string name in new[] { "OnClick", "OnPress", "OnDrag" })
                     if (t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null) return true;

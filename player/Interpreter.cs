@@ -17,13 +17,14 @@ public class Interpreter
     }
 
     /// <summary>
-    /// The server setting comes first, then the scene: the camera with UICamera, the UI root, the
-    /// audio object, the debug tools and the game manager, which starts the game.
+    /// The server settings come first, then the scene: the camera with UICamera, the UI root, the
+    /// audio object, the debug tools, the game manager, which starts the game, and the chat start;
+    /// wait awaits the chat start and the chat link's work in flight.
     /// </summary>
     public void Start(string server, string chat)
     {
         PVZ_networkManager.ServerPath = server.TrimEnd('/');
-        if (chat != null) PVZ_networkManager.chatServerAddress = chat;
+        PVZ_networkManager.chatServerAddress = chat ?? string.Empty;
 
         new GameObject("Camera", typeof(Camera), typeof(UICamera));
         GameObject root = new GameObject("UIRoot", typeof(UIRoot));
@@ -32,6 +33,8 @@ public class Interpreter
         game_manager.audioManager = audio;
         new GameObject("DebugToolManager", typeof(DebugToolManager));
         new GameObject("game_manager", typeof(game_manager));
+        ChatStart chatStart = new GameObject("ChatStart", typeof(ChatStart)).GetComponent<ChatStart>();
+        Engine.busy = () => (chatStart != null && chatStart.pending) || TcpManager.instance.isBusy();
         Engine.Frame(0f);
     }
 

@@ -55,6 +55,8 @@ namespace UnityEngine
             { "PVZ_Window_msgItemOption", new[] { "Add_count:NGUI_buttonBase", "reduction_count:NGUI_buttonBase", "Button_sure:NGUI_buttonBase", "Button_cancel:NGUI_buttonBase" } },
             { "PVZ_newPlayer_win", new[] { "font/textback:UISlicedSprite" } },
             // chat
+            { "PVZ_WindowChat", new[] { "textFieldPanel/welcome:UILabel", "menu/ButtonPersonalChat:NGUI_buttonBase", "menu/CloseMenu:NGUI_buttonBase" } },
+            { "PVZ_ButtonNormalChatMessage", new[] { "ButtonNameCollider:BoxCollider" } },
             // social
             // plants
             // genius
@@ -75,6 +77,8 @@ namespace UnityEngine
         public static readonly Dictionary<string, string> Names = new Dictionary<string, string>
         {
             // chat
+            { "PVZ_WindowChat.buttonAddFriends", "menu/buttonAddFriends" },
+            { "PVZ_WindowChat.menuBack", "menu/menuBack" },
             // social
             // plants
             // genius

@@ -54,6 +54,7 @@ public class CoreStartTests : GameTest
     [Fact]
     public void DebugToolsAnswerWhileTheirFlagIsOn()
     {
+        Run("wait 0.2");
         DebugToolManager tools = DebugToolManager.debugToolManager;
         tools.userDataTemplate = "{\"NickName\":\"Debug\"}";
         tools.Init();

@@ -26,7 +26,9 @@ public class Interpreter
         PVZ_networkManager.ServerPath = server.TrimEnd('/');
         PVZ_networkManager.chatServerAddress = chat ?? string.Empty;
 
-        new GameObject("Camera", typeof(Camera), typeof(UICamera));
+        GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
+        // The UI root's units are screen pixels, as NGUI's UIRoot makes them.
+        camera.GetComponent<Camera>().orthographicSize = Screen.height / 2f;
         GameObject root = new GameObject("UIRoot", typeof(UIRoot));
         NGUI_manager.UIScaleRoot = root;
         GameObject audio = new GameObject("audio", typeof(audio_ctrl));
@@ -119,11 +121,26 @@ public class Interpreter
         else window.buttonEventBase(path.Substring(slash + 1));
     }
 
+    /// <summary>
+    /// Where several children share a name (a dialog opened again while the closed one stays),
+    /// the active one is taken, as on screen.
+    /// </summary>
     private static GameObject Find(string path)
     {
         if (string.IsNullOrEmpty(path)) return null;
-        Transform t = NGUI_manager.UIScaleRoot.transform.Find(path);
-        return t == null ? null : t.gameObject;
+        Transform t = NGUI_manager.UIScaleRoot.transform;
+        foreach (string name in path.Split('/'))
+        {
+            Transform next = null;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform child = t.GetChild(i);
+                if (child.name == name && (next == null || (!next.gameObject.activeSelf && child.gameObject.activeSelf))) next = child;
+            }
+            if (next == null) return null;
+            t = next;
+        }
+        return t.gameObject;
     }
 
     private static float Number(string text)

@@ -24,6 +24,7 @@ public class UICamera : MonoBehaviour
     public static bool Click(GameObject go)
     {
         if (!Hit(go)) return false;
+        PointAt(go);
         Notify(go, "OnPress", true);
         Notify(go, "OnPress", false);
         Notify(go, "OnClick", null);
@@ -33,6 +34,7 @@ public class UICamera : MonoBehaviour
     public static bool Press(GameObject go, bool down)
     {
         if (!Hit(go)) return false;
+        if (down) PointAt(go);
         Notify(go, "OnPress", down);
         return true;
     }
@@ -40,6 +42,7 @@ public class UICamera : MonoBehaviour
     public static bool Drag(GameObject go, Vector2 delta)
     {
         if (!Hit(go)) return false;
+        Input.mousePosition += new Vector3(delta.x, delta.y, 0f);
         Notify(go, "OnDrag", delta);
         return true;
     }
@@ -49,6 +52,14 @@ public class UICamera : MonoBehaviour
         if (!Hit(go)) return false;
         Notify(go, "OnHover", isOver);
         return true;
+    }
+
+    // A press or click puts the pointer on the object's screen point; a drag moves it from there.
+    static void PointAt(GameObject go)
+    {
+        if (currentCamera == null) return;
+        Vector3 p = currentCamera.WorldToScreenPoint(go.transform.position);
+        Input.mousePosition = new Vector3(p.x, p.y, 0f);
     }
 
     static bool Hit(GameObject go)

@@ -39,6 +39,9 @@ namespace UnityEngine
             // chat
             // social
             // plants
+            { "PVZ_windowBloodLiquid.tool_icons", 3 },
+            { "PVZ_windowBloodLiquid.tool_amounts", 3 },
+            { "PVZ_windowTagCompound_zhiwuqianghua.buttons", 1 },
             // genius
             // dungeons
             // activitydungeons
@@ -59,6 +62,8 @@ namespace UnityEngine
             { "PVZ_ButtonNormalChatMessage", new[] { "ButtonNameCollider:BoxCollider" } },
             // social
             // plants
+            { "PVZ_windowQianghua", new[] { "root/pinzhi_labels/pinzhi_label1:UISprite", "root/pinzhi_labels/pinzhi_label2:UISprite", "root/grow_labels/grow_label1:UILabel", "root/grow_labels/grow_label2:UILabel", "root/skill_strengthen_label" } },
+            { "PVZ_battleTitle", new[] { "vip_grade:UISprite", "vip_grade2:UISprite" } },
             // genius
             // dungeons
             // activitydungeons
@@ -92,12 +97,14 @@ namespace UnityEngine
 
         // Inspector links between parts: prefab name (or class name) -> entries "ownerPath.field=path,path" that set
         // the field (a component, GameObject, array or List) of the component at ownerPath ("" for the root) to
-        // the objects at those paths (their component of the field's element type).
+        // the objects at those paths (their component of the field's element type); "field=" leaves a field the
+        // prefab holds empty (null), where the code makes that object itself.
         public static readonly Dictionary<string, string[]> Links = new Dictionary<string, string[]>
         {
             // chat
             // social
             // plants
+            { "PVZ_button_garden_chooseplant", new[] { "tmpxx=" } },
             // genius
             // dungeons
             // activitydungeons
@@ -285,7 +292,7 @@ namespace UnityEngine
                     foreach (object o in values) list.Add(o);
                     field.SetValue(target, list);
                 }
-                else field.SetValue(target, values.GetValue(0));
+                else field.SetValue(target, paths.Length > 0 ? values.GetValue(0) : null);
             }
         }
 

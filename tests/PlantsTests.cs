@@ -2,13 +2,11 @@
 // potions, the garden's plant cards, the battle title and the skill forms, run through the player
 // against the server stand-in; the calls the missing battle and compound code would make are the
 // tests' own.
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class PlantsTests : GameTest, IDisposable
+public class PlantsTests : GameTest
 {
     private const string Warehouse = "<warehouse organism_grid=\"20\"><tools><item id=\"9002\" amount=\"3\"/></tools><organisms>"
         + "<item id=\"11\" pid=\"301\" gr=\"8\" hp=\"900\" hm=\"1200\" at=\"300\" pr=\"50\" mi=\"40\" sp=\"20\" qu=\"Good\" im=\"15\"/>"
@@ -17,28 +15,15 @@ public class PlantsTests : GameTest, IDisposable
     private const string Pool = "{\"pool_hp_max\":\"1000\",\"hp_pool\":\"500\",\"tool_small_value\":\"50\",\"tool_medium_value\":\"200\",\"tool_big_value\":\"500\"}";
     private const string Cards = "PVZ_window_gardenChoosePlantpanle/root/card0";
 
-    // The requests the server stand-in printed: after the player's data, the game asks this one.
-    private readonly StringWriter requests = new StringWriter();
-    private readonly GameServer.Server logged;
-
     public PlantsTests()
     {
         Reply("pvz/index.php/Warehouse/index", Warehouse);
-        logged = new GameServer.Server(0, Data, TextWriter.Synchronized(requests));
-        logged.Start();
-        PVZ_networkManager.ServerPath = "http://127.0.0.1:" + logged.Port;
         Run("wait 0.5");
-    }
-
-    void IDisposable.Dispose()
-    {
-        logged.Stop();
-        Dispose();
     }
 
     private int Asked(string part)
     {
-        return Regex.Matches(requests.ToString(), Regex.Escape(part)).Count;
+        return Regex.Matches(ServerLog.ToString(), Regex.Escape(part)).Count;
     }
 
     private static PVZ_organisms_info Plant()

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 public class NGUI_TapContentBase : MonoBehaviour
 {
 	public List<PVZ_TagbuttonBase> tapButtonList;
+	[HideInInspector]
 	public PVZ_TagbuttonBase activeButton;
 	public string normalImageName;
 	public string activeImageName;

@@ -45,6 +45,11 @@ public class PVZ_window_plantGenius : NGUI_windowBase
 		game_manager.setBackGround("backGround_07", 2);
 		fullScreenCollider = GetComponent<BoxCollider>();
 		EnableFullScreenCollider(false);
+		// The first opening shows the first plant of the warehouse.
+		if (curPlantPosIndex == -1)
+		{
+			InitNeedData();
+		}
 	}
 	#endregion 
 	#region base events

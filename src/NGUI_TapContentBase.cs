@@ -11,8 +11,8 @@ public class NGUI_TapContentBase : MonoBehaviour
 	public List<PVZ_TagbuttonBase> tapButtonList;
 	[HideInInspector]
 	public PVZ_TagbuttonBase activeButton;
-	public string normalImageName;
-	public string activeImageName;
+	public string normalImageName = "tap_normal";
+	public string activeImageName = "tap_active";
 	public Color normalTextColor = Color.white;
 	public Color activeTextColor = Color.yellow;
 

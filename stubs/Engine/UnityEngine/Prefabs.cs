@@ -68,6 +68,10 @@ namespace UnityEngine
             { "PVZ_windowQianghua", new[] { "root/pinzhi_labels/pinzhi_label1:UISprite", "root/pinzhi_labels/pinzhi_label2:UISprite", "root/grow_labels/grow_label1:UILabel", "root/grow_labels/grow_label2:UILabel", "root/skill_strengthen_label" } },
             { "PVZ_battleTitle", new[] { "vip_grade:UISprite", "vip_grade2:UISprite" } },
             // genius
+            { "NGUI_TapContentBase", new[] { "TagButton_0:PVZ_TagbuttonBase", "TagButton_1:PVZ_TagbuttonBase" } },
+            { "PVZ_window_plantGenius", new[] { ":BoxCollider" } },
+            { "PVZ_windowPlantGeniusHelpTips", new[] { ":BoxCollider" } },
+            { "PVZ_windowGemsChangeHelpTips", new[] { ":BoxCollider" } },
             { "PVZ_windowGeniusPlantWarehouse", new[] { "plants:contentGeniusPlant", "plants/plant0:PVZ_buttonMyPlant_gems,UIButton", "plants/plant1:PVZ_buttonMyPlant_gems,UIButton", "plants/plant2:PVZ_buttonMyPlant_gems,UIButton", "plants/plant3:PVZ_buttonMyPlant_gems,UIButton", "plants/plant4:PVZ_buttonMyPlant_gems,UIButton", "plants/plant5:PVZ_buttonMyPlant_gems,UIButton", "plants/plant6:PVZ_buttonMyPlant_gems,UIButton", "plants/plant7:PVZ_buttonMyPlant_gems,UIButton", "plants/plant8:PVZ_buttonMyPlant_gems,UIButton", "plants/plant9:PVZ_buttonMyPlant_gems,UIButton", "plants/plant10:PVZ_buttonMyPlant_gems,UIButton", "plants/plant11:PVZ_buttonMyPlant_gems,UIButton", "next_btn:NGUI_buttonBase", "prev_btn:NGUI_buttonBase" } },
             { "PVZ_WindowGemsChange", new[] { "gems:PVZ_contentGems", "gems/gem0:PVZ_buttonMyTool_gems", "gems/gem1:PVZ_buttonMyTool_gems", "gems/gem2:PVZ_buttonMyTool_gems", "gems/gem3:PVZ_buttonMyTool_gems", "gems/gem4:PVZ_buttonMyTool_gems", "gems/gem5:PVZ_buttonMyTool_gems", "tool1:UITexture,PVZ_WindowGemsTipsBehaviour", "tool2:UITexture,PVZ_WindowGemsTipsBehaviour", "BtPreGem:NGUI_buttonBase", "BtNextGem:NGUI_buttonBase" } },
             // dungeons
@@ -111,6 +115,7 @@ namespace UnityEngine
             // plants
             { "PVZ_button_garden_chooseplant", new[] { "tmpxx=" } },
             // genius
+            { "PVZ_window_activity", new[] { "tap.tapButtonList=tap/TagButton_0,tap/TagButton_1", "tap/TagButton_0.parentTapContent=tap", "tap/TagButton_1.parentTapContent=tap" } },
             { "PVZ_window_plantGenius", new[] { "pgp.mengGongRoot=pgp/mengGong", "pgp.qiangZhongRoot=pgp/qiangZhuang", "pgp.JiZhongRoot=pgp/JiZhong", "pgp.HuanYinRoot=pgp/HuanYin", "pgp.JiFengRoot=pgp/JiFeng", "pgp.GuangDunRoot=pgp/GuangDun", "pgp.PoJiRoot=pgp/PoJi", "pgp.DuWuRoot=pgp/DuWu", "pgp.JingHuaRoot=pgp/JingHua" } },
             { "PVZ_windowGeniusPlantWarehouse", new[] { "contentBase=plants" } },
             { "PVZ_WindowGemsChange", new[] { "contentBase=gems", "toolIcos=tool1,tool2", "buttonNextPre=BtPreGem,BtNextGem" } },

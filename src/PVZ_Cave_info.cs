@@ -32,6 +32,21 @@ public class PVZ_Cave_info
     public int getPlayMoney() { return playMoney; }
 
     /// <summary>
+    /// The cave as the hunting grounds' cave list gives it.
+    /// </summary>
+    public void setCave(int id, int userId, HoleType type, string holeName, int masterTime, int openLevel, int openMoney, int playMoney)
+    {
+        this.id = id;
+        this.userId = userId;
+        this.type = type;
+        this.holeName = holeName;
+        this.masterTime = masterTime;
+        this.openLevel = openLevel;
+        this.openMoney = openMoney;
+        this.playMoney = playMoney;
+    }
+
+    /// <summary>
     /// A monster of the level (normal mode).
     /// </summary>
     public void AddOrg(PVZ_organisms_info org)

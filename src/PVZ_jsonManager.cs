@@ -93,6 +93,28 @@ public class PVZ_jsonManager
     }
 
     // dungeons
+    /// <summary>
+    /// The hunting grounds' cave list (reply 15): a JSON array of caves, each with the values that
+    /// PVZ_Cave_info's getters give (id, userId, type, holeName, masterTime, openLevel, openMoney,
+    /// playMoney), as strings.
+    /// </summary>
+    public static System.Collections.Generic.List<PVZ_Cave_info> MapToCaveList(string json)
+    {
+        System.Collections.Generic.List<PVZ_Cave_info> caves = new System.Collections.Generic.List<PVZ_Cave_info>();
+        JsonData list = JsonMapper.ToObject(json);
+        for (int i = 0; i < list.Count; i++)
+        {
+            JsonData item = list[i];
+            PVZ_Cave_info cave = new PVZ_Cave_info();
+            cave.setCave((int)PVZ_XML_manager.GetValue((string)item["id"]), (int)PVZ_XML_manager.GetValue((string)item["userId"]),
+                (HoleType)(int)PVZ_XML_manager.GetValue((string)item["type"]), (string)item["holeName"],
+                (int)PVZ_XML_manager.GetValue((string)item["masterTime"]), (int)PVZ_XML_manager.GetValue((string)item["openLevel"]),
+                (int)PVZ_XML_manager.GetValue((string)item["openMoney"]), (int)PVZ_XML_manager.GetValue((string)item["playMoney"]));
+            caves.Add(cave);
+        }
+        return caves;
+    }
+
     public static PVZ_DungeonMapMSG GetDungeonMapMSG(string json)
     {
         return JsonMapper.ToObject<PVZ_DungeonMapMSG>(json);

@@ -1,9 +1,10 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The hunting grounds' cave window (prefab "PVZ_windowCaveChoose", NGUI_manager.caveWindow):
-/// the cave kind shown, the cave a click aims at, and what the cave buttons' confirm dialogs
-/// act on.
+/// the cave kind shown, a cave button per cave, the cave a click aims at, and what the cave
+/// buttons' confirm dialogs act on.
 /// </summary>
 public class PVZ_windowCaveChoose : NGUI_windowBase
 {
@@ -11,6 +12,7 @@ public class PVZ_windowCaveChoose : NGUI_windowBase
     /// "private", "public" or "private_2": the hunting ground the caves belong to.
     /// </summary>
     public string Cavetype = string.Empty;
+    [HideInInspector]
     public GameObject target;
     public bool IsSingleCave;
     public int item_count;
@@ -32,5 +34,29 @@ public class PVZ_windowCaveChoose : NGUI_windowBase
     {
         NGUI_manager.caveWindow = gameObject;
         base.begin();
+    }
+
+    /// <summary>
+    /// The caves of a hunting ground (the cave list reply): the buttons of the caves shown before
+    /// go, and each cave gets a cave button (prefab "PVZ_caveButton") named after its id.
+    /// </summary>
+    public void InitCaves(string caveType, string caveList)
+    {
+        Cavetype = caveType;
+        foreach (PVZ_buttonCave old in GetComponentsInChildren<PVZ_buttonCave>(true))
+        {
+            old.transform.parent = null;
+            Destroy(old.gameObject);
+        }
+        List<PVZ_Cave_info> caves = PVZ_jsonManager.MapToCaveList(caveList);
+        foreach (PVZ_Cave_info cave in caves)
+        {
+            GameObject button = Instantiate(Resources.Load("PVZ_caveButton")) as GameObject;
+            button.name = "PVZ_caveButton" + cave.getId();
+            button.transform.parent = transform;
+            button.transform.localScale = Vector3.one;
+            cave.button = button;
+            button.GetComponent<PVZ_buttonCave>().targetCave = cave;
+        }
     }
 }

@@ -54,6 +54,47 @@ public class PVZ_windowMain : NGUI_windowBase
     }
 
     /// <summary>
+    /// The dungeon button's event state (500) and stone dungeon (527) replies, kept until the world
+    /// dungeon reply (526), the last of the three, opens the dungeon chooser.
+    /// </summary>
+    private string activityDungeonText;
+    private string stoneDungeonText;
+
+    /// <summary>
+    /// The dungeon button's three replies open the dungeon chooser with their texts (a refused one
+    /// gives null). The hunting grounds' caves (15, sent with no window) open the cave window.
+    /// </summary>
+    public override void Event_NetMessage(PVZ_netNode_ctrl netNode, net_state state)
+    {
+        base.Event_NetMessage(netNode, state);
+        if (netNode.GetFather() == this && (netNode.ID == 500 || netNode.ID == 526 || netNode.ID == 527))
+        {
+            string text = checkReturnData(netNode) ? netNode.netNode.text : null;
+            if (netNode.ID == 500)
+            {
+                activityDungeonText = text;
+            }
+            else if (netNode.ID == 527)
+            {
+                stoneDungeonText = text;
+            }
+            else
+            {
+                WindowDungeonsChoose chooser = NGUI_manager.openWindow("WindowDungeonsChoose").GetComponent<WindowDungeonsChoose>();
+                chooser.SetDungeonChooseUI(activityDungeonText, stoneDungeonText, text);
+            }
+        }
+        else if (netNode.ID == 15 && (object)netNode.GetFather() == null)
+        {
+            if (checkReturnData(netNode))
+            {
+                PVZ_windowCaveChoose caveWindow = NGUI_manager.openWindow("PVZ_windowCaveChoose").GetComponent<PVZ_windowCaveChoose>();
+                caveWindow.InitCaves(netNode.description, netNode.netNode.text);
+            }
+        }
+    }
+
+    /// <summary>
     /// The friends window is done with: it closes.
     /// </summary>
     public void IsFinshFriendRequest()

@@ -23,6 +23,7 @@ namespace UnityEngine
             // genius
             { "hitNumLabel", "PVZ_hitTextCtrl" },
             // dungeons
+            { "PVZ_caveButton", "PVZ_buttonCave" },
             // activitydungeons
             { "ActivityFubenDungeonsChoose", "ActivityDungeonsChooseWindow" },
             // jewelmine
@@ -47,6 +48,13 @@ namespace UnityEngine
             { "PVZ_WindowGemsChange.toolNums", 2 },
             { "PVZ_WindowGemsChange.toolNames", 2 },
             // dungeons
+            { "WindowStoneDungeonsLevelChoose.stoneDungeonsCaves", 6 },
+            { "ButtonStoneDungeonsEachCave.xings", 3 },
+            { "WindowStoneDungeonsCaveTips.RewardTexture", 3 },
+            { "PVZ_window_cave_info_tips.awardInfo", 4 },
+            { "WindowStoneDungeonsXingRank.rankItems", 10 },
+            { "WindowStoneDungeonsXingReward.rewardBoxes", 3 },
+            { "WindowStoneDungeonsXingReward.rewardTools", 4 },
             // activitydungeons
             // jewelmine
             // crossserver
@@ -75,6 +83,12 @@ namespace UnityEngine
             { "PVZ_windowGeniusPlantWarehouse", new[] { "plants:contentGeniusPlant", "plants/plant0:PVZ_buttonMyPlant_gems,UIButton", "plants/plant1:PVZ_buttonMyPlant_gems,UIButton", "plants/plant2:PVZ_buttonMyPlant_gems,UIButton", "plants/plant3:PVZ_buttonMyPlant_gems,UIButton", "plants/plant4:PVZ_buttonMyPlant_gems,UIButton", "plants/plant5:PVZ_buttonMyPlant_gems,UIButton", "plants/plant6:PVZ_buttonMyPlant_gems,UIButton", "plants/plant7:PVZ_buttonMyPlant_gems,UIButton", "plants/plant8:PVZ_buttonMyPlant_gems,UIButton", "plants/plant9:PVZ_buttonMyPlant_gems,UIButton", "plants/plant10:PVZ_buttonMyPlant_gems,UIButton", "plants/plant11:PVZ_buttonMyPlant_gems,UIButton", "next_btn:NGUI_buttonBase", "prev_btn:NGUI_buttonBase" } },
             { "PVZ_WindowGemsChange", new[] { "gems:PVZ_contentGems", "gems/gem0:PVZ_buttonMyTool_gems", "gems/gem1:PVZ_buttonMyTool_gems", "gems/gem2:PVZ_buttonMyTool_gems", "gems/gem3:PVZ_buttonMyTool_gems", "gems/gem4:PVZ_buttonMyTool_gems", "gems/gem5:PVZ_buttonMyTool_gems", "tool1:UITexture,PVZ_WindowGemsTipsBehaviour", "tool2:UITexture,PVZ_WindowGemsTipsBehaviour", "BtPreGem:NGUI_buttonBase", "BtNextGem:NGUI_buttonBase" } },
             // dungeons
+            { "PVZ_windowMain", new[] { "PVZ_button_Dungeons:PVZ_button_Dungeons" } },
+            { "WindowStoneDungeons", new[] { "ButtonStoneDungeonsHelpTips:ButtonStoneDungeonsHelpTips" } },
+            { "WindowStoneDungeonsLevelChoose", new[] { "ButtonStoneDungeonsHelpTips:ButtonStoneDungeonsHelpTips" } },
+            { "PVZ_plantChoose", new[] { "showCaveTipsButton:showCaveTipsButton" } },
+            { "PVZ_window_cave_info_tips", new[] { "root" } },
+            { "PVZ_windowCaveChoose", new[] { "buyBook6:PVZ_buttonbuyBookInCave", "buyBook7:PVZ_buttonbuyBookInCave" } },
             // activitydungeons
             {
                 "WindowActivityDungeonsChapter", new[] { "ChapterPanel/containPanel:UIGrid", "LevelsPanel:ActivityDungeonsLevelsManager",
@@ -97,6 +111,19 @@ namespace UnityEngine
             // plants
             // genius
             // dungeons
+            { "WindowDungeonsChoose.Stone", "ButtonStone" },
+            { "WindowDungeonsChoose.HuoDong", "ButtonHuoDong" },
+            { "WindowDungeonsChoose.World", "ButtonWorld" },
+            { "WindowDungeonsChoose.JuQing", "ButtonJuQing" },
+            { "WindowStoneDungeons.BinDao", "ButtonBinDao" },
+            { "WindowStoneDungeons.GuangMing", "ButtonGuangMing" },
+            { "WindowStoneDungeons.GuLaoShuWu", "ButtonGuLaoShuWu" },
+            { "WindowStoneDungeons.HeiAnZhiTa", "ButtonHeiAnZhiTa" },
+            { "WindowStoneDungeons.JiangShiFenChang", "ButtonJiangShiFenChang" },
+            { "WindowStoneDungeons.MoRiHuoShan", "ButtonMoRiHuoShan" },
+            { "WindowStoneDungeons.ShenMiDongXue", "ButtonShenMiDongXue" },
+            { "WindowStoneDungeons.TianKongZhiDao", "ButtonTianKongZhiDao" },
+            { "WindowStoneDungeons.WangLingZhaoZhe", "ButtonWangLingZhaoZhe" },
             // activitydungeons
             { "WindowActivityDungeonsChapter.containPanel", "ChapterPanel/containPanel" },
             // jewelmine
@@ -126,6 +153,25 @@ namespace UnityEngine
             // activities
         };
 
+        // Inspector values of plain fields (texts, numbers, flags): prefab name (or class name) -> entries
+        // "ownerPath.field=value" ("field=value" for the root's own component; class-name rows apply wherever that
+        // class is built).
+        public static readonly Dictionary<string, string[]> Values = new Dictionary<string, string[]>
+        {
+            // chat
+            // social
+            // plants
+            // genius
+            // dungeons
+            { "ButtonEachStoneDungeons", new[] { "WindowTipsName=WindowStoneDungeonsTip" } },
+            { "ButtonStoneDungeonsEachCave", new[] { "WindowTipsName=WindowStoneDungeonsCaveTips" } },
+            { "PVZ_windowCaveChoose", new[] { "buyBook6.whichBook=6", "buyBook7.whichBook=7" } },
+            // activitydungeons
+            // jewelmine
+            // crossserver
+            // activities
+        };
+
         // Art and effect prefabs that are not here: a Resources path prefix -> the parts of the blank object
         // that stands in for each prefab under it (same entries as Parts; none for a bare object).
         public static readonly Dictionary<string, string[]> Art = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
@@ -137,6 +183,7 @@ namespace UnityEngine
             // genius
             { "PVZ/orgabisms/", new[] { ":PVZ_organisms_ctrl" } },
             // dungeons
+            { "ButtonEachCaveFirstThroughEffect", new string[0] },
             // activitydungeons
             // jewelmine
             // crossserver
@@ -164,6 +211,8 @@ namespace UnityEngine
             if (prefabName != type.Name && Parts.TryGetValue(prefabName, out parts)) AddParts(go, parts, 1);
             string[] links;
             if (Links.TryGetValue(prefabName, out links) || Links.TryGetValue(type.Name, out links)) Link(go, links);
+            string[] values;
+            if (prefabName != type.Name && Values.TryGetValue(prefabName, out values)) SetValues(go, values);
             foreach (UIPopupList list in go.GetComponentsInChildren<UIPopupList>(true))
                 if (list.eventReceiver == null) list.eventReceiver = go;
             return go;
@@ -213,6 +262,28 @@ namespace UnityEngine
             }
             string[] parts;
             if (depth <= MaxDepth && Parts.TryGetValue(t.Name, out parts)) AddParts(part.go, parts, depth);
+            string[] values;
+            if (Values.TryGetValue(t.Name, out values)) SetValues(part.go, values);
+        }
+
+        // Entries "ownerPath.field=value": the plain field of the component at ownerPath set to the value.
+        static void SetValues(GameObject root, string[] entries)
+        {
+            foreach (string entry in entries)
+            {
+                int eq = entry.IndexOf('=');
+                string left = entry.Substring(0, eq);
+                int dot = left.LastIndexOf('.');
+                Transform owner = dot < 0 ? root.tr : root.tr.Find(left.Substring(0, dot));
+                string fieldName = left.Substring(dot + 1);
+                FieldInfo field = null;
+                Component target = null;
+                if (owner != null)
+                    foreach (Component c in owner.go.components)
+                        if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
+                if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
+                field.SetValue(target, Convert.ChangeType(entry.Substring(eq + 1), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         // The object at that path below root ("" for root itself), each missing object on the way made.

@@ -78,6 +78,7 @@ public class DungeonsTests : GameTest
         OpenChooser();
         Assert.Contains("YellowBanner label=\"The stone dungeons open at level 20.\"", Run("click WindowDungeonsChoose/ButtonStone", "wait 1", "show"));
         Assert.Null(Window<WindowStoneDungeons>("WindowStoneDungeons"));
+        Assert.DoesNotContain("a=getChapInfo", ServerLog.ToString());
 
         ChooserReplies("0");
         Run("click PVZ_windowMain/PVZ_button_Dungeons", "wait 1");
@@ -94,7 +95,7 @@ public class DungeonsTests : GameTest
         Assert.Contains("label label=\"3/18\"", Run("show WindowStoneDungeons/ButtonBinDao"));
         Assert.False(Window<WindowStoneDungeons>("WindowStoneDungeons").MoRiHuoShan.label.gameObject.activeSelf);
         Run("click WindowStoneDungeons/ButtonMoRiHuoShan", "wait 1");
-        Assert.Null(Window<WindowStoneDungeonsLevelChoose>("WindowStoneDungeonsLevelChoose"));
+        Assert.DoesNotContain("a=getCaveInfo", ServerLog.ToString());
 
         Run("click WindowStoneDungeons/ButtonBinDao", "wait 1");
         WindowStoneDungeonsLevelChoose level = Window<WindowStoneDungeonsLevelChoose>("WindowStoneDungeonsLevelChoose");
@@ -254,7 +255,7 @@ public class DungeonsTests : GameTest
         Run("open PVZ_windowMain", "open PVZ_title", "open PVZ_WindowHuntingGrounds", "wait 0.5");
         Run("click PVZ_WindowHuntingGrounds/Button_A3", "wait 0.5");
         Assert.Equal("This opens at level 8.", Window<PVZ_messagebox_errorLine>("PVZ_messagebox_lineError").errorLabel.text);
-        Assert.Null(Window<PVZ_windowCaveChoose>("PVZ_windowCaveChoose"));
+        Assert.DoesNotContain("/type/", ServerLog.ToString());
 
         Run("click PVZ_WindowHuntingGrounds/Button_A2", "wait 1");
         Assert.Equal("public", Window<PVZ_windowCaveChoose>("PVZ_windowCaveChoose").Cavetype);
@@ -263,6 +264,6 @@ public class DungeonsTests : GameTest
         game_manager.Player.grade = 2;
         Run("click PVZ_WindowHuntingGrounds/Button_A1", "wait 1");
         Assert.Equal("This opens at level 3.", Window<PVZ_messagebox_errorLine>("PVZ_messagebox_lineError").errorLabel.text);
-        Assert.Equal("public", Window<PVZ_windowCaveChoose>("PVZ_windowCaveChoose").Cavetype);
+        Assert.DoesNotContain("/type/private", ServerLog.ToString());
     }
 }

@@ -24,6 +24,7 @@ namespace UnityEngine
             { "hitNumLabel", "PVZ_hitTextCtrl" },
             // dungeons
             { "PVZ_caveButton", "PVZ_buttonCave" },
+            { "PVZ_windowCompound", "PVZ_windowCommpound" },
             // activitydungeons
             { "ActivityFubenDungeonsChoose", "ActivityDungeonsChooseWindow" },
             // jewelmine

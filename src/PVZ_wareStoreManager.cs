@@ -1,5 +1,5 @@
 /// <summary>
-/// Asks for the shop lists: the item shop (request 19) and the second shop list (request 20);
+/// Asks for the shop lists: the item shop (request 19) and the second shop list (request 23);
 /// the window gets the reply in its Event_NetMessage.
 /// </summary>
 public class PVZ_wareStoreManager
@@ -14,7 +14,7 @@ public class PVZ_wareStoreManager
     public static void SendupdateStoreRequie2(NGUI_windowBase window)
     {
         PVZ_networkManager.CleanNetNodeList();
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNodeFromXML(window, 20));
+        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNodeFromXML(window, 23));
         PVZ_networkManager.beginNetNodeList();
     }
 }

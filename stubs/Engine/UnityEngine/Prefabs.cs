@@ -60,6 +60,7 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
+            { "PVZ_ChongZhiActivity.ActivityChongZhiButton", 4 },
         };
 
         // Parts that the code finds by name or path rather than by field: prefab name (or class name) -> entries
@@ -99,6 +100,17 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
+            { "UIButton", new[] { "Label:UILabel", "Background:UISlicedSprite" } },
+            { "PVZ_window_activity", new[] { "Button_30:NGUI_buttonBase", "Button_50:NGUI_buttonBase", "Button_90:NGUI_buttonBase", "Button_3:NGUI_buttonBase", "Button_6:NGUI_buttonBase", "Button_10:NGUI_buttonBase", "Button_15:NGUI_buttonBase", "tap/TagButton_0:PVZ_TagbuttonBase", "tap/TagButton_1:PVZ_TagbuttonBase" } },
+            { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityLJCZ", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityXSCZ", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityPMHD", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityXFJL", new[] { "ButtonGetReward:NGUI_buttonBase" } },
+            { "WindowActivityAYHD", new[] { "ButtonToCave:NGUI_buttonBase" } },
+            { "PVZ_GroupBuying", new[] { "MyScoreLabel/myScore:UILabel", "RewardItemTemplate/BuyTex:UITexture,ButtonActivityTool", "RewardItemTemplate/Score:UILabel", "RewardItemTemplate/ExChangeButton:UIButton", "BuyGood1/NowPrice:UILabel", "BuyGood1/OldPrice:UILabel", "BuyGood1/LimitTime:UILabel", "BuyGood1/BuyTex:UITexture,ButtonActivityTool", "BuyGood1/BuyButton:UIButton", "BuyGood2/NowPrice:UILabel", "BuyGood2/OldPrice:UILabel", "BuyGood2/LimitTime:UILabel", "BuyGood2/BuyTex:UITexture,ButtonActivityTool", "BuyGood2/BuyButton:UIButton" } },
+            { "PVZ_ChongZhiActivity", new[] { "ActivityChongZhiButton0:CelebrationContenButton", "ActivityChongZhiButton0/ActivityCount:UILabel", "ActivityChongZhiButton0/Background:UISlicedSprite", "ActivityChongZhiButton0/ActivityCountBG:UISlicedSprite", "ActivityChongZhiButton1:CelebrationContenButton", "ActivityChongZhiButton1/ActivityCount:UILabel", "ActivityChongZhiButton1/Background:UISlicedSprite", "ActivityChongZhiButton1/ActivityCountBG:UISlicedSprite", "ActivityChongZhiButton2:CelebrationContenButton", "ActivityChongZhiButton2/ActivityCount:UILabel", "ActivityChongZhiButton2/Background:UISlicedSprite", "ActivityChongZhiButton2/ActivityCountBG:UISlicedSprite", "ActivityChongZhiButton3:CelebrationContenButton", "ActivityChongZhiButton3/ActivityCount:UILabel", "ActivityChongZhiButton3/Background:UISlicedSprite", "ActivityChongZhiButton3/ActivityCountBG:UISlicedSprite" } },
         };
 
         // A field's child named otherwise than the field, where the code compares the object's name, or placed below
@@ -130,6 +142,22 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
+            { "PVZ_window_activity.button_30", "Button_30" },
+            { "PVZ_window_activity.button_50", "Button_50" },
+            { "PVZ_window_activity.button_90", "Button_90" },
+            { "PVZ_window_activity.button_03", "Button_3" },
+            { "PVZ_window_activity.button_06", "Button_6" },
+            { "PVZ_window_activity.button_10", "Button_10" },
+            { "PVZ_window_activity.button_15", "Button_15" },
+            { "WindowActivityCZLB.GetReward", "ButtonGetReward" },
+            { "WindowActivityCZSL.getReward", "ButtonGetReward" },
+            { "WindowActivityLJCZ.getReward", "ButtonGetReward" },
+            { "WindowActivityXSCZ.getReward", "ButtonGetReward" },
+            { "WindowActivityXFJL.GetReward", "ButtonGetReward" },
+            { "WindowActivityPMHD.GetReward", "ButtonGetReward" },
+            { "WindowActivityAYHD.EnterButton", "ButtonToCave" },
+            { "PVZ_GroupBuying.BuyToolItem1", "BuyGood1" },
+            { "PVZ_GroupBuying.BuyToolItem2", "BuyGood2" },
         };
 
         // Inspector links between parts: prefab name (or class name) -> entries "ownerPath.field=path,path" that set
@@ -152,6 +180,14 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
+            { "PVZ_window_activity", new[] { "tap.tapButtonList=tap/TagButton_0,tap/TagButton_1", "tap/TagButton_0.parentTapContent=tap", "tap/TagButton_1.parentTapContent=tap" } },
+            { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
+            { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
+            { "WindowActivityLJCZ", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
+            { "WindowActivityXSCZ", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
+            { "WindowActivityPMHD", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast", "EachRankTabSystem.TabList=A,B,C" } },
+            { "PVZ_scholarshipWindow", new[] { "content=pg" } },
+            { "ButtonActivityTool", new[] { "WindowTipsName=WindowActivityToolTips" } },
         };
 
         // Inspector values of plain fields (texts, numbers, flags): prefab name (or class name) -> entries
@@ -363,6 +399,7 @@ namespace UnityEngine
                     if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
                 if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
                 Type ft = field.FieldType;
+                if (ft == typeof(string)) { field.SetValue(target, entry.Substring(eq + 1)); continue; }
                 Type element = ft.IsArray ? ft.GetElementType() : Serialization.IsList(ft) ? ft.GetGenericArguments()[0] : ft;
                 Array values = Array.CreateInstance(element, paths.Length);
                 for (int i = 0; i < paths.Length; i++)

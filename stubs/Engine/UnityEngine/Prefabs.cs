@@ -101,7 +101,7 @@ namespace UnityEngine
             // crossserver
             // activities
             { "UIButton", new[] { "Label:UILabel", "Background:UISlicedSprite" } },
-            { "PVZ_window_activity", new[] { "Button_30:NGUI_buttonBase", "Button_50:NGUI_buttonBase", "Button_90:NGUI_buttonBase", "Button_3:NGUI_buttonBase", "Button_6:NGUI_buttonBase", "Button_10:NGUI_buttonBase", "Button_15:NGUI_buttonBase", "tap/TagButton_0:PVZ_TagbuttonBase", "tap/TagButton_1:PVZ_TagbuttonBase" } },
+            { "PVZ_window_activity", new[] { "Button_30:NGUI_buttonBase", "Button_50:NGUI_buttonBase", "Button_90:NGUI_buttonBase", "Button_3:NGUI_buttonBase", "Button_6:NGUI_buttonBase", "Button_10:NGUI_buttonBase", "Button_15:NGUI_buttonBase" } },
             { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
             { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
             { "WindowActivityLJCZ", new[] { "ActivityTypeTabSystem/ButtonCurrent:TabSystemButtonSpriteType", "ActivityTypeTabSystem/ButtonLast:TabSystemButtonSpriteType", "ButtonGetReward:NGUI_buttonBase" } },
@@ -180,7 +180,6 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
-            { "PVZ_window_activity", new[] { "tap.tapButtonList=tap/TagButton_0,tap/TagButton_1", "tap/TagButton_0.parentTapContent=tap", "tap/TagButton_1.parentTapContent=tap" } },
             { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
             { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
             { "WindowActivityLJCZ", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },

@@ -186,7 +186,6 @@ namespace UnityEngine
             { "WindowActivityXSCZ", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
             { "WindowActivityPMHD", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast", "EachRankTabSystem.TabList=A,B,C" } },
             { "PVZ_scholarshipWindow", new[] { "content=pg" } },
-            { "ButtonActivityTool", new[] { "WindowTipsName=WindowActivityToolTips" } },
         };
 
         // Inspector values of plain fields (texts, numbers, flags): prefab name (or class name) -> entries
@@ -206,6 +205,7 @@ namespace UnityEngine
             // jewelmine
             // crossserver
             // activities
+            { "ButtonActivityTool", new[] { "WindowTipsName=WindowActivityToolTips" } },
         };
 
         // Art and effect prefabs that are not here: a Resources path prefix -> the parts of the blank object
@@ -398,7 +398,6 @@ namespace UnityEngine
                     if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
                 if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
                 Type ft = field.FieldType;
-                if (ft == typeof(string)) { field.SetValue(target, entry.Substring(eq + 1)); continue; }
                 Type element = ft.IsArray ? ft.GetElementType() : Serialization.IsList(ft) ? ft.GetGenericArguments()[0] : ft;
                 Array values = Array.CreateInstance(element, paths.Length);
                 for (int i = 0; i < paths.Length; i++)

@@ -266,4 +266,23 @@ public class DungeonsTests : GameTest
         Assert.Equal("This opens at level 3.", Window<PVZ_messagebox_errorLine>("PVZ_messagebox_lineError").errorLabel.text);
         Assert.DoesNotContain("/type/private", ServerLog.ToString());
     }
+
+    [Fact]
+    public void StoneGuideFromARefusedTalentLeadsToTheStoneMap()
+    {
+        string tals = "";
+        for (int i = 1; i <= 9; i++) tals += "<tal id=\"talent_" + i + "\" level=\"0\"/>";
+        Reply("pvz/index.php/Warehouse/index", "<root><warehouse organism_grid=\"20\"><tools/><organisms><item id=\"11\" pid=\"201\" gr=\"30\" hp=\"500\" hm=\"500\" fight=\"100\" qu=\"Fine\">"
+            + "<tal_add hp=\"0\" miss=\"0\" attack=\"0\" precision=\"0\" speed=\"0\"/><soul_add hp=\"0\" miss=\"0\" attack=\"0\" precision=\"0\" speed=\"0\"/>"
+            + "<tals>" + tals + "</tals><soul>0</soul></item></organisms></warehouse></root>");
+        Reply("amf/apiorganism.upgradeTalent", "<root><response>0</response><data>Not enough gems.</data></root>");
+        StoneReplies("2");
+        Run("wait 0.5", "open PVZ_window_plantGenius", "wait 0.5", "click PVZ_window_plantGenius/Button menggong +", "wait 0.5");
+        Assert.Equal("You need Red gem 1. Ways to get it:", Window<WindowGetStoneGuide>("WindowGetStoneGuide").Des.text);
+
+        Run("click WindowGetStoneGuide/ButtonBaoShiFuBen", "wait 1");
+        Assert.Contains("m=stone&a=getChapInfo", ServerLog.ToString());
+        Assert.Equal("3/18", Window<WindowStoneDungeons>("WindowStoneDungeons").BinDao.label.text);
+        Assert.False(Window<WindowGetStoneGuide>("WindowGetStoneGuide").gameObject.activeSelf);
+    }
 }

@@ -161,6 +161,12 @@ public class ActivitiesTests : GameTest
         Assert.True(ljcz.ContentRoot.transform.Find("0001/HasGeted").gameObject.activeSelf);
         Assert.Contains("ButtonGetReward [button off]", Run("show WindowActivityLJCZ"));
 
+        Reply("amf/guide.getSumtimeAct", "{\"start\":\"1\",\"end\":\"2\",\"status\":\"1\",\"has_old\":\"false\",\"topup_total\":\"350\",\"reward_info\":["
+            + "{\"type\":\"1\",\"can\":\"1\",\"money\":\"100\",\"tools\":[]},{\"type\":\"2\",\"can\":\"0\",\"money\":\"500\",\"tools\":[]}]}");
+        Assert.Contains("Des label=\"Topped up during the event: 350\"", Run("open WindowActivityXSCZ", "wait 0.5", "show WindowActivityXSCZ"));
+        Run("click WindowActivityXSCZ/ContentRoot/0001", "click WindowActivityXSCZ/ButtonGetReward");
+        Assert.Contains("a=getSumtimeReward&par[]=0&par[]=1", LastUrl());
+
         Reply("amf/guide.getPaiming", "{\"start\":\"1\",\"end\":\"2\",\"status\":\"3\",\"has_old\":\"false\",\"reward_info\":{"
             + "\"A\":{\"can\":\"0\",\"content\":[],\"user\":{\"nickname\":\"Bob\",\"grade\":\"30\",\"rank\":\"1\",\"vip_grade\":\"0\",\"vip_etime\":\"0\",\"face\":\"3\"}},"
             + "\"B\":{\"can\":\"1\",\"content\":[]},\"C\":{\"can\":\"2\",\"content\":[]}}}");

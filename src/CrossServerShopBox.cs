@@ -27,6 +27,11 @@ public class CrossServerShopBOX : NGUI_contentBase1 {
 		}
 		CrossServerShop fatherWindow_t = fatherWindow as CrossServerShop ;
 		GameObject shopBoxItem = page.transform.GetChild(buttonIndex).gameObject;
+		// The last page's slots past the last good stay empty.
+		shopBoxItem.SetActive(index < fatherWindow_t.getShopJson().Count);
+		if (index >= fatherWindow_t.getShopJson().Count) {
+			return;
+		}
 		CrossServerShopBOXItem shopBoxItem_item = shopBoxItem.GetComponent<CrossServerShopBOXItem>();
 		shopBoxItem_item.setFatherWindow(fatherWindow);
 		// The page number assumes twelve items per page.

@@ -73,6 +73,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		base.begin();
 		// A static reference is kept so that code outside this window can reach the live instance.
 		NGUI_manager.csWindowFinal = this;
+		SendRefreshRequest();
 	}
 
 	private IEnumerator GuanJun()

@@ -77,9 +77,9 @@ public class CrossServerWindowGuessTop : NGUI_windowBase
 
             GameObject buyVipGui = NGUI_manager.openWindow("PVZ_VIPbuy", null);
             PVZ_windowVipBuy buyVipGuiScript = buyVipGui.GetComponent<PVZ_windowVipBuy>();
-            // The VIP buy window reports to lastWindow, which is the bet dialog, so its DoEvent
+            // The VIP buy window reports to this window's father, the bet dialog, so its DoEvent
             // and network replies handle the buy-and-use chain.
-            buyVipGuiScript.SetFatherWindow(lastWindow);
+            buyVipGuiScript.SetFatherWindow(fatherWindow);
             buyVipGuiScript.buy_Init(tz_01, tz_02);
             hideWindow();
         }

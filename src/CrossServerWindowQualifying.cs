@@ -39,6 +39,7 @@ public class CrossServerWindowQualifying : NGUI_windowBase
         // Registers this window globally while it is open so other code can reach it; DoDisable
         // clears the reference again.
         NGUI_manager.csQualifyingWindow = this;
+        getNewDate();
     }
 
     public override void DoDisable()

@@ -96,4 +96,57 @@ public class PVZ_battlemanager
         }
         NGUI_manager.openWindow("CrossServerWindowFinal", null);
     }
+
+    /// <summary>
+    /// The battle stand-in (no fight is played here): the network manager hands over a
+    /// "battleStart" list once it is answered. A refused reply shows its error and starts nothing.
+    /// The reply becomes jsonData; the sides are the challenge's (csOpponent, set by the pre-match
+    /// window) or, for a knockout replay, the fight log's (assailant, defender). The battlefield
+    /// and the battle title open, and the battle ends at once: the challenge (60) in
+    /// CrossServerReadyAttackOver, a replay (70) in CrossServerWindowFightOver with the winner and
+    /// the loser.
+    /// </summary>
+    public static void battleStart(PVZ_netGroup_ctrl group)
+    {
+        foreach (PVZ_netNode_ctrl node in group.netNodeList)
+        {
+            if (node.ID != 60 && node.ID != 70)
+            {
+                continue;
+            }
+            if (!PVZ_XML_manager.ExReturnDataAndShowError(node).response)
+            {
+                return;
+            }
+            jsonData = LitJson.JsonMapper.ToObject<PVZ_battleJsonClass>(node.netNode.text);
+            if (node.ID == 70)
+            {
+                csFightLog = LitJson.JsonMapper.ToObject<crossServerFightLog>(node.netNode.text);
+                csOpponent = new Opponent();
+                csOpponent.my = csFightLog.assailant;
+                csOpponent.opponent = csFightLog.defender;
+            }
+            else
+            {
+                csFightLog = new crossServerFightLog();
+                csFightLog.assailant = csOpponent.my;
+                csFightLog.defender = csOpponent.opponent;
+            }
+            battleType = (int)pvz_battlefieldType.woodenFish;
+            NGUI_manager.openWindow("PVZ_battleField", null);
+            NGUI_manager.openWindow("PVZ_battleTitle", null).GetComponent<PVZ_windowBattleTitle>().initBattleTitle();
+            if (node.ID == 60)
+            {
+                NGUI_manager.openWindow("CrossServerReadyAttackOver", null);
+            }
+            else
+            {
+                bool assailantWon = jsonData.is_winning == "true" || jsonData.is_winning == "True" || jsonData.is_winning == "1";
+                crossServerUser winner = assailantWon ? csFightLog.assailant : csFightLog.defender;
+                crossServerUser loser = assailantWon ? csFightLog.defender : csFightLog.assailant;
+                NGUI_manager.openWindow("CrossServerWindowFightOver", null).GetComponent<CrossServerWindowFightOver>().InitUI(winner.nickname, loser.nickname);
+            }
+            return;
+        }
+    }
 }

@@ -118,6 +118,10 @@ public class PVZ_networkManager
             sendNetMessage(node);
         }
         group.SetState(net_state.AllOver);
+        if (group.listDescription == "battleStart")
+        {
+            PVZ_battlemanager.battleStart(group);
+        }
     }
 
     /// <summary>

@@ -29,6 +29,8 @@ namespace UnityEngine
             { "ActivityFubenDungeonsChoose", "ActivityDungeonsChooseWindow" },
             // jewelmine
             // crossserver
+            { "GuessRewardButtonEachGroup", "CrossServerButtonEachGroup" },
+            { "PVZ_battleField", "PVZ_battleFiled" },
             // activities
             { "PVZ_limitTimeConsumeMoneyWindow", "PVZ_limitChargeMoneyWindow1" },
             { "PVZ_contestAwardWindow", "PVZ_contestAward" },
@@ -59,6 +61,17 @@ namespace UnityEngine
             // activitydungeons
             // jewelmine
             // crossserver
+            { "CrossServerWindowFinal.nodeGroup", 15 },
+            { "CrossServerWindowFinal.lineGroup1", 15 },
+            { "CrossServerWindowFinal.lineGroup2", 15 },
+            { "CrossServerWindowFinal.nameGroup", 16 },
+            { "CrossServerReadyAttack.playerOrgIco", 5 },
+            { "CrossServerReadyAttack.playerOrgQuality", 5 },
+            { "CrossServerReadyAttack.meOrgIco", 5 },
+            { "CrossServerReadyAttack.meOrgQuality", 5 },
+            { "CrossServerWindowRankReward.rankRewards", 4 },
+            { "CrossServerWindowRankReward.boxSprite", 5 },
+            { "CrossServerWindowRankReward.haveReceived", 5 },
             // activities
             { "PVZ_ChongZhiActivity.ActivityChongZhiButton", 4 },
         };
@@ -99,6 +112,13 @@ namespace UnityEngine
             { "WindowActivityDungeonsGate", Enumerable.Range(1, 12).Select(i => "LevelsPanel/ChapterButton" + i + ":ActivityGateItem").ToArray() },
             // jewelmine
             // crossserver
+            { "CrossServerWindowGuessReward", new[] { "contentAll:UITable", "contentGuessed:UITable", "ButtonAll:NGUI_buttonBase", "ButtonGuessed:NGUI_buttonBase" } },
+            { "CrossServerWindowRankReward", new[] { "ButtonReceiveReward:NGUI_buttonBase" } },
+            { "CrossServerWindowApply", new[] { "ButtonApply:NGUI_buttonBase" } },
+            { "CrossServerShopBOX", new[] { "item01:CrossServerShopBOXItem", "item02:CrossServerShopBOXItem", "item03:CrossServerShopBOXItem",
+                "item04:CrossServerShopBOXItem", "item05:CrossServerShopBOXItem", "item06:CrossServerShopBOXItem", "item07:CrossServerShopBOXItem",
+                "item08:CrossServerShopBOXItem", "item09:CrossServerShopBOXItem", "item10:CrossServerShopBOXItem", "item11:CrossServerShopBOXItem",
+                "item12:CrossServerShopBOXItem" } },
             // activities
             { "UIButton", new[] { "Label:UILabel", "Background:UISlicedSprite" } },
             { "PVZ_window_activity", new[] { "Button_30:NGUI_buttonBase", "Button_50:NGUI_buttonBase", "Button_90:NGUI_buttonBase", "Button_3:NGUI_buttonBase", "Button_6:NGUI_buttonBase", "Button_10:NGUI_buttonBase", "Button_15:NGUI_buttonBase" } },
@@ -141,6 +161,14 @@ namespace UnityEngine
             { "WindowActivityDungeonsChapter.containPanel", "ChapterPanel/containPanel" },
             // jewelmine
             // crossserver
+            { "CrossServerWindowRankReward.buttonReceive", "ButtonReceiveReward" },
+            { "CrossServerWindowApply.apply", "ButtonApply" },
+            { "CrossServerReadyAttack.buttonPNext", "palyerNext" },
+            { "CrossServerReadyAttack.buttonMNext", "meNext" },
+            { "CrossServerReadyAttackOver.sure", "ButtonOK" },
+            { "CrossServerReadyAttackOver.share_bt", "ButtonShare" },
+            { "CrossServerWindowFightOver.sure", "ButtonOK" },
+            { "CrossServerWindowFightOver.share_bt", "ButtonShare" },
             // activities
             { "PVZ_window_activity.button_30", "Button_30" },
             { "PVZ_window_activity.button_50", "Button_50" },

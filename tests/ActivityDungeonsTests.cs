@@ -18,15 +18,16 @@ public class ActivityDungeonsTests : GameTest
         "{\"id\":\"12\",\"name\":\"Boss Hall\",\"img_id\":\"l2\",\"boss\":\"1\",\"lcc\":\"-1\",\"state\":\"3\",\"rest_count_time\":\"0\",\"cd_time\":\"0\",\"reward_tools\":[],\"monsters\":[]}," +
         "{\"id\":\"13\",\"name\":\"Spent\",\"img_id\":\"l3\",\"boss\":\"0\",\"lcc\":\"0\",\"state\":\"2\",\"rest_count_time\":\"0\",\"cd_time\":\"0\",\"reward_tools\":[],\"monsters\":[]}]}";
 
-    // The player data says grade 25; the main screen, title bar and chooser are open, the event
-    // button on, and ButtonHuoDong has brought the event list.
+    // The player data says grade 25; the main screen and title bar are open, the dungeon button
+    // has opened the chooser with the events on, and ButtonHuoDong has brought the event list.
     private string OpenEventList()
     {
         Reply("pvz/index.php/default/user", "{\"Id\":7,\"NickName\":\"Ann\",\"grade\":25}");
         PVZ_playerProfile_ctrl.CreatePlayer(null);
+        Reply("amf/active.getState", "2");
+        Reply("amf/fuben.showFubenInfo", "{\"fuben_state\":{\"is_open\":\"1\",\"_lcc\":\"5\"}}");
         Reply("amf/active.getCopy", Events);
-        Run("open PVZ_windowMain", "open PVZ_title", "open WindowDungeonsChoose", "wait 0.5");
-        Window<WindowDungeonsChoose>("WindowDungeonsChoose").SetDungeonChooseUI("2", "{}", "{}");
+        Run("open PVZ_windowMain", "open PVZ_title", "wait 0.5", "click PVZ_windowMain/PVZ_button_Dungeons", "wait 0.5");
         return Run("click WindowDungeonsChoose/ButtonHuoDong", "wait 0.5", "show ActivityFubenDungeonsChoose");
     }
 

@@ -28,6 +28,10 @@ namespace UnityEngine
             // activitydungeons
             { "ActivityFubenDungeonsChoose", "ActivityDungeonsChooseWindow" },
             // jewelmine
+            { "PVZ_jewelMineHelpTips", "PVZ_JewelMineHelpTipsWindow" },
+            { "PVZ_JewelMinePassGateRewardTipsWindow", "PVZ_jewelMinePassGateRewardTipsWindow" },
+            { "PVZ_JewelPassGatewindow", "PVZ_JewelPassGateWindow" },
+            { "PVZ_JewelMineVipRewardWindow", "PVZ_JewelMineVipWindow" },
             // crossserver
             { "GuessRewardButtonEachGroup", "CrossServerButtonEachGroup" },
             { "PVZ_battleField", "PVZ_battleFiled" },
@@ -60,6 +64,7 @@ namespace UnityEngine
             { "WindowStoneDungeonsXingReward.rewardTools", 4 },
             // activitydungeons
             // jewelmine
+            { "PVZ_jewelMinePassGateRewardTipsWindow.RewardItemTransform", 4 },
             // crossserver
             { "CrossServerWindowFinal.nodeGroup", 15 },
             { "CrossServerWindowFinal.lineGroup1", 15 },
@@ -111,6 +116,15 @@ namespace UnityEngine
             },
             { "WindowActivityDungeonsGate", Enumerable.Range(1, 12).Select(i => "LevelsPanel/ChapterButton" + i + ":ActivityGateItem").ToArray() },
             // jewelmine
+            { "PVZ_jewelMineTitle", new[] { "oneNumberRoot/Number1:UISprite", "oneNumberRoot/Number2:UISprite", "oneNumberRoot/Number3:UISprite", "twoNumberRoot/Number1:UISprite", "twoNumberRoot/Number2:UISprite", "twoNumberRoot/Number3:UISprite", "LeftAttackoneNumberRoot/Number1:UISprite", "LeftAttackoneNumberRoot/Number2:UISprite", "LeftAttackoneNumberRoot/Number3:UISprite", "LeftAttacktwoNumberRoot/Number1:UISprite", "LeftAttacktwoNumberRoot/Number2:UISprite", "LeftAttacktwoNumberRoot/Number3:UISprite", "gatePercentageRoot/Number1:UISprite", "gatePercentageRoot/Number2:UISprite", "gatePercentageRoot/Number3:UISprite", "baoJIPercentageRoot/Number1:UISprite", "baoJIPercentageRoot/Number2:UISprite", "baoJIPercentageRoot/Number3:UISprite",
+                "aimTarget:UISprite", "maxBaojiTimeSprite:UISprite", "BossSprite:UISprite", "PassReward:UIButton", "AddAttackTime:UIButton",
+                "ReturnButton:UIButton", "VipButton:UIButton", "HelpButton:UIButton,PVZ_JewelMineHelpTips", "HPBar:UISlider", "SmallHPBar:UISlider",
+                "BaojiProgressBar:UISlider", "GateProgressBar:UISlider", "Root", "ZombiePosition/ZombiePosition0", "ZombiePosition/ZombiePosition1", "ZombiePosition/ZombiePosition2", "ZombiePosition/ZombiePosition3", "ZombiePosition/ZombiePosition4", "ZombiePosition/ZombiePosition5",
+                "OkButton:BoxCollider,UISlicedSprite" } },
+            { "PVZ_JewelPassGateWindow", new[] { "OneNumberRoot/Number1:UISprite", "OneNumberRoot/Number2:UISprite", "TwoNumberRoot/Number1:UISprite", "TwoNumberRoot/Number2:UISprite" } },
+            { "JewelMinePassGateRewardContent", new[] { "Slot1:UITexture", "Slot1/Label:UILabel", "Slot1/Num:UILabel", "Slot2:UITexture", "Slot2/Label:UILabel", "Slot2/Num:UILabel", "Slot3:UITexture", "Slot3/Label:UILabel", "Slot3/Num:UILabel", "Slot4:UITexture", "Slot4/Label:UILabel", "Slot4/Num:UILabel" } },
+            { "PVZ_jewelMinePassGateRewardTipsWindow", new[] { "RewardItemTransform0/Icon:UITexture", "RewardItemTransform0/ItemName:UILabel", "RewardItemTransform0/count:UILabel", "RewardItemTransform1/Icon:UITexture", "RewardItemTransform1/ItemName:UILabel", "RewardItemTransform1/count:UILabel", "RewardItemTransform2/Icon:UITexture", "RewardItemTransform2/ItemName:UILabel", "RewardItemTransform2/count:UILabel", "RewardItemTransform3/Icon:UITexture", "RewardItemTransform3/ItemName:UILabel", "RewardItemTransform3/count:UILabel" } },
+            { "PVZ_JewelMineVipWindow", new[] { "ContinueVipButton/Label:UILabel" } },
             // crossserver
             { "CrossServerWindowGuessReward", new[] { "contentAll:UITable", "contentGuessed:UITable", "ButtonAll:NGUI_buttonBase", "ButtonGuessed:NGUI_buttonBase" } },
             { "CrossServerWindowRankReward", new[] { "ButtonReceiveReward:NGUI_buttonBase" } },
@@ -250,6 +264,8 @@ namespace UnityEngine
             { "ButtonEachCaveFirstThroughEffect", new string[0] },
             // activitydungeons
             // jewelmine
+            { "PVZ/orgabisms/", new[] { ":PVZ_organisms_ctrl" } },
+            { "PVZ/effect/jewelMine/Prefabs/", new[] { "Animation:BoneAnimation" } },
             // crossserver
             // activities
         };

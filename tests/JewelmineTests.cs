@@ -10,15 +10,15 @@ public class JewelmineTests : GameTest
     private static string GateInfo(string count, string helper, string canBuy)
     {
         return "{\"count\":\"" + count + "\",\"level\":\"3\",\"probability\":\"35\",\"max_multiple\":\"4\",\"helper\":\"" + helper
-            + "\",\"can_buy_count\":\"" + canBuy + "\",\"rate\":\"47\",\"level_reward\":[{\"id\":\"36\",\"amount\":\"2\"},{\"id\":\"41\",\"amount\":\"1\"}],"
+            + "\",\"can_buy_count\":\"" + canBuy + "\",\"rate\":\"47\",\"level_reward\":[{\"id\":\"885\",\"amount\":\"2\"},{\"id\":\"940\",\"amount\":\"1\"}],"
             + "\"zombies\":[{\"id\":\"11\",\"pi\":\"5\",\"pt\":\"0\",\"dt\":\"0\",\"bs\":\"0\",\"hp\":\"2\",\"hm\":\"2\",\"na\":\"Digger\"},"
             + "{\"id\":\"12\",\"pi\":\"6\",\"pt\":\"2\",\"dt\":\"1\",\"bs\":\"1\",\"hp\":\"1\",\"hm\":\"1\",\"na\":\"Boss\"}]}";
     }
 
     private static string Beat(string isUp)
     {
-        return "{\"beat_reward\":[{\"id\":\"36\",\"amount\":\"3\"},{\"id\":\"37\",\"amount\":\"1\"}],\"is_death\":\"0\",\"is_first\":\"0\",\"is_up\":\""
-            + isUp + "\",\"multiple\":\"2\",\"up_reward\":[{\"id\":\"41\",\"amount\":\"2\"}],\"probability\":\"60\",\"rate\":\"80\"}";
+        return "{\"beat_reward\":[{\"id\":\"885\",\"amount\":\"3\"},{\"id\":\"896\",\"amount\":\"1\"}],\"is_death\":\"0\",\"is_first\":\"0\",\"is_up\":\""
+            + isUp + "\",\"multiple\":\"2\",\"up_reward\":[{\"id\":\"940\",\"amount\":\"2\"}],\"probability\":\"60\",\"rate\":\"80\"}";
     }
 
     /// <summary>The main screen and title bar first (the mine's return shows them unchecked), then the mine's button.</summary>
@@ -46,9 +46,9 @@ public class JewelmineTests : GameTest
 
         Run("click " + Zombie, "wait 0.1", "wait 3.5");
         string award = Run("show PVZ_windowbattleAward");
-        Assert.Contains("label=\"Red Gem x3\"", award);
-        Assert.Contains("label=\"Green Gem x1\"", award);
-        Assert.Equal(3, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(36).Get_amount());
+        Assert.Contains("label=\"Red gem 1 x3\"", award);
+        Assert.Contains("label=\"Green gem 1 x1\"", award);
+        Assert.Equal(3, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(885).Get_amount());
         Assert.Contains("Number1 sprite=n1", Run("show PVZ_jewelMineTitle/LeftAttackoneNumberRoot"));
         Assert.Contains("HPBar(Clone) slider=0.5", Run("show PVZ_jewelMineTitle/ZombiePosition/ZombiePosition0"));
 
@@ -101,8 +101,8 @@ public class JewelmineTests : GameTest
         Run("click " + Zombie, "wait 0.1", "wait 3.5", "click PVZ_windowbattleAward/sure", "wait 3");
         string gate = Run("show PVZ_JewelPassGatewindow");
         Assert.Contains("OneNumberRoot\n    Number1 sprite=gate3", gate);
-        Assert.Contains("Label label=\"Light Gem\"\n        Num label=\"x2\"", gate);
-        Assert.Equal(2, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(41).Get_amount());
+        Assert.Contains("Label label=\"Light gem 1\"\n        Num label=\"x2\"", gate);
+        Assert.Equal(2, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(940).Get_amount());
 
         Reply("amf/zombie.getinfo", GateInfo("2", "3", "5").Replace("\"level\":\"3\"", "\"level\":\"4\""));
         Run("click PVZ_JewelPassGatewindow/CloseButton", "wait 2.5", "wait 0.5");
@@ -122,8 +122,8 @@ public class JewelmineTests : GameTest
 
         Run("press PVZ_jewelMineTitle/PassReward", "wait 0.5");
         string tips = Run("show PVZ_jewelMineTitle/PassReward");
-        Assert.Contains("ItemName label=\"Red Gem\"\n      count label=\"x2\"", tips);
-        Assert.Contains("ItemName label=\"Light Gem\"\n      count label=\"x1\"", tips);
+        Assert.Contains("ItemName label=\"Red gem 1\"\n      count label=\"x2\"", tips);
+        Assert.Contains("ItemName label=\"Light gem 1\"\n      count label=\"x1\"", tips);
         Assert.DoesNotContain("RewardItemTransform2", tips);
         Run("release PVZ_jewelMineTitle/PassReward", "wait 1");
         Assert.DoesNotContain("PVZ_JewelMinePassGateRewardTipsWindow", Run("show PVZ_jewelMineTitle/PassReward"));

@@ -264,7 +264,6 @@ namespace UnityEngine
             { "ButtonEachCaveFirstThroughEffect", new string[0] },
             // activitydungeons
             // jewelmine
-            { "PVZ/orgabisms/", new[] { ":PVZ_organisms_ctrl" } },
             { "PVZ/effect/jewelMine/Prefabs/", new[] { "Animation:BoneAnimation" } },
             // crossserver
             // activities

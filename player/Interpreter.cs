@@ -25,6 +25,7 @@ public class Interpreter
     {
         PVZ_networkManager.ServerPath = server.TrimEnd('/');
         PVZ_networkManager.chatServerAddress = chat ?? string.Empty;
+        ServerSettings();
 
         GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
         // The UI root's units are screen pixels, as NGUI's UIRoot makes them.
@@ -38,6 +39,23 @@ public class Interpreter
         ChatStart chatStart = new GameObject("ChatStart", typeof(ChatStart)).GetComponent<ChatStart>();
         Engine.busy = () => (chatStart != null && chatStart.pending) || TcpManager.instance.isBusy();
         Engine.Frame(0f);
+    }
+
+    /// <summary>
+    /// The settings that name the server: the server's name in the settings window, the sign-in
+    /// SDK's nickname check (a path on the server, with a query) and the debug server chooser's
+    /// entries: the whole host, and its end from the first dot, which takes the typed "127".
+    /// </summary>
+    private static void ServerSettings()
+    {
+        string host = new Uri(PVZ_networkManager.ServerPath).Authority;
+        PVZ_ChooseServer.chooseServerName = host;
+        Android_SDK_Manager.verifyUrl = PVZ_networkManager.ServerPath + "/pvz/index.php/sdk/verify?platform=android";
+        UIPopupList servers = (Resources.Load("WindowChooseServerPathForDebug") as GameObject).GetComponent<WindowChooseServerPathForDebug>().popupList;
+        servers.items.Clear();
+        servers.items.Add(host);
+        if (host.IndexOf('.') > 0) servers.items.Add(host.Substring(host.IndexOf('.')));
+        servers.selection = host;
     }
 
     /// <summary>

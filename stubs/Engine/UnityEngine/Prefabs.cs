@@ -92,6 +92,13 @@ namespace UnityEngine
             { "PVZ_WindowChat", new[] { "textFieldPanel/welcome:UILabel", "menu/ButtonPersonalChat:NGUI_buttonBase", "menu/CloseMenu:NGUI_buttonBase" } },
             { "PVZ_ButtonNormalChatMessage", new[] { "ButtonNameCollider:BoxCollider" } },
             // social
+            { "PVZ_windowMain", new[] { "FriendTrans:PVZ_buttonFriend" } },
+            { "PVZ_inviteWindow", new[] { "InviteRewardTemplate/rewardCount:UILabel", "InviteRewardTemplate/Background:UITexture", "InviteRewardTemplate/RewardImg:PVZ_inviteTips",
+                "InviteRewardTemplate/GetReward:UIButton,UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberOne/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number1:UISprite",
+                "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number2:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number2:UISprite",
+                "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number3:UISprite", "MyInviteCode/InviteCodeLabel:UILabel", "GetInviteCodeButton:BoxCollider" } },
+            { "PVZ_Window_Invitation", new[] { "sure:PVZ_Window_Invitation_sureButton", "cancel:PVZ_Window_Invitation_cancelButton" } },
+            { "PVZ_windowInputName", new[] { "content/face:UISprite" } },
             // plants
             { "PVZ_windowQianghua", new[] { "root/pinzhi_labels/pinzhi_label1:UISprite", "root/pinzhi_labels/pinzhi_label2:UISprite", "root/grow_labels/grow_label1:UILabel", "root/grow_labels/grow_label2:UILabel", "root/skill_strengthen_label" } },
             { "PVZ_battleTitle", new[] { "vip_grade:UISprite", "vip_grade2:UISprite" } },

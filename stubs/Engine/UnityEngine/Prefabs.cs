@@ -92,7 +92,7 @@ namespace UnityEngine
             { "PVZ_WindowChat", new[] { "textFieldPanel/welcome:UILabel", "menu/ButtonPersonalChat:NGUI_buttonBase", "menu/CloseMenu:NGUI_buttonBase" } },
             { "PVZ_ButtonNormalChatMessage", new[] { "ButtonNameCollider:BoxCollider" } },
             // social
-            { "PVZ_windowMain", new[] { "FriendTrans:PVZ_buttonFriend" } },
+            // (PVZ_windowMain's FriendTrans:PVZ_buttonFriend is in the dungeons row of PVZ_windowMain)
             { "PVZ_inviteWindow", new[] { "InviteRewardTemplate/rewardCount:UILabel", "InviteRewardTemplate/Background:UITexture", "InviteRewardTemplate/RewardImg:PVZ_inviteTips",
                 "InviteRewardTemplate/GetReward:UIButton,UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberOne/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number1:UISprite",
                 "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number2:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number2:UISprite",
@@ -110,7 +110,7 @@ namespace UnityEngine
             { "PVZ_windowGeniusPlantWarehouse", new[] { "plants:contentGeniusPlant", "plants/plant0:PVZ_buttonMyPlant_gems,UIButton", "plants/plant1:PVZ_buttonMyPlant_gems,UIButton", "plants/plant2:PVZ_buttonMyPlant_gems,UIButton", "plants/plant3:PVZ_buttonMyPlant_gems,UIButton", "plants/plant4:PVZ_buttonMyPlant_gems,UIButton", "plants/plant5:PVZ_buttonMyPlant_gems,UIButton", "plants/plant6:PVZ_buttonMyPlant_gems,UIButton", "plants/plant7:PVZ_buttonMyPlant_gems,UIButton", "plants/plant8:PVZ_buttonMyPlant_gems,UIButton", "plants/plant9:PVZ_buttonMyPlant_gems,UIButton", "plants/plant10:PVZ_buttonMyPlant_gems,UIButton", "plants/plant11:PVZ_buttonMyPlant_gems,UIButton", "next_btn:NGUI_buttonBase", "prev_btn:NGUI_buttonBase" } },
             { "PVZ_WindowGemsChange", new[] { "gems:PVZ_contentGems", "gems/gem0:PVZ_buttonMyTool_gems", "gems/gem1:PVZ_buttonMyTool_gems", "gems/gem2:PVZ_buttonMyTool_gems", "gems/gem3:PVZ_buttonMyTool_gems", "gems/gem4:PVZ_buttonMyTool_gems", "gems/gem5:PVZ_buttonMyTool_gems", "tool1:UITexture,PVZ_WindowGemsTipsBehaviour", "tool2:UITexture,PVZ_WindowGemsTipsBehaviour", "BtPreGem:NGUI_buttonBase", "BtNextGem:NGUI_buttonBase" } },
             // dungeons
-            { "PVZ_windowMain", new[] { "PVZ_button_Dungeons:PVZ_button_Dungeons" } },
+            { "PVZ_windowMain", new[] { "PVZ_button_Dungeons:PVZ_button_Dungeons", "FriendTrans:PVZ_buttonFriend" } },
             { "WindowStoneDungeons", new[] { "ButtonStoneDungeonsHelpTips:ButtonStoneDungeonsHelpTips" } },
             { "WindowStoneDungeonsLevelChoose", new[] { "ButtonStoneDungeonsHelpTips:ButtonStoneDungeonsHelpTips" } },
             { "PVZ_plantChoose", new[] { "showCaveTipsButton:showCaveTipsButton" } },
@@ -244,6 +244,7 @@ namespace UnityEngine
         {
             // chat
             // social
+            { "PVZ_windowFriends", new[] { "windowAnim=ScaleOutBack" } },
             // plants
             // genius
             // dungeons
@@ -368,7 +369,9 @@ namespace UnityEngine
                     foreach (Component c in owner.go.components)
                         if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
                 if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
-                field.SetValue(target, Convert.ChangeType(entry.Substring(eq + 1), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                string value = entry.Substring(eq + 1);
+                field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value)
+                    : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

@@ -193,7 +193,9 @@ public class SocialTests : GameTest
 
         Reply("pvz/index.php/sdk/verify", "{\"status\":\"1\",\"pvz_ios_cookie\":\"c00kie\"}");
         Run("click PVZ_windowInputName/button_ok", "wait 0.5");
-        Assert.Equal("c00kie", PVZ_networkManager.PVZ_Cookie);
+        string cookie = PVZ_networkManager.PVZ_Cookie;
+        PVZ_networkManager.PVZ_Cookie = string.Empty;
+        Assert.Equal("c00kie", cookie);
         Assert.False(Window<PVZ_windowInputName>("PVZ_windowInputName").gameObject.activeSelf);
     }
 

@@ -25,6 +25,20 @@ public class ActivitiesTests : GameTest
         return PVZ_networkManager.netGroup.netNodeList[PVZ_networkManager.netGroup.netNodeList.Count - 1].URL;
     }
 
+    /// <summary>
+    /// Runs frames until the reply shows, so a banner it raises (two seconds) is still up: a wait
+    /// also awaits the requests that the reply sends, which can take longer. (A wait ends on the
+    /// frame of the last reply; a window that reply opened starts on the next, hence "wait 0.1".)
+    /// </summary>
+    private static void Until(System.Func<bool> shown)
+    {
+        for (int i = 0; i < 300 && !shown(); i++)
+        {
+            System.Threading.Thread.Sleep(5);
+            Engine.Frame(1f / 30f);
+        }
+    }
+
     private PVZ_window_activity OpenDaily()
     {
         Reply(Warehouse, "<warehouse><tools><item id=\"509\" amount=\"7\"/></tools></warehouse>");
@@ -148,7 +162,7 @@ public class ActivitiesTests : GameTest
             + "{\"type\":\"1\",\"can\":\"2\",\"money\":\"100\",\"tools\":[]},{\"type\":\"2\",\"can\":\"1\",\"money\":\"300\",\"tools\":[{\"id\":\"511\",\"num\":\"1\"}]},"
             + "{\"type\":\"3\",\"can\":\"0\",\"money\":\"900\",\"tools\":[]}]}");
         Reply("amf/guide.setAccBig", "{\"tools\":[{\"id\":\"511\",\"num\":\"1\"}]}");
-        string screen = Run("open WindowActivityLJCZ", "wait 0.5", "show WindowActivityLJCZ/ContentRoot");
+        string screen = Run("open WindowActivityLJCZ", "wait 0.5", "wait 0.1", "show WindowActivityLJCZ/ContentRoot");
         Assert.Contains("0000 [button]\n    Des label=\"Top up 900 in total\"", screen.Replace("\r", ""));
         Run("click WindowActivityLJCZ/ContentRoot/0000");
         Assert.Contains("ButtonGetReward [button off]", Run("show WindowActivityLJCZ"));
@@ -163,7 +177,7 @@ public class ActivitiesTests : GameTest
 
         Reply("amf/guide.getSumtimeAct", "{\"start\":\"1\",\"end\":\"2\",\"status\":\"1\",\"has_old\":\"false\",\"topup_total\":\"350\",\"reward_info\":["
             + "{\"type\":\"1\",\"can\":\"1\",\"money\":\"100\",\"tools\":[]},{\"type\":\"2\",\"can\":\"0\",\"money\":\"500\",\"tools\":[]}]}");
-        Assert.Contains("Des label=\"Topped up during the event: 350\"", Run("open WindowActivityXSCZ", "wait 0.5", "show WindowActivityXSCZ"));
+        Assert.Contains("Des label=\"Topped up during the event: 350\"", Run("open WindowActivityXSCZ", "wait 0.5", "wait 0.1", "show WindowActivityXSCZ"));
         Run("click WindowActivityXSCZ/ContentRoot/0001", "click WindowActivityXSCZ/ButtonGetReward");
         Assert.Contains("a=getSumtimeReward&par[]=0&par[]=1", LastUrl());
 
@@ -178,7 +192,7 @@ public class ActivitiesTests : GameTest
 
         Reply("amf/guide.getGuideInfo", "{\"num\":\"250\",\"pre\":\"200\",\"next\":\"500\",\"storeObject\":["
             + "{\"num\":\"100\",\"type\":\"1\",\"content\":[]},{\"num\":\"200\",\"type\":\"0\",\"content\":[]},{\"num\":\"500\",\"type\":\"0\",\"content\":[]}]}");
-        screen = Run("open WindowActivityXFJL", "wait 0.5", "click WindowActivityXFJL/ContentRoot/0002", "show WindowActivityXFJL");
+        screen = Run("open WindowActivityXFJL", "wait 0.5", "wait 0.1", "click WindowActivityXFJL/ContentRoot/0002", "show WindowActivityXFJL");
         Assert.Contains("Des label=\"Spent: 250. Last tier: 200. Next tier: 500.\"", screen);
         Assert.Contains("ButtonGetReward [button off]", screen);
         Assert.Contains("ButtonGetReward [button]", Run("click WindowActivityXFJL/ContentRoot/0001", "show WindowActivityXFJL"));
@@ -220,9 +234,11 @@ public class ActivitiesTests : GameTest
         Assert.Contains("BuyButton [button off]", screen);
         Assert.Contains("ExChangeButton [button off]", screen);
 
+        UILabel score = window.MyScoreLabel.transform.Find("myScore").GetComponent<UILabel>();
         Run("click PVZ_GroupBuying/BuyGood1/BuyButton");
         Assert.Contains("a=setgroupbuy&par[]=0", LastUrl());
-        screen = Run("wait 0.5", "show");
+        Until(() => score.text != "My points: 10");
+        screen = Run("show");
         Assert.Contains("myScore label=\"My points: 30\"", screen);
         Assert.Contains("label=\"Bought.\"", screen);
         Assert.DoesNotContain("BuyButton [button]", screen);
@@ -234,7 +250,9 @@ public class ActivitiesTests : GameTest
         Assert.Contains("myScore label=\"My points: 30\"", screen);
 
         Reply("amf/guide.exchInteByUser", "{\"result\":\"0\"}");
-        screen = Run("click PVZ_GroupBuying/RewardItemParent/0/ExChangeButton", "wait 0.5", "show");
+        Run("click PVZ_GroupBuying/RewardItemParent/0/ExChangeButton");
+        Until(() => score.text != "My points: 30");
+        screen = Run("show");
         Assert.Contains("label=\"Exchanged.\"", screen);
         Assert.Contains("myScore label=\"My points: 10\"", screen);
         Assert.Contains("ExChangeButton [button off]", screen);
@@ -334,7 +352,7 @@ public class ActivitiesTests : GameTest
         Assert.Equal(1, game_manager.Player.VIP_grade);
 
         game_manager.Player.RMB = 400;
-        Run("click PVZ_VIPbuy/wuPinButton_2", "wait 0.5");
+        Run("click PVZ_VIPbuy/wuPinButton_2", "wait 0.5", "wait 0.1");
         Assert.Equal("78", Window<PVZ_VipWindows>("PVZ_VipWindows").toolID);
         Run("click PVZ_Window_msgItemOption/Button_sure");
         Assert.Contains("m=shop&a=buy&id=78&num=1", LastUrl());
@@ -350,7 +368,7 @@ public class ActivitiesTests : GameTest
         Reply("amf/shop.getmerchandises", "[{\"id\":\"78\",\"p_id\":\"500\",\"num\":\"1\",\"price\":\"388\"}]");
         PVZ_windowVipBuy window = OpenVipBuy("");
         game_manager.Player.RMB = 100;
-        Run("click PVZ_VIPbuy/wuPinButton_2", "wait 0.5", "click PVZ_Window_msgItemOption/Button_sure");
+        Run("click PVZ_VIPbuy/wuPinButton_2", "wait 0.5", "wait 0.1", "click PVZ_Window_msgItemOption/Button_sure");
         Assert.Contains("label=\"Not enough diamonds.\"", Run("show"));
         Assert.DoesNotContain("a=buy", LastUrl());
         Assert.Equal(100, game_manager.Player.RMB);

@@ -53,19 +53,24 @@ namespace UnityEngine
         // Set by the host: true while other work that a frame will hand on is in flight (a chat link, say); Run awaits it as it does WWW.
         public static Func<bool> busy;
 
+        // While the work is in flight no game time passes, however long the server takes; a frame after the last
+        // reply lets what it opened start.
         public static void Run(float seconds, float deltaTime = 1f / 30f)
         {
             int frames = (int)Math.Ceiling(seconds / deltaTime - 1e-3);
             for (int i = 0; i < frames; i++) Frame(deltaTime);
             Stopwatch clock = Stopwatch.StartNew();
+            bool awaited = false;
             while (clock.Elapsed.TotalSeconds < 15)
             {
                 bool inFlight = WWW.inFlight > 0 || (busy != null && busy());
                 bool justDone = Interlocked.Exchange(ref WWW.completed, 0) != 0;
                 if (!inFlight && !justDone && !WaitingOnWWW()) break;
                 if (inFlight) Thread.Sleep(5);
-                Frame(deltaTime);
+                Frame(0f);
+                awaited = true;
             }
+            if (awaited) Frame(0f);
         }
 
         static bool WaitingOnWWW()

@@ -204,8 +204,9 @@ public class SocialTests : GameTest
     {
         Reply("pvz/index.php/api/existsuser", "1");
         Run("open PVZ_windowInputName");
-        // wait would await the endless asking; frames run by hand instead.
-        for (int i = 0; i < 60; i++)
+        // wait would await the endless asking; frames run by hand instead, until it has asked three times.
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        while (ServerLog.ToString().Split("existsuser?").Length <= 3 && clock.Elapsed.TotalSeconds < 10)
         {
             Engine.Frame(1f / 30f);
             System.Threading.Thread.Sleep(5);

@@ -4,12 +4,8 @@ using UnityEngine;
 /// The drop grid over a friend's garden: columns 0 to 3, rows 0 to 2. Each cell sprite marks its
 /// cell's top-left corner; cells past the garden's unlocked amount are red.
 /// </summary>
-public class PVZ_window_gardentable_friend : NGUI_windowBase
+public class PVZ_window_gardentable_friend : PVZ_window_gardentable_base
 {
-    public Transform root;
-    [HideInInspector]
-    public PVZ_window_garden win_garden;
-
     public UISprite cell00;
     public UISprite cell01;
     public UISprite cell02;
@@ -22,9 +18,6 @@ public class PVZ_window_gardentable_friend : NGUI_windowBase
     public UISprite cell30;
     public UISprite cell31;
     public UISprite cell32;
-
-    private const float cellWidth = 100f;
-    private const float cellHeight = 80f;
 
     /// <summary>
     /// Lays the cells out (row 2 on top) and marks locked ones red: cell (x, y) is open while
@@ -42,19 +35,6 @@ public class PVZ_window_gardentable_friend : NGUI_windowBase
                 cell.spriteName = row * 4 + column < am ? "green" : "red";
             }
         }
-    }
-
-    /// <summary>
-    /// The sprite of the cell of that number, or null when this grid has no such cell.
-    /// </summary>
-    public UISprite getCell(int no)
-    {
-        Transform cell = transform.FindChild("cell" + no.ToString("00"));
-        if (cell == null || no < 0)
-        {
-            return null;
-        }
-        return cell.GetComponent<UISprite>();
     }
 
     /// <summary>

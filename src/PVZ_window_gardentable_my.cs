@@ -4,21 +4,14 @@ using UnityEngine;
 /// The drop grid over the own garden: columns 4 and 5, rows 0 to 2. Each cell sprite marks its
 /// cell's top-left corner.
 /// </summary>
-public class PVZ_window_gardentable_my : NGUI_windowBase
+public class PVZ_window_gardentable_my : PVZ_window_gardentable_base
 {
-    public Transform root;
-    [HideInInspector]
-    public PVZ_window_garden win_garden;
-
     public UISprite cell40;
     public UISprite cell41;
     public UISprite cell42;
     public UISprite cell50;
     public UISprite cell51;
     public UISprite cell52;
-
-    private const float cellWidth = 100f;
-    private const float cellHeight = 80f;
 
     /// <summary>
     /// Lays the cells out: row 2 on top, column 5 right of column 4.
@@ -32,19 +25,6 @@ public class PVZ_window_gardentable_my : NGUI_windowBase
                 getCell(column * 10 + row).transform.localPosition = new Vector3((column - 5) * cellWidth, (row - 1) * cellHeight, 0f);
             }
         }
-    }
-
-    /// <summary>
-    /// The sprite of the cell of that number, or null when this grid has no such cell.
-    /// </summary>
-    public UISprite getCell(int no)
-    {
-        Transform cell = transform.FindChild("cell" + no.ToString("00"));
-        if (cell == null || no < 0)
-        {
-            return null;
-        }
-        return cell.GetComponent<UISprite>();
     }
 
     /// <summary>

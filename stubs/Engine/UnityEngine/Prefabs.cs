@@ -358,21 +358,28 @@ namespace UnityEngine
         {
             foreach (string entry in entries)
             {
-                int eq = entry.IndexOf('=');
-                string left = entry.Substring(0, eq);
-                int dot = left.LastIndexOf('.');
-                Transform owner = dot < 0 ? root.tr : root.tr.Find(left.Substring(0, dot));
-                string fieldName = left.Substring(dot + 1);
-                FieldInfo field = null;
-                Component target = null;
-                if (owner != null)
-                    foreach (Component c in owner.go.components)
-                        if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
-                if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
-                string value = entry.Substring(eq + 1);
+                Component target;
+                FieldInfo field = EntryField(root, entry, out target);
+                string value = entry.Substring(entry.IndexOf('=') + 1);
                 field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value)
                     : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
+        }
+
+        // The field an entry "ownerPath.field=..." names and the component at ownerPath ("" for root) that has it.
+        static FieldInfo EntryField(GameObject root, string entry, out Component target)
+        {
+            string left = entry.Substring(0, entry.IndexOf('='));
+            int dot = left.LastIndexOf('.');
+            Transform owner = dot < 0 ? root.tr : root.tr.Find(left.Substring(0, dot));
+            string fieldName = left.Substring(dot + 1);
+            FieldInfo field = null;
+            target = null;
+            if (owner != null)
+                foreach (Component c in owner.go.components)
+                    if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
+            if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
+            return field;
         }
 
         // The object at that path below root ("" for root itself), each missing object on the way made.
@@ -439,17 +446,9 @@ namespace UnityEngine
         {
             foreach (string entry in entries)
             {
-                int eq = entry.IndexOf('=');
-                string left = entry.Substring(0, eq);
-                int dot = left.LastIndexOf('.');
-                Transform owner = dot < 0 ? root.tr : root.tr.Find(left.Substring(0, dot));
-                string fieldName = left.Substring(dot + 1);
-                string[] paths = entry.Substring(eq + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                FieldInfo field = null;
-                Component target = null;
-                foreach (Component c in owner.go.components)
-                    if (!(c is Transform) && (field = Array.Find(Serialization.Fields(c.GetType()), fi => fi.Name == fieldName)) != null) { target = c; break; }
-                if (target == null) throw new ArgumentException("Prefabs: no field " + left + " in " + root.name);
+                Component target;
+                FieldInfo field = EntryField(root, entry, out target);
+                string[] paths = entry.Substring(entry.IndexOf('=') + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 Type ft = field.FieldType;
                 Type element = ft.IsArray ? ft.GetElementType() : Serialization.IsList(ft) ? ft.GetGenericArguments()[0] : ft;
                 Array values = Array.CreateInstance(element, paths.Length);

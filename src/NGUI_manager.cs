@@ -9,7 +9,7 @@ public class NGUI_manager
 {
     public static GameObject UIScaleRoot;
     /// <summary>
-    /// The camera of the game's scene (set by the start).
+    /// The camera of the game's scene (the main camera, set when the game starts).
     /// </summary>
     public static Camera GameCamera;
     public static PVZ_windowMain mainWindow;

@@ -65,7 +65,7 @@ public class PVZ_battlemanager
     }
 
     /// <summary>
-    /// The battle ends at once (IsSkip is set by the caller).
+    /// The battle is skipped: IsSkip is set (its caller sets it first too); no fight is played here.
     /// </summary>
     public static void skipBattle()
     {

@@ -15,7 +15,7 @@ public class game_manager : pvz_monobase
     public static GameObject audioManager;
     public static pvz_plantform plantform = pvz_plantform.normal;
     /// <summary>
-    /// Set by windows that changed the player's diamonds, for the title bar to fetch them again.
+    /// Set by windows that changed the player's diamonds (nothing here reads it).
     /// </summary>
     public static int RefreshRMB = 0;
     /// <summary>

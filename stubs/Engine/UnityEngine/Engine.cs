@@ -49,10 +49,10 @@ namespace UnityEngine
             behaviours.RemoveAll(mb => mb.destroyed);
         }
 
-        // Frames for that much game time, then more while replies are in flight or waited for (up to 15 s of real time).
         // Set by the host: true while other work that a frame will hand on is in flight (a chat link, say); Run awaits it as it does WWW.
         public static Func<bool> busy;
 
+        // Frames for that much game time, then more while replies are in flight or waited for (up to 15 s of real time).
         // While the work is in flight no game time passes, however long the server takes; a frame after the last
         // reply lets what it opened start.
         public static void Run(float seconds, float deltaTime = 1f / 30f)

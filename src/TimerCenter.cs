@@ -3,8 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs timed actions of the chat library from the pumping behaviour's FixedUpdate (onTimer).
-/// Timers go by the game clock: init's step is the frame step, 0 on the first frame, and is only
-/// kept, never divided by.
+/// Timers go by the game clock (Time.time).
 /// </summary>
 public class TimerCenter
 {
@@ -19,13 +18,13 @@ public class TimerCenter
 
     public static TimerCenter timerCenter = new TimerCenter();
 
-    private float step;
-
     private List<TimerEntry> timers = new List<TimerEntry>();
 
+    /// <summary>
+    /// Takes the frame step; the timers go by the game clock and do not need it.
+    /// </summary>
     public void init(float step)
     {
-        this.step = step;
     }
 
     /// <summary>

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A player list of the friends window: one row a player of one of the window's lists, made
-/// from the row prefab named after T. PVZ_contentFriends and PVZ_contentMyFriends say which list
-/// and fill each row.
+/// from the row prefab named after T, with the player's name, grade and face. PVZ_contentFriends
+/// and PVZ_contentMyFriends say which list and fill each row's button.
 /// </summary>
-public abstract class PVZ_contentFriendRows<T> : pvz_monobase where T : NGUI_buttonBase
+public abstract class PVZ_contentFriendRows<T> : pvz_monobase where T : PVZ_buttonToolFriendRow
 {
 	public NGUI_windowBase fatherWindow;
 
@@ -23,7 +23,7 @@ public abstract class PVZ_contentFriendRows<T> : pvz_monobase where T : NGUI_but
 	protected abstract List<PVZ_friendInfo> getPlayers();
 
 	/// <summary>
-	/// Fills one row with its player.
+	/// Fills the row's button with its player.
 	/// </summary>
 	protected abstract void initRow(T button, PVZ_friendInfo info);
 
@@ -50,6 +50,9 @@ public abstract class PVZ_contentFriendRows<T> : pvz_monobase where T : NGUI_but
 			obj.name = i.ToString() + obj.name;
 			T button = obj.GetComponent<T>();
 			button.setFatherWindow(fatherWindow);
+			button.nickName.text = PVZ_XML_manager.getLanguageByName("@friends09") + ":" + info.getNickName();
+			button.grade.text = PVZ_XML_manager.getLanguageByName("@friends17") + ":" + info.getGrade();
+			NGUI_manager.getSpriteName(button.ico, info.getFaceUrl());
 			initRow(button, info);
 			buttonList.Add(button);
 		}

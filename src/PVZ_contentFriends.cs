@@ -14,9 +14,6 @@ public class PVZ_contentFriends : PVZ_contentFriendRows<PVZ_buttonToolFriends>
 
 	protected override void initRow(PVZ_buttonToolFriends button, PVZ_friendInfo info)
 	{
-		button.nickName.text = PVZ_XML_manager.getLanguageByName("@friends09") + ":" + info.getNickName();
-		button.grade.text = PVZ_XML_manager.getLanguageByName("@friends17") + ":" + info.getGrade();
-		NGUI_manager.getSpriteName(button.ico, info.getFaceUrl());
 		button.buttonAdd.init(info.getID().ToString());
 		button.buttonAdd.setFatherWindow(fatherWindow);
 	}

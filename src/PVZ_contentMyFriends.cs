@@ -14,9 +14,6 @@ public class PVZ_contentMyFriends : PVZ_contentFriendRows<PVZ_buttonToolRequestF
 
 	protected override void initRow(PVZ_buttonToolRequestFriends button, PVZ_friendInfo info)
 	{
-		button.nickName.text = PVZ_XML_manager.getLanguageByName("@friends09") + ":" + info.getNickName();
-		button.grade.text = PVZ_XML_manager.getLanguageByName("@friends17") + ":" + info.getGrade();
-		NGUI_manager.getSpriteName(button.ico, info.getFaceUrl());
 		button.buttonAccept.init(info.getID().ToString());
 		button.buttonAccept.setFatherWindow(fatherWindow);
 	}

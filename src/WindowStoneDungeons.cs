@@ -203,6 +203,7 @@ public class WindowStoneDungeons : NGUI_windowBase {
             game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@StoneDungeons20", addInfo.cus_money, addInfo.buy_count));
             TiaoZhanCountLabel.text = addInfo.cha_count;
             stoneChapInfo.cha_count = addInfo.cha_count;
+            StoneDungeonsManager.ChallengeCount = int.Parse(addInfo.cha_count);
             StoneDungeonsManager.BuyMaxCount = int.Parse(addInfo.can_buy_count);
             // The gold is taken off locally using the cost the server reports, so the shown
             // balance matches without another request.

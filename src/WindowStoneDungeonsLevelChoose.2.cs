@@ -11,8 +11,8 @@ public class WindowStoneDungeonsLevelChoose : NGUI_windowBase {
 	 public static int CurrentReceiveRewardIndex;//当前点击抽奖的副本(ui显示的index)
 
 	 /// <summary>
-	 /// Reads the per-cave count string, not StoneDungeonsManager.ChallengeCount, so the two can
-	 /// differ until both are updated.
+	 /// Reads the per-cave count string, which the replies keep equal to
+	 /// StoneDungeonsManager.ChallengeCount.
 	 /// </summary>
 	 public bool IsCanChallenge()
 	 {
@@ -221,6 +221,7 @@ public class WindowStoneDungeonsLevelChoose : NGUI_windowBase {
             game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@StoneDungeons20", addInfo.cus_money, addInfo.buy_count));
             TiaoZhanCountLabel.text = addInfo.cha_count;
             caveInfo.cha_count = addInfo.cha_count;
+            StoneDungeonsManager.ChallengeCount = int.Parse(addInfo.cha_count);
             StoneDungeonsManager.BuyMaxCount = int.Parse(addInfo.can_buy_count);
             // This parses the cost as int, where the map window uses long, so a cost above int
             // range throws here.

@@ -162,7 +162,7 @@ public class DungeonsTests : GameTest
     [Fact]
     public void ChallengeTimesAreBoughtWithGoldOrBooks()
     {
-        Reply("amf/stone.addCountByMoney", "{\"cha_count\":\"7\",\"can_buy_count\":\"0\",\"buy_count\":\"2\",\"cus_money\":\"20\"}");
+        Reply("amf/stone.addCountByMoney", "{\"cha_count\":\"7\",\"can_buy_count\":\"1\",\"buy_count\":\"2\",\"cus_money\":\"20\"}");
         Reply("amf/tool.useOf", "{\"effect\":\"2\"}");
         OpenStoneMap("2");
         Run("click WindowStoneDungeons/ButtonAdd", "wait 0.5", "click PVZ_Window_msgItemOption/Add_count");
@@ -175,6 +175,11 @@ public class DungeonsTests : GameTest
         Assert.Equal("Challenge book", Window<PVZ_Window_msgItemOption>("PVZ_Window_msgItemOption").nameLabel.text);
         Assert.Contains("YellowBanner label=\"Used 2 books: 2 more challenges.\"", Run("click PVZ_Window_msgItemOption/Button_sure", "wait 1", "show"));
         Assert.Equal(1, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(1001).Get_amount());
+        Assert.Equal("9", Window<WindowStoneDungeons>("WindowStoneDungeons").TiaoZhanCountLabel.text);
+
+        Run("click WindowStoneDungeons/ButtonBinDao", "wait 1", "click WindowStoneDungeonsLevelChoose/ButtonAdd", "wait 0.5", "click PVZ_Window_msgItemOption/Button_sure", "wait 1");
+        Run("click WindowStoneDungeonsLevelChoose/ButtonAddUseBook", "wait 0.5", "click PVZ_Window_msgItemOption/Button_sure", "wait 1");
+        Assert.Equal("9", Window<WindowStoneDungeonsLevelChoose>("WindowStoneDungeonsLevelChoose").TiaoZhanCountLabel.text);
     }
 
     [Fact]

@@ -332,16 +332,15 @@ public class PVZ_windowBloodLiquid : NGUI_windowBase
                 if(PVZ_jsonManager.getValueByKey(json,"status")== "success")
                 {
                     game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@bloodPool_8", this.amount_buy.ToString(), PVZ_Tool_manager.getToolInfoByID(toolID_choosed).Get_name(), string.Empty, string.Empty, string.Empty));
+                    pvz_wareHouseManager.addTool(toolID_choosed, amount_buy);
+					this.RefreshLiquidAmountLabel();
+                    // Cost is price times amount, for example price 20 and amount 3 takes 60 off.
+                    game_manager.changeMoney(-(int)PVZ_XML_manager.GetValue(shopInfo_choosed.price) * amount_buy, 0);
                 }
                 else
                 {
                     game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("error"));
                 }
-                // Stock and money change here whether or not the status was "success".
-                pvz_wareHouseManager.addTool(toolID_choosed, amount_buy);
-				this.RefreshLiquidAmountLabel();
-                // Cost is price times amount, for example price 20 and amount 3 takes 60 off.
-                game_manager.changeMoney(-(int)PVZ_XML_manager.GetValue(shopInfo_choosed.price) * amount_buy, 0);
                 // Reset so a later reply cannot reuse this purchase.
                 amount_buy = 0;
                 shopInfo_choosed = null;

@@ -106,7 +106,7 @@ public class PlantsTests : GameTest
     public void PotionsAreBoughtWhenNoneAreHeldAndUsedIntoThePool()
     {
         Reply("amf/hppool.init", Pool);
-        Reply("amf/shop.getmerchandises", "[{\"id\":\"71\",\"p_id\":\"9001\",\"num\":\"99\",\"price\":\"20\"}]");
+        Reply("amf/shop.getmerchandises", "[{\"id\":\"71\",\"p_id\":\"9001\",\"num\":\"99\",\"price\":\"20\"},{\"id\":\"73\",\"p_id\":\"9003\",\"num\":\"9\",\"price\":\"50\"}]");
         Reply("amf/shop.buy", "{\"status\":\"success\"}");
         Reply("amf/hppool.incrhppool", "700");
         Run("open PVZ_windowBloodPool", "wait 0.5", "click PVZ_windowBloodPool/Button_sure", "wait 0.5",
@@ -124,6 +124,14 @@ public class PlantsTests : GameTest
         Assert.Contains("YellowBanner label=\"The reserve now holds 700.\"", Run("show"));
         Assert.Equal("2", liquid.tool_amounts[1].text);
         Assert.Equal(2, Asked("m=hppool&a=init&"));
+
+        Reply("amf/shop.buy", "{\"status\":\"fail\"}");
+        Run("wait 2", "click PVZ_windowBloodLiquid/02", "wait 0.5", "click PVZ_Window_msgItemOption/Button_sure", "wait 0.5",
+            "click PVZ_Window_msgItemOption/Button_sure", "wait 0.5");
+        Assert.Equal(1, Asked("m=shop&a=buy&id=73&num=1&"));
+        Assert.Contains("YellowBanner label=\"Something went wrong.\"", Run("show"));
+        Assert.Equal("0", liquid.tool_amounts[2].text);
+        Assert.Equal(-40, game_manager.Player.RMB);
     }
 
     [Fact]

@@ -24,21 +24,22 @@ public class ActivityTimeStateManager : pvz_monobase
             case "0":
 
                 ActivityStateSprite.gameObject.SetActive(false);
+                ActivityStateLabel.gameObject.SetActive(true);
                 ActivityStateLabel.text = PVZ_XML_manager.getLanguageByName("@ActivityGeneral04");
 
                 break;
             case "1":
                 ActivityStateSprite.gameObject.SetActive(false);
+                ActivityStateLabel.gameObject.SetActive(true);
                 ActivityStateLabel.text = PVZ_XML_manager.getLanguageByName("@ActivityGeneral05");
                 break;
             case "2":
-                // Status "2" hides the label and never turns it back on, so a later status "0",
-                // "1" or "3" sets text on a hidden label.
                 ActivityStateSprite.gameObject.SetActive(true);
                 ActivityStateLabel.gameObject.SetActive(false);
                 break;
             case "3":
                 ActivityStateSprite.gameObject.SetActive(false);
+                ActivityStateLabel.gameObject.SetActive(true);
                 ActivityStateLabel.text = PVZ_XML_manager.getLanguageByName("@ActivityGeneral06");
                 break;
             // Unknown status codes leave the status display as it was.

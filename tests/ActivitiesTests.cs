@@ -120,18 +120,19 @@ public class ActivitiesTests : GameTest
         Assert.Contains("Title label=\"Bronze box\"", Run("show WindowActivityToolTips"));
         Run("release WindowActivityCZLB/ContentRoot/ButtonActivityTool", "wait 0.5");
 
-        Reply("amf/guide.getlibao", Libao("0", "true"));
+        Reply("amf/guide.getlibao", Libao("0", "true").Replace("\"status\":\"1\"", "\"status\":\"2\""));
         Run("click WindowActivityCZLB/ActivityTypeTabSystem/ButtonLast");
         Assert.Contains("a=getlibao&par[]=1", LastUrl());
         screen = Run("wait 0.5", "show WindowActivityCZLB");
         Assert.Contains("DesLabel01 label=\"This event closed at 01-07.\"", screen);
         Assert.Contains("ButtonGetReward [button off]", screen);
 
-        Reply("amf/guide.getlibao", Libao("1", "false"));
+        Reply("amf/guide.getlibao", Libao("1", "false").Replace("\"status\":\"1\"", "\"status\":\"0\""));
         Run("click WindowActivityCZLB/ActivityTypeTabSystem/ButtonCurrent", "wait 0.5", "click WindowActivityCZLB/ButtonGetReward");
         Assert.Contains("a=setlibao&par[]=0", LastUrl());
         screen = Run("wait 0.5", "show");
         Assert.Contains("Claims left: 0 of 3.", screen);
+        Assert.Contains("ActivityStateLabel label=\"Not started\"", screen);
         Assert.Contains("ButtonGetReward [button off]", screen);
         Assert.Contains("ButtonLast [button off]", screen);
         Assert.Contains("label=\"Bronze box x2\"", screen);

@@ -134,6 +134,7 @@ public class WindowActivityXFJL : NGUI_windowBase {
 				break;
 			}
 		}
+		SetButtonState();
 	}
 
 	void InitEachLevel()

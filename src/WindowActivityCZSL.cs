@@ -203,6 +203,7 @@ public class WindowActivityCZSL : WindowActivityBase
             }
             index++;
         }
+        SetGetRewardButtonState();
     }
 
 

@@ -166,6 +166,7 @@ public class WindowActivityLJCZ :WindowActivityBase {
 			}
 			index++;
 		}
+		SetButtonState();
 	}
 
 	public override void buttonEventBase(string gameObjName)

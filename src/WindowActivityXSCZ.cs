@@ -205,6 +205,7 @@ public class WindowActivityXSCZ : WindowActivityBase
             }
             curName++;
         }
+        SetGetRewardButtonState();
     }
 
     public override void buttonEventBase(string gameObjName)

@@ -200,6 +200,16 @@ public class ActivitiesTests : GameTest
     }
 
     [Fact]
+    public void TierWindowsOpenedWithNoTierClaimableKeepTheClaimButtonOff()
+    {
+        string tiers = "{\"start\":\"1\",\"end\":\"2\",\"status\":\"1\",\"has_old\":\"false\",\"topup_total\":\"0\",\"reward_info\":[{\"type\":\"1\",\"can\":\"2\",\"money\":\"100\",\"tools\":[]},{\"type\":\"2\",\"can\":\"0\",\"money\":\"500\",\"tools\":[]}]}";
+        foreach (string a in new[] { "getCurAccSmall", "getCurAccBig", "getSumtimeAct" }) Reply("amf/guide." + a, tiers);
+        Reply("amf/guide.getGuideInfo", "{\"num\":\"50\",\"pre\":\"0\",\"next\":\"100\",\"storeObject\":[{\"num\":\"100\",\"type\":\"1\",\"content\":[]}]}");
+        foreach (string w in new[] { "CZSL", "LJCZ", "XSCZ", "XFJL" })
+            Assert.Contains("ButtonGetReward [button off]", Run("open WindowActivity" + w, "wait 0.5", "wait 0.1", "show WindowActivity" + w));
+    }
+
+    [Fact]
     public void CaveEventNeedsLevelEightThenAsksForTheCave()
     {
         Reply("amf/guide.getanye", "{\"start\":\"1\",\"end\":\"2\",\"status\":\"0\",\"type\":\"2\"}");

@@ -61,7 +61,7 @@ public class ActivityDungeonsTests : GameTest
         Assert.Contains("ChallengeTimes label=\"4\"", chapter);
         Assert.Contains("ChapterName label=\"Dawn\"", chapter);
         Assert.Contains("Level label=\"[ff0000]Level 30[-]\"", chapter);
-        Assert.Contains("ActivityTime label=\"", chapter);
+        Assert.Contains("ActivityTime label=\"1/1 0:0:0-1/8 0:0:0\"", chapter);
 
         string before = ServerLog.ToString();
         string refused = Run("click WindowActivityDungeonsChapter/ChapterPanel/containPanel/chapter2", "wait 0.5", "show");

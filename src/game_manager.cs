@@ -32,13 +32,15 @@ public class game_manager : pvz_monobase
     }
 
     /// <summary>
-    /// The game starts with the saved settings, the player's data from the server and then the
-    /// player's warehouse.
+    /// The game starts with the saved settings, the gem exchange costs, the player's data from the
+    /// server and then the player's warehouse.
     /// </summary>
     void Start()
     {
         audio_ctrl.changeVolume(PlayerPrefs.GetFloat("systemVolume", 1.0f));
         audio_ctrl.changeSoundMute(PlayerPrefs.GetInt("soundMute", 0) == 1);
+        PlantGeniusXmlData.gemexchangexml = PVZ_XML_manager.LoadFileFormResources("xml/gemexchange");
+        PlantGeniusXmlData.SetGemsExchangeNum();
         StartCoroutine(loadPlayerData());
     }
 

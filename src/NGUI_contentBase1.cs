@@ -5,8 +5,8 @@ using System.Collections.Generic;
 /// A paged list. The items the content holds when it is first filled are the slots of one page
 /// (pageChildCount of them); init(count) makes as many pages of copies as count needs, calls
 /// initAllButton once for each new item and CreateButton for every slot, and shows the first page.
-/// moveUp and moveDown show the previous and next page; activeGameObj is the page shown. Pages
-/// are named by their number from "01".
+/// moveUp and moveDown, or a drag across the slots, show the previous and next page; activeGameObj
+/// is the page shown. Pages are named by their number from "01".
 /// </summary>
 public class NGUI_contentBase1 : pvz_monobase
 {
@@ -19,6 +19,7 @@ public class NGUI_contentBase1 : pvz_monobase
     private List<GameObject> pages = new List<GameObject>();
     private int activePage = 0;
     private int itemCount = 0;
+    private float dragX = 0f;
 
     /// <summary>
     /// The first time, the items the content holds become the page template.
@@ -67,6 +68,8 @@ public class NGUI_contentBase1 : pvz_monobase
         foreach (Transform item in page.transform)
         {
             initAllButton(item.gameObject);
+            UIEventListener.Get(item.gameObject).onPress = delegate { dragX = 0f; };
+            UIEventListener.Get(item.gameObject).onDrag = OnDragItem;
         }
         return page;
     }
@@ -174,6 +177,20 @@ public class NGUI_contentBase1 : pvz_monobase
     public void moveDown()
     {
         ShowPage(activePage + 1);
+    }
+
+    /// <summary>
+    /// A drag across the slots, each 100 pixels of it left or right in one press, shows the next or
+    /// the previous page.
+    /// </summary>
+    private void OnDragItem(GameObject item, Vector2 delta)
+    {
+        dragX += delta.x;
+        if (Mathf.Abs(dragX) >= 100f)
+        {
+            ShowPage(dragX < 0f ? activePage + 1 : activePage - 1);
+            dragX = 0f;
+        }
     }
 
     /// <summary>

@@ -11,4 +11,9 @@ public class PVZ_buttonFriend : NGUI_buttonBase
 	{
 		requestCountLabel.text = num.ToString();
 	}
+
+	public override void DoClickEvent()
+	{
+		NGUI_manager.openWindow("PVZ_windowFriends", fatherWindow);
+	}
 }

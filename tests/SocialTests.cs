@@ -26,7 +26,7 @@ public class SocialTests : GameTest
         Reply("pvz/index.php/friend/getreq", "[{\"id\":\"41\",\"nickname\":\"Dee\",\"face\":\"" + Face(4) + "\",\"grade\":\"8\"}]");
         Run("open PVZ_windowMain", "wait 0.2");
         PVZ_windowFriends.SetRequestCount(requests);
-        return Run("open PVZ_windowFriends", "wait 1", "show PVZ_windowFriends");
+        return Run("click PVZ_windowMain/FriendTrans", "wait 1", "show PVZ_windowFriends");
     }
 
     [Fact]

@@ -17,4 +17,10 @@ public class PVZ_buttonChatIcon : NGUI_buttonBase
     {
         this.messageMark.gameObject.SetActive(true);
     }
+
+    public override void DoClickEvent()
+    {
+        this.messageMark.gameObject.SetActive(false);
+        NGUI_manager.openWindow("PVZ_WindowChat");
+    }
 }

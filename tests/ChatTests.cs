@@ -97,7 +97,8 @@ public class ChatTests : GameTest, IDisposable
         // A whisper while the window is closed marks the icon and waits in the window's lists.
         using (ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob")) bob.Whisper("Ann", "yo");
         Until(() => Run("show PVZ_buttonChatIcon").Contains("messageMark"));
-        Assert.Contains("label=\"[ff0aff][Private][Bob] to you: yo\"", Run("open PVZ_WindowChat", "wait 0.1", "show PVZ_WindowChat/messageTable"));
+        Assert.Contains("label=\"[ff0aff][Private][Bob] to you: yo\"", Run("click PVZ_buttonChatIcon", "wait 0.1", "show PVZ_WindowChat/messageTable"));
+        Assert.DoesNotContain("messageMark", Run("show PVZ_buttonChatIcon"));
     }
 
     public class Heard : DispatchProxy
@@ -152,7 +153,7 @@ public class ChatTests : GameTest, IDisposable
     public void WindowSendsWorldAndPrivateMessages()
     {
         using ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob");
-        Run("wait 1", "open PVZ_WindowChat", "wait 0.5");
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
         Assert.Contains("welcome label=\"Welcome to the chat of", Run("show PVZ_WindowChat/textFieldPanel"));
 
         Run("type PVZ_WindowChat/input hello rude", "click PVZ_WindowChat/ButtonSubmit", "wait 0.1");

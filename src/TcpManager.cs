@@ -129,6 +129,7 @@ public class TcpManager
         if (link == connect && !link.isActive() && !link.isBusy())
         {
             DataAccessHandler.instance.failAll("the link to the chat server is closed");
+            PVZ_WindowChatManager.isConnectToChatServer = false;
         }
     }
 

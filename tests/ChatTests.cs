@@ -210,6 +210,19 @@ public class ChatTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void LostLinkIsMadeAgainAndTheNextMessageSent()
+    {
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
+        Chat.Stop();
+        using GameServer.ChatServer again = new GameServer.ChatServer(Chat.Port, chatLog);
+        again.Start();
+        Until(() => !PVZ_WindowChatManager.isConnectToChatServer);
+        Run("wait 10", "type PVZ_WindowChat/input hello", "click PVZ_WindowChat/ButtonSubmit", "wait 0.5", "click PVZ_WindowChat/ButtonSubmit", "wait 0.1");
+        Assert.Contains("send world \"hello\"", ChatLog());
+        Assert.Contains("label=\"[FFFFFF][World][Ann]:hello\"", Rows());
+    }
+
+    [Fact]
     public void RefusedLoginStaysOfflineAndReconnectsAfterAMinute()
     {
         Chat.Refuse(211, "login refused");

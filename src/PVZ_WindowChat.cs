@@ -31,7 +31,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 
 	public UIPanel menu;
 
-	public NGUI_buttonBase buttonAddFriends;
+	public PVZ_buttonChatAddFriend buttonAddFriends;
 
 	private ChatManager cm;
 

@@ -183,6 +183,20 @@ public class ChatTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void NameMenuSendsAFriendRequestForThatPlayer()
+    {
+        Reply("pvz/index.php/friend/add", "true");
+        using ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob");
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
+        bob.Whisper("Ann", "yo");
+        Until(() => Rows().Contains("to you: yo"));
+        Run("click PVZ_WindowChat/messageTable/1PVZ_ButtonNormalChatMessage/ButtonNameCollider", "click PVZ_WindowChat/menu/buttonAddFriends", "wait 0.5");
+        Assert.Contains("GET /pvz/index.php/friend/add?id=8&", ServerLog.ToString());
+        Assert.Contains("errorLabel label=\"Friend request sent.\"", Run("show PVZ_messagebox_lineError"));
+        Assert.DoesNotContain("buttonAddFriends", Run("show PVZ_WindowChat"));
+    }
+
+    [Fact]
     public void PlayerInfoReplyOpensTheShortInfoWindow()
     {
         Run("wait 1", "open PVZ_WindowChat", "wait 0.5");

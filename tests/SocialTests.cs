@@ -183,6 +183,7 @@ public class SocialTests : GameTest
         Reply("pvz/index.php/sdk/verify", "{\"status\":\"0\",\"msg\":\"Name refused\"}");
         string win = Run("open PVZ_windowInputName", "wait 0.5", "show PVZ_windowInputName");
         Assert.Contains("Labelname label=\"Choose your name and face\"", win);
+        foreach (string button in new[] { "button_ok", "button_left", "button_right" }) Assert.Contains(button + " [button]", win);
         string name = Window<PVZ_windowInputName>("PVZ_windowInputName").inputName.text;
         Assert.Contains("GET /pvz/index.php/api/existsuser?nickname=" + name + " ", ServerLog.ToString());
         Assert.Matches("^(Ash|Bay|Cole|Dale|Eve|Fay|Gray|Hale|Ivy|Jay|Kent|Lee|May|Nash|Oak|Park|Quinn|Reed|Snow|Tate)[A-Z]", name);

@@ -98,7 +98,7 @@ namespace UnityEngine
                 "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number2:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number2:UISprite",
                 "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number3:UISprite", "MyInviteCode/InviteCodeLabel:UILabel", "GetInviteCodeButton:BoxCollider" } },
             { "PVZ_Window_Invitation", new[] { "sure:PVZ_Window_Invitation_sureButton", "cancel:PVZ_Window_Invitation_cancelButton" } },
-            { "PVZ_windowInputName", new[] { "content/face:UISprite" } },
+            { "PVZ_windowInputName", new[] { "content/face:UISprite", "button_left:NGUI_buttonBase", "button_right:NGUI_buttonBase" } },
             // plants
             { "PVZ_windowQianghua", new[] { "root/pinzhi_labels/pinzhi_label1:UISprite", "root/pinzhi_labels/pinzhi_label2:UISprite", "root/grow_labels/grow_label1:UILabel", "root/grow_labels/grow_label2:UILabel", "root/skill_strengthen_label" } },
             { "PVZ_battleTitle", new[] { "vip_grade:UISprite", "vip_grade2:UISprite" } },
@@ -162,6 +162,9 @@ namespace UnityEngine
             { "PVZ_WindowChat.buttonAddFriends", "menu/buttonAddFriends" },
             { "PVZ_WindowChat.menuBack", "menu/menuBack" },
             // social
+            { "PVZ_windowInputName.button_OK", "button_ok" },
+            { "PVZ_windowInputName.leftbutton", "button_left" },
+            { "PVZ_windowInputName.rightbutton", "button_right" },
             // plants
             // genius
             // dungeons

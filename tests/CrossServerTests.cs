@@ -258,6 +258,20 @@ public class CrossServerTests : GameTest
     }
 
     [Fact]
+    public void RankRewardItemShowsItsTipWhileHeld()
+    {
+        Knockout("1/3");
+        KnockoutReward("4", "16");
+        Start(0);
+
+        string tip = Run("open CrossServerWindowFinal", "wait 0.5", "click CrossServerWindowFinal/ButtonRankReward", "wait 0.3",
+            "press CrossServerWindowRankReward/rankRewards1", "wait 0.2", "show CrossServerWindowRankReward/WindowToolTips");
+        Assert.Contains("Name label=\"[46EA0C]Knockout box\"", tip);
+        Assert.Contains("Description label=\"[FFFFFF]Opens to a random reward.\"", tip);
+        Assert.Equal("", Run("release CrossServerWindowRankReward/rankRewards1", "wait 0.3", "show CrossServerWindowRankReward/WindowToolTips"));
+    }
+
+    [Fact]
     public void ShopSellsForVouchersAndShowsTipsWhileHeld()
     {
         Qualifying("3");

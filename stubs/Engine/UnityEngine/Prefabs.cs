@@ -215,7 +215,7 @@ namespace UnityEngine
         // Inspector links between parts: prefab name (or class name) -> entries "ownerPath.field=path,path" that set
         // the field (a component, GameObject, array or List) of the component at ownerPath ("" for the root) to
         // the objects at those paths (their component of the field's element type); "field=" leaves a field the
-        // prefab holds empty (null), where the code makes that object itself.
+        // prefab holds empty (null), where the code makes that object itself; the path "." is the root.
         public static readonly Dictionary<string, string[]> Links = new Dictionary<string, string[]>
         {
             // chat
@@ -231,6 +231,7 @@ namespace UnityEngine
             // activitydungeons
             // jewelmine
             // crossserver
+            { "CrossServerWindowRankReward", new[] { "rankRewards0.fatherWin=.", "rankRewards1.fatherWin=.", "rankRewards2.fatherWin=.", "rankRewards3.fatherWin=." } },
             // activities
             { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
             { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
@@ -457,7 +458,7 @@ namespace UnityEngine
                 Array values = Array.CreateInstance(element, paths.Length);
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    Transform at = root.tr.Find(paths[i]);
+                    Transform at = paths[i] == "." ? root.tr : root.tr.Find(paths[i]);
                     if (at == null) throw new ArgumentException("Prefabs: no part " + paths[i] + " in " + root.name);
                     values.SetValue(element == typeof(GameObject) ? (object)at.go : at.go.GetComponent(element), i);
                 }

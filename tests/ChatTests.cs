@@ -97,7 +97,8 @@ public class ChatTests : GameTest, IDisposable
         // A whisper while the window is closed marks the icon and waits in the window's lists.
         using (ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob")) bob.Whisper("Ann", "yo");
         Until(() => Run("show PVZ_buttonChatIcon").Contains("messageMark"));
-        Assert.Contains("label=\"[ff0aff][Private][Bob] to you: yo\"", Run("open PVZ_WindowChat", "wait 0.1", "show PVZ_WindowChat/messageTable"));
+        Assert.Contains("label=\"[ff0aff][Private][Bob] to you: yo\"", Run("click PVZ_buttonChatIcon", "wait 0.1", "show PVZ_WindowChat/messageTable"));
+        Assert.DoesNotContain("messageMark", Run("show PVZ_buttonChatIcon"));
     }
 
     public class Heard : DispatchProxy
@@ -152,7 +153,7 @@ public class ChatTests : GameTest, IDisposable
     public void WindowSendsWorldAndPrivateMessages()
     {
         using ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob");
-        Run("wait 1", "open PVZ_WindowChat", "wait 0.5");
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
         Assert.Contains("welcome label=\"Welcome to the chat of", Run("show PVZ_WindowChat/textFieldPanel"));
 
         Run("type PVZ_WindowChat/input hello rude", "click PVZ_WindowChat/ButtonSubmit", "wait 0.1");
@@ -182,6 +183,20 @@ public class ChatTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void NameMenuSendsAFriendRequestForThatPlayer()
+    {
+        Reply("pvz/index.php/friend/add", "true");
+        using ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob");
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
+        bob.Whisper("Ann", "yo");
+        Until(() => Rows().Contains("to you: yo"));
+        Run("click PVZ_WindowChat/messageTable/1PVZ_ButtonNormalChatMessage/ButtonNameCollider", "click PVZ_WindowChat/menu/buttonAddFriends", "wait 0.5");
+        Assert.Contains("GET /pvz/index.php/friend/add?id=8&", ServerLog.ToString());
+        Assert.Contains("errorLabel label=\"Friend request sent.\"", Run("show PVZ_messagebox_lineError"));
+        Assert.DoesNotContain("buttonAddFriends", Run("show PVZ_WindowChat"));
+    }
+
+    [Fact]
     public void PlayerInfoReplyOpensTheShortInfoWindow()
     {
         Run("wait 1", "open PVZ_WindowChat", "wait 0.5");
@@ -206,6 +221,19 @@ public class ChatTests : GameTest, IDisposable
 
         Run("wait 10", "click PVZ_WindowChat/ButtonSubmit", "wait 0.1");
         Assert.Equal(2, Rows().Split('\n').Count(l => l.Contains("Could not connect")));
+    }
+
+    [Fact]
+    public void LostLinkIsMadeAgainAndTheNextMessageSent()
+    {
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5");
+        Chat.Stop();
+        using GameServer.ChatServer again = new GameServer.ChatServer(Chat.Port, chatLog);
+        again.Start();
+        Until(() => !PVZ_WindowChatManager.isConnectToChatServer);
+        Run("wait 10", "type PVZ_WindowChat/input hello", "click PVZ_WindowChat/ButtonSubmit", "wait 0.5", "click PVZ_WindowChat/ButtonSubmit", "wait 0.1");
+        Assert.Contains("send world \"hello\"", ChatLog());
+        Assert.Contains("label=\"[FFFFFF][World][Ann]:hello\"", Rows());
     }
 
     [Fact]

@@ -98,7 +98,7 @@ namespace UnityEngine
                 "InviteRewardTemplate/InviteFriendNumber/NumberTwo/Number2:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number1:UISprite", "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number2:UISprite",
                 "InviteRewardTemplate/InviteFriendNumber/NumberThree/Number3:UISprite", "MyInviteCode/InviteCodeLabel:UILabel", "GetInviteCodeButton:BoxCollider" } },
             { "PVZ_Window_Invitation", new[] { "sure:PVZ_Window_Invitation_sureButton", "cancel:PVZ_Window_Invitation_cancelButton" } },
-            { "PVZ_windowInputName", new[] { "content/face:UISprite" } },
+            { "PVZ_windowInputName", new[] { "content/face:UISprite", "button_left:NGUI_buttonBase", "button_right:NGUI_buttonBase" } },
             // plants
             { "PVZ_windowQianghua", new[] { "root/pinzhi_labels/pinzhi_label1:UISprite", "root/pinzhi_labels/pinzhi_label2:UISprite", "root/grow_labels/grow_label1:UILabel", "root/grow_labels/grow_label2:UILabel", "root/skill_strengthen_label" } },
             { "PVZ_battleTitle", new[] { "vip_grade:UISprite", "vip_grade2:UISprite" } },
@@ -162,6 +162,9 @@ namespace UnityEngine
             { "PVZ_WindowChat.buttonAddFriends", "menu/buttonAddFriends" },
             { "PVZ_WindowChat.menuBack", "menu/menuBack" },
             // social
+            { "PVZ_windowInputName.button_OK", "button_ok" },
+            { "PVZ_windowInputName.leftbutton", "button_left" },
+            { "PVZ_windowInputName.rightbutton", "button_right" },
             // plants
             // genius
             // dungeons
@@ -212,7 +215,7 @@ namespace UnityEngine
         // Inspector links between parts: prefab name (or class name) -> entries "ownerPath.field=path,path" that set
         // the field (a component, GameObject, array or List) of the component at ownerPath ("" for the root) to
         // the objects at those paths (their component of the field's element type); "field=" leaves a field the
-        // prefab holds empty (null), where the code makes that object itself.
+        // prefab holds empty (null), where the code makes that object itself; the path "." is the root.
         public static readonly Dictionary<string, string[]> Links = new Dictionary<string, string[]>
         {
             // chat
@@ -228,6 +231,7 @@ namespace UnityEngine
             // activitydungeons
             // jewelmine
             // crossserver
+            { "CrossServerWindowRankReward", new[] { "rankRewards0.fatherWin=.", "rankRewards1.fatherWin=.", "rankRewards2.fatherWin=.", "rankRewards3.fatherWin=." } },
             // activities
             { "WindowActivityCZLB", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
             { "WindowActivityCZSL", new[] { "ActivityTypeTabSystem.TabList=ActivityTypeTabSystem/ButtonCurrent,ActivityTypeTabSystem/ButtonLast" } },
@@ -454,7 +458,7 @@ namespace UnityEngine
                 Array values = Array.CreateInstance(element, paths.Length);
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    Transform at = root.tr.Find(paths[i]);
+                    Transform at = paths[i] == "." ? root.tr : root.tr.Find(paths[i]);
                     if (at == null) throw new ArgumentException("Prefabs: no part " + paths[i] + " in " + root.name);
                     values.SetValue(element == typeof(GameObject) ? (object)at.go : at.go.GetComponent(element), i);
                 }

@@ -77,6 +77,8 @@ public class CrossServerWindowGuess : NGUI_windowBase
 		this.name_user_b.text = gInfo.user_b.server_name + "  " + gInfo.user_b.nickname;
 		this.LV_user_b.text = "LV: " + gInfo.user_b.grade;
 		game_manager.CheckShowVip(this.vipICO_user_b, gInfo.user_b.vip_grade, gInfo.user_b.vip_etime, new int?(2));
+		NGUI_manager.ClearUITable(this.orgRoot_a);
+		NGUI_manager.ClearUITable(this.orgRoot_b);
 		foreach (organisms current in gInfo.user_a.organisms)
 		{
 			GameObject gameObject = game_manager.Create_NGUI_Obj("CrossServerContentOrg");
@@ -100,9 +102,8 @@ public class CrossServerWindowGuess : NGUI_windowBase
 			this.orgRoot_b.Reposition();
 		}
 		this.toolInfo = PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(gInfo.reward));
-		// The name and description are appended to the label's existing text, so calling InitUI
-		// again doubles them. [46EA0C] and [FFFFFF] are NGUI colour tags.
-		this.rewardDescriptionLabel.text = this.rewardDescriptionLabel.text + "[46EA0C]" + this.toolInfo.Get_name() + "\n";
+		// [46EA0C] and [FFFFFF] are NGUI colour tags.
+		this.rewardDescriptionLabel.text = "[46EA0C]" + this.toolInfo.Get_name() + "\n";
 		this.rewardDescriptionLabel.text = this.rewardDescriptionLabel.text + "[FFFFFF]" + this.toolInfo.Get_describe();
 	}
 

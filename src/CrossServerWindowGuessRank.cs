@@ -21,6 +21,7 @@ public class CrossServerWindowGuessRank : NGUI_windowBase
 
     public void ShowAll ()
     {
+        NGUI_manager.ClearUITable(contentTable);
         for (int index = 0; index < info.top.Count; index++)
         {
             GameObject go = game_manager.Create_NGUI_Obj("CrossServerButtonRankContents");

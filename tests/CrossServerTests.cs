@@ -220,9 +220,20 @@ public class CrossServerTests : GameTest
         Assert.DoesNotContain("CrossServerWindowGuess", screen);
         Assert.Contains("guessLabel label=\"2/3\"", screen);
 
+        R(Q + "getGroup", "{'cost1':'30','cost2':'80','reward':'851','user_a':" + U("Bob", "9", "S4", Orgs("4")) + ",'user_b':" + U("Dan", "13", "S3", Orgs("5")) + "}");
+        screen = Run("click CrossServerWindowFinal/nodeGroup0", "wait 0.5", "show CrossServerWindowGuess");
+        Assert.Contains("quality sprite=quality_5", screen);
+        Assert.DoesNotContain("quality_3", screen);
+        Assert.DoesNotContain("quality_1", screen);
+        Assert.StartsWith("[46EA0C]Knockout box\n", Window<CrossServerWindowGuess>("CrossServerWindowGuess").rewardDescriptionLabel.text);
+
         screen = Run("click CrossServerWindowFinal/ButtonGuessReward", "wait 0.5", "click CrossServerWindowGuessReward/ButtonGuessRank", "wait 0.3", "show CrossServerWindowGuessRank");
         Assert.Contains("myBoxNum label=\"4\"", screen);
         Assert.Contains("nickName label=\"Eve\"", screen);
+        R(Q + "guessTop", "{'my_amount':'5','top':[" + U("Fay", "23", "S6", ",'rank':'1','amount':'14'") + "]}");
+        screen = Run("click CrossServerWindowGuessReward/ButtonGuessRank", "wait 0.3", "show CrossServerWindowGuessRank");
+        Assert.Contains("nickName label=\"Fay\"", screen);
+        Assert.DoesNotContain("Eve", screen);
 
         screen = Run("click CrossServerWindowGuessReward/ButtonGuessed", "click CrossServerWindowGuessReward/contentGuessed/GuessRewardButtonEachGroup/buttonReceiveReward",
             "wait 0.3", "show PVZ_windowbattleAward");

@@ -106,6 +106,10 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 		} else {
 			showCount = opponentDes.my.organisms.Count ;
 		}
+		for (int i = 0; i < 5 ; i ++) {
+			meOrgIco[i].material.mainTexture = Resources.Load("PVZ/texture/ico_plantLock") as Texture2D ;
+			meOrgQuality[i].spriteName = "" ;
+		}
 		for (int i = 0; i < showCount ; i ++) {
 			NGUI_manager.getSpriteName(meIco, opponentDes.my.face_url);
 			// Each slot gets its own copy of the material so that setting its texture does not
@@ -133,6 +137,10 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 			showCount = 5 ;
 		} else {
 			showCount = opponentDes.opponent.organisms.Count ;
+		}
+		for (int i = 0; i < 5 ; i ++) {
+			playerOrgIco[i].material.mainTexture = Resources.Load("PVZ/texture/ico_plantLock") as Texture2D ;
+			playerOrgQuality[i].spriteName = "" ;
 		}
 		for (int i = 0; i < showCount ; i ++) {
 			NGUI_manager.getSpriteName(playerIco, opponentDes.opponent.face_url);
@@ -223,11 +231,13 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 	
 	private void CheckShowVipPicture(UISprite sprite , string vip_grade , string vip_etime) {
 		/* 检查VIP等级 */
+		sprite.spriteName = "";
+		sprite.transform.localScale = Vector3.one;
 		switch (vip_grade) {
 		case "1" :
 			sprite.spriteName = "v1-1";
 			// A badge whose VIP end time is already past is hidden by scaling it to zero, but it
-			// keeps the grade's sprite name.
+			// keeps the grade's sprite name; each call first blanks the badge and scales it back.
 			if(PVZ_XML_manager.GetValue_double(vip_etime) < PVZ_territory_manager.GetCurrentTime()) {
 				sprite.transform.localScale = Vector3.zero;
 			}
@@ -250,7 +260,7 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 				sprite.transform.localScale = Vector3.zero;
 			}
 			break ;
-		// Unknown grades, including an empty one, leave the sprite untouched.
+		// Unknown grades, including an empty one, leave the badge blank.
 		default :
 			break ;
 		}

@@ -135,7 +135,8 @@ public class CrossServerTests : GameTest
     public void FindShowsTheOpponentAndTheChallengeEndsWithItsRewards()
     {
         Qualifying("3");
-        R(Q + "getOpponent", "{'my':" + U("Ann", "7", "S1", Orgs("2")) + ",'opponent':" + U("Bob", "9", "S4", Orgs("1", "2", "3", "4", "5", "2")) + "}");
+        R(Q + "getOpponent", "{'my':" + U("Ann", "7", "S1", Orgs("2")).Replace("'vip_grade':'0'", "'vip_grade':'2'") + ",'opponent':"
+            + U("Bob", "9", "S4", Orgs("1", "2", "3", "4", "5", "2")).Replace("'vip_grade':'0','vip_etime':'0'", "'vip_grade':'2','vip_etime':'9999999999'") + "}");
         R(Q + "challenge", "{'is_winning':'1','upi':'15','rewardData':{'tools':[{'id':'850','amount':'5'},{'id':'851','amount':'1'},{'id':'850','amount':'2'}],'organisms':[]}}");
         Start(0);
 
@@ -147,6 +148,16 @@ public class CrossServerTests : GameTest
         Assert.Contains("playerOrgQuality4 sprite=quality_5", screen);
         Assert.Contains("meOrgQuality0 sprite=quality_2", screen);
         Assert.Contains("playerOrgQuality0 sprite=quality_2", Run("click CrossServerReadyAttack/palyerNext", "show CrossServerReadyAttack/playerOrgQuality0"));
+        Assert.Contains("playerVipIco sprite=v2-1", screen);
+
+        R(Q + "getOpponent", "{'my':" + U("Ann", "7", "S1", Orgs("2")).Replace("'vip_grade':'0','vip_etime':'0'", "'vip_grade':'2','vip_etime':'9999999999'")
+            + ",'opponent':" + U("Cid", "11", "S2", Orgs("1", "3")) + "}");
+        screen = Run("click CrossServerReadyAttack/Button_back", "click CrossServerWindowQualifying/Button_Find", "wait 7", "show CrossServerReadyAttack");
+        Assert.Contains("labelPName label=\"Cid\"", screen);
+        Assert.Contains("playerVipIco sprite=\n", screen);
+        Assert.Contains("playerOrgQuality1 sprite=quality_3\n  playerOrgQuality2 sprite=\n", screen);
+        Assert.DoesNotContain("quality_5", screen);
+        Assert.Equal(Vector3.one, Window<CrossServerReadyAttack>("CrossServerReadyAttack").meVipIco.transform.localScale);
 
         screen = Run("click CrossServerReadyAttack/Attack", "wait 0.5", "show");
         Assert.DoesNotContain("CrossServerWindowQualifying", screen);

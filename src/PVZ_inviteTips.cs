@@ -51,7 +51,7 @@ public class PVZ_inviteTips : pvz_monobase
 	}
 
 	/// <summary>
-	/// win is not cleared here, so later presses do not open a new tip.
+	/// The tip destroys itself on close, so the next press opens a new one.
 	/// </summary>
 	private void HideTips()
 	{

@@ -116,7 +116,7 @@ public class SocialTests : GameTest
         string tip = Run("press " + Row1 + "/RewardImg", "wait 0.2", "show " + Row1 + "/PVZ_InviteTipsWindow");
         Assert.Contains("NameLabel label=\"Friend Seed\"", tip);
         Assert.Contains("CountLabel label=\"x1\"", tip);
-        Assert.Equal("", Run("release " + Row1 + "/RewardImg", "wait 0.2", "press " + Row1 + "/RewardImg", "wait 0.2", "show " + Row1 + "/PVZ_InviteTipsWindow"));
+        Assert.Contains("NameLabel label=\"Friend Seed\"", Run("release " + Row1 + "/RewardImg", "wait 0.2", "press " + Row1 + "/RewardImg", "wait 0.2", "show " + Row1 + "/PVZ_InviteTipsWindow"));
 
         Run("click " + Row1 + "/GetReward", "wait 0.5");
         Assert.Contains("GET /pvz/index.php/invite/award?invite_num=3&", ServerLog.ToString());

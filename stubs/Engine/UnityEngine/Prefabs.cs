@@ -245,8 +245,11 @@ namespace UnityEngine
             // chat
             // social
             { "PVZ_windowFriends", new[] { "windowAnim=ScaleOutBack" } },
+            { "PVZ_InviteTipsWindow", new[] { "DestroyWhenClose=True" } },
             // plants
             // genius
+            { "PVZ_windowPlantGeniusPropToolTip", new[] { "DestroyWhenClose=True" } },
+            { "PVZ_windowPlantGeniusToolTip", new[] { "DestroyWhenClose=True" } },
             // dungeons
             { "ButtonEachStoneDungeons", new[] { "WindowTipsName=WindowStoneDungeonsTip" } },
             { "ButtonStoneDungeonsEachCave", new[] { "WindowTipsName=WindowStoneDungeonsCaveTips" } },

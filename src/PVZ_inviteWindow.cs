@@ -187,6 +187,10 @@ public class PVZ_inviteWindow : NGUI_windowBase
 	{
 		if (this.InviteRewardTemplate != null && this.InviteRewardRoot != null)
 		{
+			foreach (Transform old in this.InviteRewardRoot.transform)
+			{
+				UnityEngine.Object.Destroy(old.gameObject);
+			}
 			for (int i = 0; i < count; i++)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate(this.InviteRewardTemplate) as GameObject;

@@ -124,6 +124,14 @@ public class SocialTests : GameTest
         Assert.Contains("label=\"Friend Seed x5\"", Run("show PVZ_windowbattleAward"));
         Assert.Equal(5, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(7002).Get_amount());
 
+        Reply("pvz/index.php/invite/index", "<root><invite code=\"\" num=\"4\"><item num=\"1\" IsReceiveReward=\"2\"><tool id=\"7002\" amount=\"1\"/></item>" +
+            "<item num=\"3\" IsReceiveReward=\"2\"><tool id=\"7001\" amount=\"5\"/><tool id=\"7002\" amount=\"1\"/></item></invite></root>");
+        Window<PVZ_inviteWindow>("PVZ_inviteWindow").hideWindow();
+        string again = Run("wait 0.5", "open PVZ_inviteWindow", "wait 0.5", "press " + Row1 + "/RewardImg", "wait 0.2", "show PVZ_inviteWindow/InviteRewardRoot");
+        Assert.DoesNotContain("rewardObj2", again);
+        Assert.Contains("NameLabel label=\"Invite Chest\"\n      DescribeLabel label=\"A chest for inviting friends.\"\n      CountLabel label=\"x2\"", again);
+        Assert.DoesNotContain("Friend Seed", again);
+
         int asked = ServerLog.ToString().Length;
         Assert.Equal("", Run("open PVZ_Window_Invitation", "wait 0.2", "click PVZ_Window_Invitation/sure", "click PVZ_Window_Invitation/cancel", "wait 0.2"));
         Assert.Equal(asked, ServerLog.ToString().Length);

@@ -1264,9 +1264,11 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 	{
 		if(passGateButton != null)
 		{
-			// Adds a new component on every gate load, so reloads stack more than one tips
-			// component on the button.
-			PVZ_JewelMinePassGateRewardTips passGateRewardTips = passGateButton.gameObject.AddComponent<PVZ_JewelMinePassGateRewardTips>();
+			PVZ_JewelMinePassGateRewardTips passGateRewardTips = passGateButton.gameObject.GetComponent<PVZ_JewelMinePassGateRewardTips>();
+			if(passGateRewardTips == null)
+			{
+				passGateRewardTips = passGateButton.gameObject.AddComponent<PVZ_JewelMinePassGateRewardTips>();
+			}
 			if(passGateRewardTips != null)
 			{
 				passGateRewardTips.SetJewelMinePassGateRewardTips(this, jewelMineGateInfo.level_reward);

@@ -104,10 +104,13 @@ public class JewelmineTests : GameTest
         Assert.Contains("Label label=\"Light gem 1\"\n        Num label=\"x2\"", gate);
         Assert.Equal(2, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(940).Get_amount());
 
-        Reply("amf/zombie.getinfo", GateInfo("2", "3", "5").Replace("\"level\":\"3\"", "\"level\":\"4\""));
+        Reply("amf/zombie.getinfo", GateInfo("2", "3", "5").Replace("\"level\":\"3\"", "\"level\":\"4\"").Replace("\"amount\":\"1\"}]", "\"amount\":\"6\"}]"));
         Run("click PVZ_JewelPassGatewindow/CloseButton", "wait 2.5", "wait 0.5");
         Assert.Null(Window<PVZ_JewelPassGateWindow>("PVZ_JewelPassGatewindow"));
         Assert.Contains("Number1 sprite=gate4", Run("show PVZ_jewelMineTitle/oneNumberRoot"));
+        string tips = Run("press PVZ_jewelMineTitle/PassReward", "wait 0.5", "show PVZ_jewelMineTitle/PassReward");
+        Assert.Contains("ItemName label=\"Light gem 1\"\n      count label=\"x6\"", tips);
+        Assert.DoesNotContain("x1", tips);
     }
 
     [Fact]

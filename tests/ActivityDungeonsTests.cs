@@ -28,7 +28,7 @@ public class ActivityDungeonsTests : GameTest
         Reply("amf/fuben.showFubenInfo", "{\"fuben_state\":{\"is_open\":\"1\",\"_lcc\":\"5\"}}");
         Reply("amf/active.getCopy", Events);
         Run("open PVZ_windowMain", "open PVZ_title", "wait 0.5", "click PVZ_windowMain/PVZ_button_Dungeons", "wait 0.5");
-        return Run("click WindowDungeonsChoose/ButtonHuoDong", "wait 0.5", "show ActivityFubenDungeonsChoose");
+        return Run("click WindowDungeonsChoose/ButtonHuoDong", "wait 0.3", "show ActivityFubenDungeonsChoose");
     }
 
     [Fact]

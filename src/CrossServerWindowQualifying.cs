@@ -294,6 +294,7 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 				NGUI_manager.openWindow("PVZ_windowMain", null);
 			}
 			NGUI_manager.playerTitle.gameObject.SetActive(true);
+			this.hideWindow();
 		}
 		//购买挑战次数
 		else if (gameObjName == "Button_AddCount"){

@@ -97,6 +97,10 @@ public class CrossServerTests : GameTest
         Assert.Equal(480, game_manager.Player.RMB);
         Assert.Contains("YellowBanner label=\"Bought 5 more challenges for 20 diamonds.\"", screen);
         Assert.Contains("labelRemaining_challenges label=\"8\"", screen);
+
+        screen = Run("open PVZ_title", "click CrossServerWindowQualifying/Button_back", "wait 0.5", "show");
+        Assert.DoesNotContain("CrossServerWindowQualifying", screen);
+        Assert.Contains("PVZ_windowMain", screen);
     }
 
     [Fact]

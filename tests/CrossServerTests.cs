@@ -290,8 +290,9 @@ public class CrossServerTests : GameTest
         KnockoutReward("4", "16");
         Start(0);
 
-        string tip = Run("open CrossServerWindowFinal", "wait 0.5", "click CrossServerWindowFinal/ButtonRankReward", "wait 0.3",
-            "press CrossServerWindowRankReward/rankRewards1", "wait 0.2", "show CrossServerWindowRankReward/WindowToolTips");
+        Assert.Equal("", Run("open CrossServerWindowFinal", "wait 0.5", "click CrossServerWindowFinal/ButtonRankReward", "wait 0.3",
+            "show CrossServerWindowRankReward/WindowToolTips"));
+        string tip = Run("press CrossServerWindowRankReward/rankRewards1", "wait 0.2", "show CrossServerWindowRankReward/WindowToolTips");
         Assert.Contains("Name label=\"[46EA0C]Knockout box\"", tip);
         Assert.Contains("Description label=\"[FFFFFF]Opens to a random reward.\"", tip);
         Assert.Equal("", Run("release CrossServerWindowRankReward/rankRewards1", "wait 0.3", "show CrossServerWindowRankReward/WindowToolTips"));

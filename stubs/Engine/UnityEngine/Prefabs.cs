@@ -265,6 +265,17 @@ namespace UnityEngine
             { "ButtonActivityTool", new[] { "WindowTipsName=WindowActivityToolTips" } },
         };
 
+        // Parts that start hidden, where the code shows them only while a hold lasts: "Class.field".
+        public static readonly HashSet<string> Hidden = new HashSet<string>
+        {
+            // dungeons
+            "WindowStoneDungeons.HelpTips",
+            "WindowStoneDungeonsLevelChoose.HelpTips",
+            // crossserver
+            "CrossServerWindowGuess.windowOrgTips",
+            "CrossServerWindowRankReward.WindowToolTips",
+        };
+
         // Art and effect prefabs that are not here: a Resources path prefix -> the parts of the blank object
         // that stands in for each prefab under it (same entries as Parts; none for a bare object).
         public static readonly Dictionary<string, string[]> Art = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
@@ -441,6 +452,7 @@ namespace UnityEngine
                 int slash = childName.LastIndexOf('/');
                 GameObject child = new GameObject(childName.Substring(slash + 1), true);
                 child.tr.Attach(slash < 0 ? owner.transform : Holder(owner.go, childName.Substring(0, slash)));
+                if (Hidden.Contains(owner.GetType().Name + "." + f.Name)) child.SetActive(false);
                 if (isObject) { f.SetValue(owner, child); continue; }
                 Component part = AddPart(child, t);
                 f.SetValue(owner, part);

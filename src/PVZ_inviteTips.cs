@@ -12,12 +12,12 @@ public class PVZ_inviteTips : pvz_monobase
 
 	/// <summary>
 	/// Only the first tool sets the icon info; toolCount is the number of tool entries, not an item
-	/// amount.
+	/// amount. A tier with no tools leaves the tip unfilled.
 	/// </summary>
 	public void SetInviteTips(NGUI_windowBase parentWindow, PVZ_inviteClass invite)
 	{
 		this.fatherwindow = parentWindow;
-		if (invite.tools != null)
+		if (invite.tools != null && invite.tools.Count > 0)
 		{
 			this.toolinfo = PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(invite.tools[0].id));
 			this.toolCount = invite.tools.Count;

@@ -228,9 +228,12 @@ public class PVZ_inviteWindow : NGUI_windowBase
 				// Copies the material so each row's icon texture does not overwrite the shared
 				// one.
 				nguipart2.material = new Material(nguipart2.material);
-				// Assumes at least one tool; a tier with no tools fails here.
-				string path = "PVZ/texture/tool_ico/" + PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(invite.tools[0].id)).Get_img_id();
-				nguipart2.material.mainTexture = (Resources.Load(path) as Texture2D);
+				// A tier with no tools shows no icon.
+				if (invite.tools.Count > 0)
+				{
+					string path = "PVZ/texture/tool_ico/" + PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(invite.tools[0].id)).Get_img_id();
+					nguipart2.material.mainTexture = (Resources.Load(path) as Texture2D);
+				}
 				this.SetRewardImagePressHandle(invite, rewardObjRoot);
 			}
 			this.SetRecieveRewardButton(rewardObjRoot, invite, index);

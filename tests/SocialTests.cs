@@ -138,6 +138,18 @@ public class SocialTests : GameTest
     }
 
     [Fact]
+    public void InviteTierWithNoToolsKeepsItsRowTheRowsAfterItAndItsClaim()
+    {
+        LoadPlayer("");
+        Reply("pvz/index.php/invite/index", Invites.Replace("<tool id=\"7002\" amount=\"5\"/>", ""));
+        Reply("pvz/index.php/invite/award", "<root><invite status=\"1\"/></root>");
+        Run("open PVZ_inviteWindow", "wait 0.5", "click " + Row1 + "/GetReward", "wait 0.5");
+        Assert.Equal("y1", Window<Transform>(Row1.Replace("Obj1", "Obj2") + "/InviteFriendNumber/NumberTwo/Number2").GetComponent<UISprite>().spriteName);
+        Assert.Contains("GET /pvz/index.php/invite/award?invite_num=3&", ServerLog.ToString());
+        Assert.Contains("GetReward sprite=hasGet [button off]", Run("show " + Row1 + "/GetReward"));
+    }
+
+    [Fact]
     public void RefusedClaimShowsTheErrorAndKeepsTheButton()
     {
         LoadPlayer("");

@@ -69,7 +69,7 @@ public class WindowActivityXFJL : NGUI_windowBase {
 	public UITable ContentRoot;
 	public UILabel Des;
 	public UIButton GetReward;
-	List<WindowActivityXFJLRewardInfo> CanGetRewardList;
+	List<WindowActivityXFJLRewardInfo> CanGetRewardList = new List<WindowActivityXFJLRewardInfo>();
 
 	//获取当前Button
 	public ButtonActivityXFJLEachLevel CurrentXFJLEachLevel

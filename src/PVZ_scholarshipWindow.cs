@@ -10,8 +10,7 @@ public class PVZ_scholarshipWindow : NGUI_windowBase
 {
 
     /// <summary>
-    /// Entries are only ever added here, so reopening the hub appends to the entries from earlier
-    /// openings.
+    /// The entries of the current opening; reopening the hub clears the earlier ones.
     /// </summary>
     public List<PVZ_myScholarship> myScholarship;
 
@@ -50,6 +49,7 @@ public class PVZ_scholarshipWindow : NGUI_windowBase
         {
             Destroy(child.gameObject);
         }
+        myScholarship.Clear();
 
         n.scrollValue = 0;
 

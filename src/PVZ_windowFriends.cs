@@ -410,9 +410,9 @@ public class PVZ_windowFriends : NGUI_windowBase
 			}
 			if(netNode.netNode.text=="true")
 			{
-				// An accepted request lowers the badge by one. If the local count is already 0 it
-				// goes below zero.
-				RequestCount--;
+				// An accepted request lowers the badge by one, but not below zero.
+				if(RequestCount>0)
+					RequestCount--;
 				SetRequestCount(RequestCount);
 				// Refreshes the friend list with a null father, so the ID 11 branch above skips
 				// this reply and the table stays as it was.

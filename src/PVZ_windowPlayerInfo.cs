@@ -19,6 +19,8 @@ public class PVZ_windowPlayerInfo : NGUI_windowBase
 	
 		public GameObject friendBT;
 	
+	private Material headMaterial;
+	
 	protected override void begin()
 	{
 		base.begin();
@@ -75,9 +77,13 @@ public class PVZ_windowPlayerInfo : NGUI_windowBase
 		// exp_max would give NaN or infinity.
 		exp.sliderValue = (float)(game_manager.Player.exp - game_manager.Player.exp_min) / (float)(game_manager.Player.exp_max - game_manager.Player.exp_min);
 		nowExp.text = (game_manager.Player.exp - game_manager.Player.exp_min).ToString() + "/" + (game_manager.Player.exp_max - game_manager.Player.exp_min).ToString();
-		// The material is copied before the avatar is loaded into it, so the image does not land
-		// on a material other textures may use.
-		playerHead.material = new UnityEngine.Material(playerHead.material);
+		// The material is copied once, before the avatar is first loaded into it, so the image does
+		// not land on a material other textures may use; later opens reuse the copy.
+		if(headMaterial == null)
+		{
+			headMaterial = new UnityEngine.Material(playerHead.material);
+		}
+		playerHead.material = headMaterial;
 		PVZ_networkManager.beginImageNode(playerHead, game_manager.Player.faceUrl1);
    	}
 }

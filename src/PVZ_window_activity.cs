@@ -126,12 +126,15 @@ public class PVZ_window_activity : NGUI_windowBase
 		game_manager.Player.activity = (int)PVZ_XML_manager.GetValue( activity.allAPoint );
 		
 		PVZ_Tool_info tool;
-		// Medal count comes from the tool-509 stack. If the player has none, exchange_num keeps
-		// whatever value it had before.
+		// Medal count comes from the tool-509 stack. If the player has none, it is 0.
 		tool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(509);
 		if( tool != null )
 		{
 			exchange_num = tool.Get_amount();
+		}
+		else
+		{
+			exchange_num = 0;
 		}
 		xunzhang_mun.text =  exchange_num + "";//显示勋章数量
 		finish_count.text =  activity.task.finish_num + "";//完成的日常活动的数量。

@@ -30,6 +30,7 @@ public class JewelMinePassGateRewardContent : NGUI_contentBase1
 			UITexture componentInChildren = gameObject.GetComponentInChildren<UITexture>();
 			if (componentInChildren != null)
 			{
+				UnityEngine.Object.Destroy(componentInChildren.material);
 				componentInChildren.material = new Material(componentInChildren.material);
 				if (this.fatherWindow != null)
 				{

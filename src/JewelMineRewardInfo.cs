@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Reward entry as it arrives from JSON; both fields are strings and are converted with
-/// Convert.ToInt32 or ToInt16 where used, so a non-numeric value throws there.
+/// Convert.ToInt32 where used, so a non-numeric value throws there.
 /// </summary>
 public class PVZ_JewelMineRewardInfo
 {

@@ -86,11 +86,11 @@ public class PVZ_JewelMineTutorial
     }
 
     /// <summary>
-    /// Only the beat results are built here; gateInfo is never filled by the shown code, so
-    /// StartJewelMineTutorial hands out whatever gateInfo already holds.
+    /// Builds the sample gate that StartJewelMineTutorial hands out and the results for BeatZombie.
     /// </summary>
     private void InitTutorialData()
     {
+        InitJewelMineGateInfo();
         InitJewelMineBeatZombieInfo();
     }
 
@@ -297,7 +297,7 @@ public class PVZ_JewelMineTutorial
     }
 
     /// <summary>
-    /// Returns gateInfo as it currently stands; InitTutorialData does not set it.
+    /// Returns the fixed sample gate built by InitTutorialData.
     /// </summary>
     public void StartJewelMineTutorial(out PVZ_Json_JewelMineGateInfo jewelMineGateInfo)
     {

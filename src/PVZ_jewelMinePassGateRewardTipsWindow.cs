@@ -39,8 +39,7 @@ public class PVZ_jewelMinePassGateRewardTipsWindow : NGUI_windowBase
             int i = 0;
             for (i = 0;i < passGateRewardInfo.Count;i++)
             {
-                // Amount is parsed with ToInt16, so values above 32767 throw.
-                SetLostItemInfor(RewardItemTransform[i], PVZ_Tool_manager.getToolInfoByID(System.Convert.ToInt32(passGateRewardInfo[i].id)), System.Convert.ToInt16(passGateRewardInfo[i].amount));
+                SetLostItemInfor(RewardItemTransform[i], PVZ_Tool_manager.getToolInfoByID(System.Convert.ToInt32(passGateRewardInfo[i].id)), System.Convert.ToInt32(passGateRewardInfo[i].amount));
             }
             DisableLeftLabel(i);
         }

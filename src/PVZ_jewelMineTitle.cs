@@ -449,12 +449,12 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			});
 			// The zombie appears at 0.6 s while the dig effect is still playing, and the dig is
 			// pooled again at 1 s. The zombie starts 85 units down and tweens up to a point 10
-			// units up, converted to world space for iTween.
+			// units up, both in its slot's local space.
 			waitToPlay(0.6f,() =>
 			{
 				zombieRoot.SetActive(true);
 				zombieRoot.transform.localPosition = new Vector3(0,-85,200);
-				iTween.MoveTo(zombieRoot,zombieRoot.transform.TransformPoint(new Vector3(0,10,200)),0.5f);
+				iTween.MoveTo(zombieRoot,iTween.Hash("position",new Vector3(0,10,200),"time",0.5f,"islocal",true));
 				if(zombieMaxHps == null)
 				{
 					zombieMaxHps = new Dictionary<GameObject, int>();
@@ -693,8 +693,8 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 	}
 	
 	/// <summary>
-	/// isHandleBeat is cleared only here, one second after the reward opens. Until then, clicks on
-	/// any zombie are ignored.
+	/// isHandleBeat is cleared here, one second after the reward opens, or at once when the hit
+	/// reply does not parse. Until then, clicks on any zombie are ignored.
 	/// </summary>
 	private void DelayToRecoverBeatZombie()
 	{
@@ -790,6 +790,7 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 		}
 		if(passGateAnimation != null)
 		{
+			passGateAnimation.renderer.enabled = true;
 			passGateAnimation.Play();
 			OpenPassGateRewardWindow(currentlevel, passGateRewardList);
 		}
@@ -1481,6 +1482,11 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
                     if (zombieBeatInfo != null)
                     {
                         BeatZombieHandle(zombieBeatInfo);
+                    }
+                    else
+                    {
+                        isHandleBeat = false;
+                        currentBeatZombineRoot = null;
                     }
                 }
                 break;

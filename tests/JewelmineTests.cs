@@ -43,6 +43,7 @@ public class JewelmineTests : GameTest
         Assert.Contains("maxBaojiTimeSprite sprite=y4", mine);
         Assert.Contains("5(Clone) [button]\n        HPBar(Clone) slider=1", mine);
         Assert.Contains("6(Clone) [button]\n        SmallHPBar(Clone) slider=1", mine);
+        Assert.Equal("(0.0, 10.0, 200.0)", NGUI_manager.UIScaleRoot.transform.Find(Zombie).localPosition.ToString());
 
         Run("click " + Zombie, "wait 0.1", "wait 3.5");
         string award = Run("show PVZ_windowbattleAward");
@@ -111,12 +112,16 @@ public class JewelmineTests : GameTest
         string tips = Run("press PVZ_jewelMineTitle/PassReward", "wait 0.5", "show PVZ_jewelMineTitle/PassReward");
         Assert.Contains("ItemName label=\"Light gem 1\"\n      count label=\"x6\"", tips);
         Assert.DoesNotContain("x1", tips);
+
+        // A second gate up plays the pass animation visibly again.
+        Run("release PVZ_jewelMineTitle/PassReward", "wait 1", "click " + Zombie, "wait 0.1", "wait 3.5", "click PVZ_windowbattleAward/sure", "wait 1.5");
+        Assert.True(PVZ_jewelMineTitle.Instance.transform.Find("Root/PassGate(Clone)").GetComponentInChildren<SmoothMoves.BoneAnimation>().renderer.enabled);
     }
 
     [Fact]
     public void HeldTipsShowTheHelpAndTheGateRewardsUntilReleased()
     {
-        Reply("amf/zombie.getinfo", GateInfo("2", "3", "5"));
+        Reply("amf/zombie.getinfo", GateInfo("2", "3", "5").Replace("\"amount\":\"2\"}", "\"amount\":\"40000\"}"));
         OpenMine();
         Run("press PVZ_jewelMineTitle/HelpButton", "wait 0.5");
         Assert.Contains("PVZ_jewelMineHelpTips", Run("show PVZ_jewelMineTitle/HelpButton"));
@@ -125,7 +130,7 @@ public class JewelmineTests : GameTest
 
         Run("press PVZ_jewelMineTitle/PassReward", "wait 0.5");
         string tips = Run("show PVZ_jewelMineTitle/PassReward");
-        Assert.Contains("ItemName label=\"Red gem 1\"\n      count label=\"x2\"", tips);
+        Assert.Contains("ItemName label=\"Red gem 1\"\n      count label=\"x40000\"", tips);
         Assert.Contains("ItemName label=\"Light gem 1\"\n      count label=\"x1\"", tips);
         Assert.DoesNotContain("RewardItemTransform2", tips);
         Run("release PVZ_jewelMineTitle/PassReward", "wait 1");
@@ -152,6 +157,18 @@ public class JewelmineTests : GameTest
         Run("wait 3.5");
         Assert.Null(Window<PVZ_windowbattleAward>("PVZ_windowbattleAward"));
         Assert.Null(Window<PVZ_Window_msgItemOption>("PVZ_Window_msgItemOption"));
+    }
+
+    [Fact]
+    public void UnreadableHitReplyLeavesTheNextClickFree()
+    {
+        Reply("amf/zombie.getinfo", GateInfo("2", "3", "5"));
+        Reply("amf/zombie.beat", "not json");
+        OpenMine();
+        Run("click " + Zombie, "wait 0.1", "wait 1");
+        Reply("amf/zombie.beat", Beat("0"));
+        Run("click " + Zombie, "wait 0.1", "wait 3.5");
+        Assert.Contains("label=\"Red gem 1 x3\"", Run("show PVZ_windowbattleAward"));
     }
 
     [Fact]

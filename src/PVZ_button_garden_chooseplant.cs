@@ -402,8 +402,9 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 	/// <summary>
 	/// Finds the first free cell for a tap placement, or returns -1. Rows are scanned from index 2
 	/// down to 0, left to right, over the 6x3 cellList. Own garden uses cell numbers &gt;= 40 and
-	/// friend garden uses numbers &lt; 40. A width-2 plant also needs the cell numbered +10 to be
-	/// free. A cell whose sprite is "red" counts as blocked.
+	/// friend garden uses numbers &lt; 40. As in can_set, a cell is taken when it holds a plant or
+	/// its left neighbour (id-10) holds a width-2 plant; a width-2 plant also needs the cell
+	/// numbered +10 to be free. A cell whose sprite is "red" counts as blocked.
 	/// </summary>
 	public int GetEmptyCell_ID()
 	{
@@ -429,14 +430,13 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				{
 					win_cell_garden = win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO() );
 
-					if( win_cell_garden.get_PVZ_organisms_info() == null )
+					if( win_cell_garden.get_PVZ_organisms_info() == null && !( win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 )!=null && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 ).get_PVZ_organisms_info() != null
+					    && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 ).get_PVZ_organisms_info().Get_width()==2 ) )
 					{
 						if( info.Get_width() == 1 && info.Get_height() ==1)
 						{
 							UISprite tmpSpr = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
-							// The own-garden branch compares the sprite's object name, while the
-							// friend branch below compares spriteName.
-							if( tmpSpr != null && tmpSpr.name!="red")
+							if( tmpSpr != null && tmpSpr.spriteName!="red")
 							{
 								return now_win_cell_garden.get_cell_NO();
 							}
@@ -444,7 +444,8 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						{
 							UISprite tmpSpr = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
 							UISprite tmpSpr01 = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO()+10);
-							if( tmpSpr != null && tmpSpr.name!="red" && tmpSpr01 != null && tmpSpr01.name!="red")
+							if( tmpSpr != null && tmpSpr.spriteName!="red" && tmpSpr01 != null && tmpSpr01.spriteName!="red"
+							   && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()+10 ).get_PVZ_organisms_info() == null)
 							{
 								return now_win_cell_garden.get_cell_NO();
 							}
@@ -464,7 +465,8 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				{
 					win_cell_garden = win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO() );
 
-					if( win_cell_garden.get_PVZ_organisms_info() == null )
+					if( win_cell_garden.get_PVZ_organisms_info() == null && !( win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 )!=null && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 ).get_PVZ_organisms_info() != null
+					    && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()-10 ).get_PVZ_organisms_info().Get_width()==2 ) )
 					{
 						if( info.Get_width() == 1 && info.Get_height() ==1)
 						{
@@ -477,7 +479,8 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						{
 							UISprite tmpSpr = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO());
 							UISprite tmpSpr01 = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO()+10);
-							if( tmpSpr != null && tmpSpr.spriteName!="red" && tmpSpr01 != null && tmpSpr01.spriteName!="red")
+							if( tmpSpr != null && tmpSpr.spriteName!="red" && tmpSpr01 != null && tmpSpr01.spriteName!="red"
+							   && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()+10 ).get_PVZ_organisms_info() == null)
 							{
 								return now_win_cell_garden.get_cell_NO();
 							}
@@ -525,6 +528,11 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				game_manager.Player.newPlayer_win.MoveNextStep();
 				game_manager.Player.newPlayer_win.MoveNextStep();
 				game_manager.Player.newPlayer_win.refresh();
+			}
+			if( game_manager.Player.nowFlowerpotNum >= game_manager.Player.flowerpotNum )
+			{
+				game_manager.CreateYellowBanner( PVZ_XML_manager.getLanguageByName("@IOS_233") );
+				return;
 			}
 
 			if( game_manager.Player.Id  == game_manager.Player.garden.get_garden_ID())
@@ -596,9 +604,8 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			int tmp_ID = info.Get_id();
 
 			Destroy(tmpxx);
-			// The pot limit is only checked on a drop. If the current count is at or above the
-			// maximum, a banner is shown and nothing is sent. Tap placement does not check this
-			// limit.
+			// The pot limit, as on a tap: if the current count is at or above the maximum, a
+			// banner is shown and nothing is sent.
 			if( game_manager.Player.nowFlowerpotNum >= game_manager.Player.flowerpotNum )
 			{
 				string str = PVZ_XML_manager.getLanguageByName("@IOS_233");

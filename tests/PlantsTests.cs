@@ -207,6 +207,29 @@ public class PlantsTests : GameTest
     }
 
     [Fact]
+    public void GardenCardTapSkipsRedCellsAndCellsAPlantTakes()
+    {
+        game_manager.Player.flowerpotNum = 6;
+        Reply("amf/garden.add", "<reply><response>1</response></reply>");
+        Run("open PVZ_window_garden", "open PVZ_window_gardentable_plant", "open PVZ_window_gardenChoosePlantpanle", "wait 0.5", "press " + Cards);
+        PVZ_window_gardentable_plant cells = Window<PVZ_window_garden>("PVZ_window_garden").gardenPlantPanle;
+        Window<PVZ_window_gardentable_my>("PVZ_window_gardentable_my").cell42.spriteName = "red";
+        Run("release " + Cards, "wait 0.5");
+        Assert.Equal(1, Asked("m=garden&a=add&gid=7&oid=11&x=5&y=2&"));
+
+        // The width-2 Twin Gourd (card1) beside a plant in 52; then Thorn Bush (card0) in 52 under a Twin Gourd in 42.
+        Window<PVZ_window_gardentable_my>("PVZ_window_gardentable_my").cell42.spriteName = "green";
+        cells.getCell(52).organisms_info = pvz_wareHouseManager.getOrgList()[0];
+        Run("press " + Cards.Replace("card0", "card1"), "wait 0.1", "release " + Cards.Replace("card0", "card1"), "wait 0.5");
+        Assert.Equal(1, Asked("m=garden&a=add&gid=7&oid=12&x=4&y=1&"));
+        cells.getCell(52).organisms_info = null;
+        cells.getCell(42).organisms_info = pvz_wareHouseManager.getOrgList()[1];
+        Run("press " + Cards, "wait 0.1", "release " + Cards, "wait 0.5");
+        Assert.Equal(1, Asked("m=garden&a=add&gid=7&oid=11&x=4&y=1&"));
+        Assert.Equal(0, Asked("x=4&y=2&"));
+    }
+
+    [Fact]
     public void DropAtThePotLimitOrOffTheGridSendsNothing()
     {
         game_manager.Player.flowerpotNum = 2;

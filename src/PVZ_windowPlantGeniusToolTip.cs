@@ -80,13 +80,17 @@ public class PVZ_windowPlantGeniusToolTip : NGUI_windowBase
 			LableContent.text=curLvGrowStr+ getFormatPropsString(null);
 		}
 		
-		// At the top soul level nextSoul is null, and the next-soul labels keep what they showed
-		// before.
+		// At the top soul level nextSoul is null, and the next-soul labels are emptied.
 		if(nextSoul!=null)
 		{
 			PlantGeniusXmlData.Prop[] SoulProps=nextSoul.add_prop.prop.ToArray();
 			lableContent1.text=PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius9")+"\n"+getFormatPropsString(SoulProps);
 			lableContent2.text= getSoulNeed(nextSoul);
+		}
+		else
+		{
+			lableContent1.text=string.Empty;
+			lableContent2.text=string.Empty;
 		}
 
 	}

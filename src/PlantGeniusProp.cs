@@ -26,7 +26,7 @@ public class PlantGeniusProp : MonoBehaviour
 
 	/// <summary>
 	/// Returns the talent level found for this slot, or 0 when the plant has no entry for that
-	/// talent.
+	/// talent; the slot is then cleared: no level, label, talent data or effect.
 	/// </summary>
 	public int SetInfo(PlantGeniusProperties.PropType propType)
 	{
@@ -49,6 +49,11 @@ public class PlantGeniusProp : MonoBehaviour
 	private int SetNameAndLevelLabel()
 	{
 		int tlevel = 0;
+		curTalentLevel = 0;
+		curTalent = null;
+		curLevel = null;
+		nextLevel = null;
+		nameAndLevelLabel.text = string.Empty;
 		List<SoulTalentCtr.Tal> talents = PVZ_window_plantGenius.instance.data.plantInfo.soulTalent.tals;
 		// The PropType value indexes typeVsId, so the enum order and that array must stay in step.
 		string talentID = PlantGeniusProperties.typeVsId[(int)mPropType];

@@ -62,8 +62,7 @@ public class PlantGeniusXmlData
 			new_talent.id = new_talentXml.GetAttribute("id");
 			new_talent.name = new_talentXml.GetAttribute("name");
 			new_talent.describe_a = new_talentXml.GetAttribute("describe_a");
-			// describe_b is filled from the describe_a attribute as well.
-			new_talent.describe_b = new_talentXml.GetAttribute("describe_a");
+			new_talent.describe_b = new_talentXml.GetAttribute("describe_b");
 			
 			
 			new_talent.level = new List<Level>();

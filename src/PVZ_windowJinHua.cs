@@ -45,6 +45,8 @@ public class PVZ_windowJinHua : NGUI_windowBase {
     public UIButton sure;
 
     public int weiboFeedID = -1;
+
+    private Material plant1Material, plant2Material;
 	public PVZ_windowJinHua()
 	{
 		
@@ -174,16 +176,18 @@ public class PVZ_windowJinHua : NGUI_windowBase {
         }
 
 
-        // Each texture gets its own material copy so that changing mainTexture does not affect
-        // other widgets sharing the same material.
-        plant1.material = new Material(plant1.material);
+        // Each texture gets its own material copy, made once and reused when the screen opens
+        // again, so that changing mainTexture does not affect other widgets sharing the material.
+        if (plant1Material == null)
+            plant1.material = plant1Material = new Material(plant1.material);
         if (fatherWindow.gameObject.name == "PVZ_windowTagCompound_zhiwuhecheng")
             plant1.material.mainTexture = Resources.Load("PVZ/texture/org_ico/" + PVZ_compound_manager.Orginfo_old_imgID.ToString()) as Texture2D;
         else if (fatherWindow.gameObject.name == "PVZ_windowTagCompound_zhiwujinghua")
             plant1.material.mainTexture = Resources.Load("PVZ/texture/org_ico/" + orginfo_old.img_id.ToString()) as Texture2D;
 
 
-        plant2.material = new Material(plant2.material);
+        if (plant2Material == null)
+            plant2.material = plant2Material = new Material(plant2.material);
         plant2.material.mainTexture = Resources.Load("PVZ/texture/org_ico/" + jinhua_orginfo.Get_img_id().ToString()) as Texture2D;
 		
 

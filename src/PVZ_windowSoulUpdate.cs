@@ -15,6 +15,7 @@ public class PVZ_windowSoulUpdate : NGUI_windowBase
 	string hp, attack, precision, miss, speed, extradamage, reducedamage;
 	string hp_new, attack_new, precision_new, miss_new, speed_new, extradamage_new, reducedamage_new;
 	int orgSoulUpgradeLv;
+	Material orgPicMaterial;
 
 	protected override void begin()
 	{
@@ -43,9 +44,10 @@ public class PVZ_windowSoulUpdate : NGUI_windowBase
 		mainText.text += PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius46", extradamage, extradamage_new, "", "", "") + '\n';
 		mainText.text += PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius47", reducedamage, reducedamage_new, "", "", "");
 
-		// The material is copied so that changing its texture does not alter the shared material
-		// other widgets use.
-		orgPic.material = new Material(orgPic.material);
+		// The material is copied once and reused when the popup opens again, so that changing its
+		// texture does not alter the shared material other widgets use.
+		if (orgPicMaterial == null)
+			orgPic.material = orgPicMaterial = new Material(orgPic.material);
 		orgPic.material.mainTexture = Resources.Load("PVZ/texture/org_ico/" + PVZ_window_plantGenius.instance.data.plantInfo.Get_img_id()) as Texture2D;
 		
 		description1.text = PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius48", PVZ_window_plantGenius.instance.data.plantInfo.Get_name(), "", "", "", "");

@@ -172,9 +172,8 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 			icoReward[3].gameObject.SetActive(false);
 		}
 		for(int count = 0 ;count < qualifyingJson.reward.Count; count ++) {
-			// With five or more rewards the loop reaches index 4 before this check returns, and
-			// only four icon slots exist.
-			if (count > 4) {
+			// Only four icon slots exist, so a fifth reward and those after it are not shown.
+			if (count > 3) {
 				return;
 			}
 			if (qualifyingJson.reward[count] != null) {

@@ -131,10 +131,11 @@ public class CrossServerWindowQualifying : NGUI_windowBase
             icoRewardObj[2].SetActive(false);
         }
         // The loop starts at 1 because reward[0] is used only for the count label. Example: 4
-        // rewards fill icoReward[0..2].
+        // rewards fill icoReward[0..2]; only three icon slots exist, so a fifth reward and those
+        // after it are not shown.
         for (int i = 1; i < qualifyingJson.reward.Count; i++)
         {
-            if (i > 4)
+            if (i > 3)
                 return;
             if (qualifyingJson.reward[i] != null)
             {

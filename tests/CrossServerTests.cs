@@ -27,10 +27,11 @@ public class CrossServerTests : GameTest
         return ",'organisms':[" + list + "]";
     }
 
-    private void Qualifying(string remaining)
+    private void Qualifying(string remaining, string moreRewards = "")
     {
         R(Q + "qualifying", "{'remaining_challenges':'" + remaining + "','integral':'120','meritorious':'40','qualifyingEndTime':'Sunday','userGroup':'2',"
-            + "'serverGroup':'1','add_count':{'cost':'20','n':'5'},'reward':[{'index':'1','tool_id':'850','amount':'10'},{'index':'2','tool_id':'2','amount':'1'}]}");
+            + "'serverGroup':'1','add_count':{'cost':'20','n':'5'},'reward':[{'index':'1','tool_id':'850','amount':'10'},{'index':'2','tool_id':'2','amount':'1'}"
+            + moreRewards + "]}");
     }
 
     private void Knockout(string myGuess)
@@ -175,6 +176,20 @@ public class CrossServerTests : GameTest
         Assert.DoesNotContain("PVZ_battleField", screen);
         Assert.Equal(107, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(850).Get_amount());
         Assert.Equal(1, pvz_wareHouseManager.getToolByIDfromToolWareHouseList(851).Get_amount());
+    }
+
+    [Fact]
+    public void FiveRewardsFillTheQualifyingAndTheChallengeScreens()
+    {
+        Qualifying("3", ",{'index':'3','tool_id':'851','amount':'1'},{'index':'4','tool_id':'852','amount':'2'},{'index':'5','tool_id':'2','amount':'3'}");
+        R(Q + "getOpponent", "{'my':" + U("Ann", "7", "S1", Orgs("2")) + ",'opponent':" + U("Bob", "9", "S4", Orgs("1")) + "}");
+        Start(0);
+
+        Run("open CrossServerWindowQualifying", "wait 0.5");
+        Assert.Equal(net_state.AllOver, PVZ_networkManager.netGroup.state);
+        string screen = Run("click CrossServerWindowQualifying/Button_Find", "wait 7", "show");
+        Assert.Contains("labelPName label=\"Bob\"", screen);
+        Assert.DoesNotContain("YellowBanner", screen);
     }
 
     [Fact]

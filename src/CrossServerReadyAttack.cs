@@ -279,9 +279,12 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 				buttonPNext.transform.localScale = new Vector3(-1, 1, 1);
 				
 				// Page 2 fills only count minus five slots; with seven members, slots 0 and 1 get
-				// members 5 and 6 and slots 2 to 4 stay locked.
+				// members 5 and 6 and slots 2 to 4 stay locked. Every slot already holds its own
+				// copy from showPlayer, so a flip destroys the copy it replaces.
 				for (int count = 0; count < opponentDes.opponent.organisms.Count - 5; count ++) {
-					playerOrgIco[count].material = new Material(playerOrgIco[count].material);
+					Material oldMaterial = playerOrgIco[count].material;
+					playerOrgIco[count].material = new Material(oldMaterial);
+					Destroy(oldMaterial);
 					playerOrgIco[count].material.mainTexture = Resources.Load("PVZ/texture/org_ico/"+PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(opponentDes.opponent.organisms[count + 5].organisms_id)).Get_img_id()) as Texture2D;
 					playerOrgQuality[count].spriteName = "quality_" + opponentDes.opponent.organisms[count + 5].quality_id;
 					playerOrgQuality[count].alpha = 1;
@@ -290,7 +293,9 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 			} else if (playerPage == 2) {
 				buttonPNext.transform.localScale = new Vector3(1, 1, 1);
 				for (int count = 0; count < 5; count ++) {
-					playerOrgIco[count].material = new Material(playerOrgIco[count].material);
+					Material oldMaterial = playerOrgIco[count].material;
+					playerOrgIco[count].material = new Material(oldMaterial);
+					Destroy(oldMaterial);
 					playerOrgIco[count].material.mainTexture = Resources.Load("PVZ/texture/org_ico/"+PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(opponentDes.opponent.organisms[count].organisms_id)).Get_img_id()) as Texture2D;
 					playerOrgQuality[count].spriteName = "quality_" + opponentDes.opponent.organisms[count].quality_id;
 					playerOrgQuality[count].alpha = 1;
@@ -311,7 +316,9 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 			if (mePage == 1) {
 				buttonMNext.transform.localScale = new Vector3(-1, 1, 1);
 				for (int count = 0; count < opponentDes.my.organisms.Count - 5; count ++) {
-					meOrgIco[count].material = new Material(meOrgIco[count].material);
+					Material oldMaterial = meOrgIco[count].material;
+					meOrgIco[count].material = new Material(oldMaterial);
+					Destroy(oldMaterial);
 					meOrgIco[count].material.mainTexture = Resources.Load("PVZ/texture/org_ico/"+PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(opponentDes.my.organisms[count + 5].organisms_id)).Get_img_id()) as Texture2D;
 					meOrgQuality[count].spriteName = "quality_" + opponentDes.my.organisms[count + 5].quality_id;
 					meOrgQuality[count].alpha = 1;
@@ -320,7 +327,9 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 			} else if (mePage == 2) {
 				buttonMNext.transform.localScale = new Vector3(1, 1, 1);
 				for (int count = 0; count < 5; count ++) {
-					meOrgIco[count].material = new Material(meOrgIco[count].material);
+					Material oldMaterial = meOrgIco[count].material;
+					meOrgIco[count].material = new Material(oldMaterial);
+					Destroy(oldMaterial);
 					meOrgIco[count].material.mainTexture = Resources.Load("PVZ/texture/org_ico/"+PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(opponentDes.my.organisms[count].organisms_id)).Get_img_id()) as Texture2D;
 					meOrgQuality[count].spriteName = "quality_" + opponentDes.my.organisms[count].quality_id;
 					meOrgQuality[count].alpha = 1;

@@ -28,10 +28,11 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 	[HideInInspector]
 	public bool iscanLoadBlood = false;
 	[HideInInspector]
-	private int nowTime = 0;//记录读条时间毫秒
+	private float nowTime = 0;//记录读条时间秒
 
     public UITexture[] icoReward = new UITexture[3];
     public GameObject[] icoRewardObj = new GameObject[3];
+    private Material[] icoRewardMaterial = new Material[3];
 
     protected override void begin()
     {
@@ -139,9 +140,11 @@ public class CrossServerWindowQualifying : NGUI_windowBase
                 return;
             if (qualifyingJson.reward[i] != null)
             {
-                // The material is copied before its texture is set, so other users of the shared
-                // material are not changed.
-                icoReward[i - 1].material = new Material(icoReward[i - 1].material);
+                // The material is copied once per slot before its texture is set, so other users of
+                // the shared material are not changed; later refreshes reuse that copy.
+                if (icoRewardMaterial[i - 1] == null)
+                    icoRewardMaterial[i - 1] = new Material(icoReward[i - 1].material);
+                icoReward[i - 1].material = icoRewardMaterial[i - 1];
                 // tool_id must parse as an integer; otherwise Int32.Parse throws.
                 icoReward[i - 1].material.mainTexture = Resources.Load("PVZ/texture/tool_ico/" + 
                     PVZ_Tool_manager.getImageID(Int32.Parse(qualifyingJson.reward[i].tool_id))) as Texture2D;
@@ -457,11 +460,9 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 	protected override void DoUpdate(){
 		base.DoUpdate ();
 		if (iscanLoadBlood) {
-			nowTime ++;
-			// The bar grows one step per update tick, not by elapsed time. It reaches 1 after 385
-			// ticks, which is about 6.4 s at 60 frames per second, so the fill depends on frame
-			// rate.
-			loadingBlood.fillAmount = nowTime / 385f;
+			nowTime += Time.deltaTime;
+			// The bar grows by elapsed time, so it fills over the 6.5 second wait at any frame rate.
+			loadingBlood.fillAmount = nowTime / 6.5f;
 		}
 	}
 }

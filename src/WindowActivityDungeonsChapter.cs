@@ -144,7 +144,7 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
     {
         if (!isInChapter)
         {
-            // Only acts once a chapter's levels are shown. The reply goes to the parent window
+            // Only acts once a chapter's levels are shown. The reply comes back to this window
             // under ID 1.
             RequestGetAllChaptersInfo("1");
         }
@@ -258,6 +258,7 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
     {
         // Must run before the loop, because InstantiateChapterItem reads isNeedScroll. With four
         // or fewer chapters, dragging is switched off on each item so the list stays fixed.
+        isNeedScroll = false;
         if (chapterData.Count > 4)
         {
             isNeedScroll = true;
@@ -534,10 +535,9 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
             }
         }
         string name = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=" + partName + parameters + "&a=" + requestMethodName + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
-        // The node is created with fatherWindow as its owner, so the reply goes to that window.
-        // Replies from RequestInfo come back to this window's Event_NetMessage under IDs 200 and
-        // 201.
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(fatherWindow, requestMethodName, id, name));
+        // The reply comes back to this window's Event_NetMessage under the given id, as replies
+        // from RequestInfo do under IDs 200 and 201.
+        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, requestMethodName, id, name));
         PVZ_networkManager.setFullScreentLoading(isFullScreen);
         PVZ_networkManager.beginNetNodeList();
     }

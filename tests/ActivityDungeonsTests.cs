@@ -95,6 +95,9 @@ public class ActivityDungeonsTests : GameTest
         Assert.Contains("TipsLabel label=\"Beat the levels\nWin\"", Run("show ActivityDungeonsChapterHelpTips"));
         Run("release WindowActivityDungeonsChapter/HelpButton", "wait 0.5");
         Assert.DoesNotContain("TipsLabel", Run("show"));
+
+        string back = Run("click WindowActivityDungeonsChapter/ButtonReturnChapterChooseWindow", "wait 0.5", "show WindowActivityDungeonsChapter/ChapterPanel");
+        Assert.Contains("ChapterName label=\"Dawn\"", back);
     }
 
     [Fact]

@@ -70,11 +70,10 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
             {
                 newItem.SetActive(true);
                 newItem.name = id.ToString();
-                // The position is set before reparenting, so it is read in world space and then
-                // turned into a local offset by the parent.
+                // Reparented first, so the position and scale are taken under the parent.
+                newItem.transform.parent = ItemParent;
                 newItem.transform.localPosition = new Vector3(0, 0, -30);
                 newItem.transform.localScale = Vector3.one;
-                newItem.transform.parent = ItemParent;
             }
         }
     }
@@ -97,9 +96,9 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
             {
                 newItem.SetActive(true);
                 newItem.name = id.ToString();
+                newItem.transform.parent = ItemParent;
                 newItem.transform.localPosition = new Vector3(0, 0, -30);
                 newItem.transform.localScale = Vector3.one;
-                newItem.transform.parent = ItemParent;
 
                 if (!isNeedScollView)
                 {

@@ -34,11 +34,18 @@ public class ActivityDungeonsTests : GameTest
     [Fact]
     public void EventListShowsOpenEventsFirstWithTheirCountdown()
     {
+        // NGUI's root scales the interface to the screen; the items keep their local size and place.
+        NGUI_manager.UIScaleRoot.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         string list = OpenEventList();
 
         Assert.Contains("GET /pvz/index.php/amf/api?m=active&a=getCopy&", ServerLog.ToString());
         Transform items = Window<ActivityDungeonsChooseWindow>("ActivityFubenDungeonsChoose").ItemParent;
         Assert.Equal(new[] { "10", "90", "11" }, new[] { items.GetChild(0).name, items.GetChild(1).name, items.GetChild(2).name });
+        foreach (Transform item in items)
+        {
+            Assert.Equal(Vector3.one, item.localScale);
+            Assert.Equal(new Vector3(0, 0, -30), item.localPosition);
+        }
         Assert.Contains("ActiveName label=\"Night Raid\"", list);
         Assert.Contains("ActiveDiscribe label=\"Timed gates\"", list);
         Assert.Contains("ActiveChallengeLeftTimes label=\"5\"", list);

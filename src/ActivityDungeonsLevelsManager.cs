@@ -149,6 +149,7 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
         // Pages needed. Example: 25 levels give ceil(25/12) = 3 pages, and the last page has 1
         // filled button. With zero levels no page is made.
         int count = Mathf.CeilToInt(jsonData.le.Count / 12f);
+        isNeedScroll = false;
         if (count > 1)
         {
             isNeedScroll = true;

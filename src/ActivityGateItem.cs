@@ -74,15 +74,18 @@ public class ActivityGateItem : NGUI_buttonBase
             BackGround.enabled = false;
             AttackTimes.text = string.Empty;
             CdTimeLabel.text = string.Empty;
-            DayLabel.text = string.Empty;
+            if (DayLabel != null)
+            {
+                DayLabel.text = string.Empty;
+            }
             return;
         }
         if (resetLeftTime > 0)
         {
             resetLeftTime -= Time.deltaTime;
             // Fires only on the frame the reset time crosses zero, because after that the check
-            // above fails.
-            if (resetLeftTime < 0)
+            // above fails; unlimited attempts keep their counter hidden.
+            if (resetLeftTime < 0 && leftChallengeTimes != -1)
             {
                 ResetAttackTimes();
             }
@@ -107,7 +110,10 @@ public class ActivityGateItem : NGUI_buttonBase
         else if (format.Hour == 0 && format.Minute == 0 && format.second == 0)
         {
             CdTimeLabel.text = string.Empty;
-            DayLabel.text = string.Empty;
+            if (DayLabel != null)
+            {
+                DayLabel.text = string.Empty;
+            }
         }
         else
         {

@@ -92,12 +92,8 @@ public class ActivityLevelItem : NGUI_buttonBase
     }
     void SetLevelColor(bool isNormal)
     {
-        if (!isNormal)
-        {
-            // The collider is never turned back on here, so a pooled or reused button would stay
-            // unclickable.
-            transform.collider.enabled = false;
-        }
+        // The collider follows the state, so a button reused for an open level is clickable again.
+        transform.collider.enabled = isNormal;
         // Gray tint covers every sprite and texture under the button, including the boss marker.
         UISprite[] uisprite = gameObject.GetComponentsInChildren<UISprite>();
         foreach (UISprite temp in uisprite)

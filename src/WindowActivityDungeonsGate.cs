@@ -202,10 +202,9 @@ public class WindowActivityDungeonsGate : NGUI_windowBase
 	/// </summary>
     public void RequestActivityDungeonGateInfo()
     {
-        string activityId = string.Empty;
+        // The current dungeon's id is both the parameter and the net node id.
+        string activityId = currentFubenId.ToString();
         string[] requestMethodParams = new string[] { activityId };
-        // int.Parse on an empty string throws FormatException, so this call never reaches the
-        // request.
         RequestActivityInfor("active", "getCopyAllChapters", requestMethodParams, int.Parse(activityId), false);
     }
 
@@ -373,9 +372,8 @@ public class WindowActivityDungeonsGate : NGUI_windowBase
 
 					if (Instance != null)
 					{
-						// The dungeon id is always passed as 2 here, which overwrites
-						// currentFubenId, whatever id was requested.
-						Instance.SetActivityDungeonsGate(data, 2, _maxAttackTimes);
+						// The reply is for the requested dungeon, so currentFubenId is kept.
+						Instance.SetActivityDungeonsGate(data, currentFubenId, _maxAttackTimes);
 					}
 					// Reopens the compound window on the tab for the failure choice when returning
 					// after a loss from place 9; choices 2 and 3 both open tab2.

@@ -290,8 +290,7 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                 }
                 if (thisWin.Task5state == 1)
                 {
-                    // This branch is gated by TaskArrorw_5 but clears TaskArrorw_4.
-                    thiswindow.TaskArrorw_4 = false;
+                    thiswindow.TaskArrorw_5 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
                         GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;

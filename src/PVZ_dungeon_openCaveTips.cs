@@ -13,9 +13,10 @@ public class PVZ_dungeon_openCaveTips : MonoBehaviour
     {
 
         // While the parent window is not in its normal state, for example mid-transition, every
-        // press only hides the tip.
+        // press only hides the tip and ends the hold.
         if (fatherWin != null && fatherWin.getState() != GUI_state.normal)
         {
+            down = false;
             return hideTips();
         }
 

@@ -78,20 +78,20 @@ public class PVZ_window_cave_info_tips:NGUI_windowBase {
 				else {
                     
                     // More rewards than labels: random distinct names are drawn until every label
-                    // is filled. count only advances on a name not already shown, so this loop
-                    // depends on there being at least awardInfo.Length distinct names.
+                    // is filled. count only advances on a name not in a label filled before, so
+                    // this loop depends on there being at least awardInfo.Length distinct names.
                     for (int count = 0; count < awardInfo.Length;) {
                         int j;
                         int index = UnityEngine.Random.Range(0, awards.Length);
 
                         //查看列表中与本次随机选择的序号是否相同
-                        for (j = 0; j <= count; j++) {
+                        for (j = 0; j < count; j++) {
                             if (awardInfo[j].text == awards[index]) {
                                 break;
                             }
                         }
 
-                        if (j > count) {//没有与本次随机选择的序号相同的字符串
+                        if (j >= count) {//没有与本次随机选择的序号相同的字符串
                             awardInfo[count].text = awards[index];
                             count++;
                         }

@@ -67,6 +67,7 @@ public class WindowStoneDungeonsCaveTips : NGUI_WindowTipsBase {
 		else 
 		{
 			RewardFirst.gameObject.SetActive(true);
+			RewardFirstTexture.gameObject.SetActive(true);
 			RewardFirst.text = PVZ_XML_manager.getLanguageByName("@StoneDungeons15") + "\n";
 			foreach(StoneCaveReward item in caveInfo.reward.through)
 			{

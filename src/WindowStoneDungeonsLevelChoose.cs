@@ -338,9 +338,13 @@ public class ButtonStoneDungeonsHelpTips : NGUI_buttonBase
 
     IEnumerator OnPress(bool isDown)
     {
-        // If the parent window is not in its normal state, any press only hides the help.
+        // If the parent window is not in its normal state, any press only hides the help and
+        // ends the hold.
         if (fatherWindow.getState() != GUI_state.normal)
+        {
+            down = false;
             return hideTips();
+        }
 
         if (isDown && !down)
         {

@@ -15,8 +15,10 @@ public class CrossServerButtonOrgTips : MonoBehaviour {
     public NGUI_windowBase fatherWin;
 
     private IEnumerator OnPress(bool isDown) {
-        // While the owning window is not in its normal state, any press only hides the tips.
+        // While the owning window is not in its normal state, any press only hides the tips and
+        // ends the hold.
         if (fatherWin.getState() != GUI_state.normal) {
+            down = false;
             return hideTips();
         }
         if (isDown && !down) {

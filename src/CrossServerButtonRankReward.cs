@@ -26,8 +26,10 @@ public class CrossServerButtonRankReward : pvz_monobase {
 
 	private IEnumerator OnPress(bool isDown) {
 
-		// Any press made while the parent window is not normal only hides the tips.
+		// Any press made while the parent window is not normal only hides the tips and ends the
+		// hold.
 		if (fatherWin.getState() != GUI_state.normal) {
+			down = false;
 			return hideTips();
 		}
 		if(isDown && !down){

@@ -32,7 +32,7 @@ public class LoadHelper
     /// <summary>
     /// 临时的队列
     /// </summary>
-    List<PVZ_netNode_ctrl> loadingRequestList;
+    List<PVZ_netNode_ctrl> loadingRequestList = new List<PVZ_netNode_ctrl>();
     /// <summary>
     /// 是否请求组
     /// </summary>
@@ -183,7 +183,7 @@ public class LoadHelper
     {
         lock (waitLoadingRequest)
         {
-            if (waitLoadingRequest.Count == 0 && loadingRequest.Count == 0)
+            if (waitLoadingRequest.Count == 0 && loadingRequest.Count == 0 && loadingRequestList.Count == 1)
             {
                 if (!isRequestGroup)
                 {
@@ -206,6 +206,22 @@ public class LoadHelper
         if (OnLoadRequestFinish != null)
         {
             OnLoadRequestFinish(request);
+        }
+        StartLoadingOneRequest();
+    }
+    /// <summary>
+    /// Called when [one load request error handle].
+    /// </summary>
+    /// <param name="request">the request.</param>
+    void OnOneLoadRequestErrorHanle(PVZ_netNode_ctrl request)
+    {
+        lock (loadingRequestList)
+        {
+            loadingRequestList.Remove(request);
+        }
+        if (OnLoadRequestError != null)
+        {
+            OnLoadRequestError(request);
         }
         StartLoadingOneRequest();
     }
@@ -237,7 +253,7 @@ public class LoadHelper
             {
                 loadingRequestList.Add(request);
             }
-            game_manager.gameManager.StartCoroutine(LoadBytes(request, OnOneLoadRequestFinishHanle, OnLoadRequestError));
+            game_manager.gameManager.StartCoroutine(LoadBytes(request, OnOneLoadRequestFinishHanle, OnOneLoadRequestErrorHanle));
         }
     }
     /// <summary>
@@ -277,6 +293,12 @@ public class LoadHelper
         catch (Exception e)
         {
             pvz_monobase.PrintDebug(e.Message);
+            netRequest.SetState(net_state.hasError);
+            if (errorHandle != null)
+            {
+                errorHandle(netRequest);
+            }
+            yield break;
         }
         yield return netRequest.netNode;
 

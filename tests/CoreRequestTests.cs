@@ -70,11 +70,22 @@ public class CoreRequestTests : GameTest
         Assert.Equal(new[] { "done 1", "group", "done 2" }, calls);
         Assert.Equal(1f, helper.RequestFinishPercent());
 
+        // A failed request lets the next one start.
         calls.Clear();
         PVZ_netNode_ctrl missing = PVZ_networkManager.createNetNode(null, "three", 3, Url("a", "three"));
-        new LoadHelper(new List<PVZ_netNode_ctrl> { missing }, n => calls.Add("done"), n => calls.Add("error " + n.ID), null).StartLoadingRequestGroup();
+        new LoadHelper(new List<PVZ_netNode_ctrl> { missing, PVZ_networkManager.createNetNode(null, "one", 1, Url("a", "one")) }, n => calls.Add("done"), n => calls.Add("error " + n.ID), () => calls.Add("group")).StartLoadingRequestGroup();
         Run("wait 0.5");
-        Assert.Equal(new[] { "error 3" }, calls);
+        Assert.Equal(new[] { "error 3", "group", "done" }, calls);
         Assert.Equal(net_state.hasError, missing.state);
+
+        // Two at a time: the group finishes once, with the last request to finish.
+        calls.Clear();
+        nodes = new List<PVZ_netNode_ctrl>();
+        for (int i = 1; i <= 3; i++) nodes.Add(PVZ_networkManager.createNetNode(null, "one", i, Url("a", "one")));
+        helper = new LoadHelper(nodes, n => calls.Add("done"), null, () => calls.Add("group"));
+        helper.MaxLoadCountSameTime = 2;
+        helper.StartLoadingRequestGroup();
+        Run("wait 0.5");
+        Assert.Equal(new[] { "done", "done", "group", "done" }, calls);
     }
 }

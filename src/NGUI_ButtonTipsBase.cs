@@ -28,9 +28,11 @@ public class NGUI_ButtonTipsBase : NGUI_buttonBase
     }
     IEnumerator OnPress(bool isDown)
     {
-        // While the father window is opening or closing, a press only hides the tip.
+        // While the father window is opening or closing, a press or release only ends the hold
+        // and hides the tip.
         if (this.fatherWindow != null && this.fatherWindow.getState() != GUI_state.normal)
         {
+            this.Down = false;
             return HideTips();
         }
         if (isDown && !Down)

@@ -44,6 +44,14 @@ public class CoreButtonTests : GameTest
         Run("release RecordingWindow/ButtonTips", "wait 0.2");
         Assert.True(tip == null);
         Assert.False(window.ButtonTips.IsShowTips);
+
+        // A release while the window is closing ends the hold too: no tip opens again.
+        window.windowAnim = GUI_anim_class.ScaleOutBack;
+        Run("press RecordingWindow/ButtonTips", "wait 0.2");
+        window.hideWindow();
+        Run("release RecordingWindow/ButtonTips", "wait 0.5");
+        Assert.True(window.ButtonTips.Tips == null);
+        Assert.DoesNotContain("NGUI_WindowTipsBase", Run("show"));
     }
 
     [Fact]

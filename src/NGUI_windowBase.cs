@@ -97,7 +97,7 @@ public class NGUI_windowBase : pvz_monobase
             {
                 if (child==null)
                 {
-                    return;
+                    continue;
                 }
                 if (game_manager.screenScaleX != 1.0f || game_manager.screenScaleY != 1.0f)
                 {
@@ -112,7 +112,7 @@ public class NGUI_windowBase : pvz_monobase
             {
                 if (child == null)
                 {
-                    return;
+                    continue;
                 }
                 if (game_manager.screenScaleX != 1.0f || game_manager.screenScaleY != 1.0f)
                 {
@@ -127,7 +127,7 @@ public class NGUI_windowBase : pvz_monobase
             {
                 if (child == null)
                 {
-                    return;
+                    continue;
                 }
                 if (game_manager.screenScaleX != 1.0f || game_manager.screenScaleY != 1.0f)
                 {
@@ -331,7 +331,7 @@ public class NGUI_windowBase : pvz_monobase
 
     /// <summary>
     /// Records the pair on both sides so removeEventBroadcast can undo the link. Repeated calls add
-    /// no duplicate list entries.
+    /// no duplicate list entries or subscriptions.
     /// </summary>
     public void AddEventBody(NGUI_windowBase listener)
     {
@@ -339,13 +339,13 @@ public class NGUI_windowBase : pvz_monobase
         {
             return;
         }
-        windowMessageEvent += listener.DoEvent;
         if (!listener.announcer.Contains(this))
         {
             listener.announcer.Add(this);
         }
         if (!this.listenerList.Contains(listener))
         {
+            windowMessageEvent += listener.DoEvent;
             this.listenerList.Add(listener);
         }
     }
@@ -600,7 +600,10 @@ public class NGUI_windowBase : pvz_monobase
 	    {
 		    //change Dark blackground state
 		    UITweener a = darkBackGroundSprite.GetComponent<UITweener>();
-            a.Play(false);
+            if (a!=null)
+            {
+                a.Play(false);
+            }
 	    }
 
         // Set before tweening, so another hideWindow during the close tween is ignored.

@@ -58,6 +58,8 @@ public class CoreWindowTests : GameTest
         PVZ_JewelMineHelpTipsWindow kept = Window<PVZ_JewelMineHelpTipsWindow>("PVZ_JewelMineHelpTipsWindow");
         RecordingWindow destroyed = Window<RecordingWindow>("RecordingWindow");
         kept.windowAnim = GUI_anim_class.ScaleOutBack;
+        // A dark background without a tween closes too.
+        kept.darkBackGround = true;
         destroyed.DestroyWhenClose = true;
 
         kept.hideWindow();

@@ -157,14 +157,6 @@ public class PVZ_WindowChat : NGUI_windowBase
 		{
 			this.normalMessageButtonList = new List<PVZ_ButtonNormalChatMessage>();
 		}
-		// Drops the oldest button before a new one can be added, so the table never holds more
-		// than maxEntries normal rows.
-		if (this.normalMessageButtonList.Count == this.maxEntries)
-		{
-			PVZ_ButtonNormalChatMessage pVZ_ButtonNormalChatMessage = this.normalMessageButtonList[0];
-			this.normalMessageButtonList.RemoveAt(0);
-			NGUITools.Destroy(pVZ_ButtonNormalChatMessage.gameObject);
-		}
 		if (this.messageList == null)
 		{
 			this.messageList = new List<Message>();
@@ -215,6 +207,14 @@ public class PVZ_WindowChat : NGUI_windowBase
 		{
 			if (PVZ_WindowChatManager.chatWindowState)
 			{
+				// Drops the oldest button only when a new one is added, so the table never holds more
+				// than maxEntries normal rows.
+				if (this.normalMessageButtonList.Count == this.maxEntries)
+				{
+					PVZ_ButtonNormalChatMessage pVZ_ButtonNormalChatMessage = this.normalMessageButtonList[0];
+					this.normalMessageButtonList.RemoveAt(0);
+					NGUITools.Destroy(pVZ_ButtonNormalChatMessage.gameObject);
+				}
 				this.AddNormalMessageButtonToUITable(ms);
 			}
 		}

@@ -183,6 +183,21 @@ public class ChatTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void FullWorldTableKeepsItsRowsWhenAWhisperArrives()
+    {
+        using ChatPeer bob = new ChatPeer(Chat.Port, "8", "Bob");
+        Run("wait 1", "click PVZ_buttonChatIcon", "wait 0.5", "click PVZ_WindowChat/ButtonWorld");
+        Window<PVZ_WindowChat>("PVZ_WindowChat").maxEntries = 2;
+        Run("type PVZ_WindowChat/input a", "click PVZ_WindowChat/ButtonSubmit", "type PVZ_WindowChat/input b", "click PVZ_WindowChat/ButtonSubmit");
+        Until(() => Rows().Contains("]:b"));
+        bob.Whisper("Ann", "yo");
+        Thread.Sleep(100);
+        Run("wait 0.3");
+        Assert.Contains("]:a\"", Rows());
+        Assert.Equal(2, Rows().Split('\n').Count(l => l.Contains("PVZ_ButtonNormalChatMessage")));
+    }
+
+    [Fact]
     public void NameMenuSendsAFriendRequestForThatPlayer()
     {
         Reply("pvz/index.php/friend/add", "true");

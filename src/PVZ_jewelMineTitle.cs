@@ -1443,9 +1443,16 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 	{
         base.Event_NetMessage(netNode, state);
         // Responses are handled by node id: 200 gate info, 300 hit result, 400 buy attempts, 220
-        // VIP purchase.
+        // VIP purchase. A refused hit frees the next zombie click.
         if (checkReturnData(netNode) == false)
+        {
+            if (netNode.ID == 300)
+            {
+                isHandleBeat = false;
+                currentBeatZombineRoot = null;
+            }
             return;
+        }
 
         switch (netNode.ID)
         {

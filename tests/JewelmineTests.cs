@@ -185,9 +185,9 @@ public class JewelmineTests : GameTest
         Run("click " + Zombie, "wait 0.1", "wait 1");
         Assert.Contains("404", Window<PVZ_messagebox_errorLine>("PVZ_messagebox_lineError").errorLabel.text);
 
-        // The missing reply leaves the hit pending, so a later click sends nothing.
+        // The missing reply frees the next click, which gets its reward.
         Reply("amf/zombie.beat", Beat("0"));
         Run("click " + Zombie, "wait 0.1", "wait 3.5");
-        Assert.Null(Window<PVZ_windowbattleAward>("PVZ_windowbattleAward"));
+        Assert.Contains("label=\"Red gem 1 x3\"", Run("show PVZ_windowbattleAward"));
     }
 }

@@ -1,579 +1,308 @@
 using UnityEngine;
-using System.Collections;
+using System;
 using System.Collections.Generic;
-using LitJson;
 
-#region 按钮代码
-/// <summary>
-/// One chapter button on the stone level select. actived "3" means locked. Any other value shows
-/// the star count "star/total".
-/// </summary>
-public class ButtonEachStoneDungeons : NGUI_ButtonTipsBase
-{
-    public UITexture back;
-    public UILabel label;
-    public UISlicedSprite Name;
-    public UISlicedSprite Xing;
+public class WindowStoneDungeonsLevelChoose : NGUI_windowBase {
+    public static WindowStoneDungeonsLevelChoose Instance = null;
+	 public ButtonStoneDungeonsEachCave[] stoneDungeonsCaves;
+	 public UISlicedSprite TitleLabel;
+	 public UILabel TiaoZhanCountLabel;
+	 public UILabel LeiJiXingShuLabel;
+	 public static int CurrentReceiveRewardIndex;//当前点击抽奖的副本(ui显示的index)
 
-    public StoneDungeonChapInfoItem DungeonsInfo;
-    public bool isEnable = true;
-    //初始化选关界面的 单个副本
-    public void InitUI(StoneDungeonChapInfoItem item)
+	 /// <summary>
+	 /// Reads the per-cave count string, which the replies keep equal to
+	 /// StoneDungeonsManager.ChallengeCount.
+	 /// </summary>
+	 public bool IsCanChallenge()
+	 {
+		 int count = int.Parse(caveInfo.cha_count);
+		 if (count>0)
+		 {
+			 return true;
+		 }
+		 return false;
+	 }
+
+	 public StoneCaveInfo caveInfo;
+	 public GameObject HelpTips;
+	 private static Dictionary<string, int> hr;
+
+
+	 public void ShowHelpTips()
+	 {
+	 	HelpTips.gameObject.SetActive(true);
+	 }
+
+	 public void HideHelpTips()
+	 {
+	 	HelpTips.gameObject.SetActive(false);
+	 }
+
+
+	/// <summary>
+	/// Runs after a getCaveInfo reply. It also resets the shared ChallengeCount from this dungeon's
+	/// count.
+	/// </summary>
+	public void InitUI(StoneCaveInfo item)
+	{
+		caveInfo = item;
+		TiaoZhanCountLabel.text = caveInfo.cha_count;
+		LeiJiXingShuLabel.text = caveInfo.has_star +"/"+ caveInfo.tol_star;
+		StoneDungeonsManager.ChallengeCount = int.Parse(caveInfo.cha_count);
+		// The title depends on CurrentCaveID, which SendGetCaveInfoRequest set, so this window
+		// needs that request to have run first.
+		StoneDungeonsType type = WindowStoneDungeons.StringToStoneDungeonsType(StoneDungeonsManager.CurrentCaveID);
+		switch (type)
+		{
+		case StoneDungeonsType.BingDao:
+		{
+			TitleLabel.spriteName = "bindao";
+		}
+			break;
+		case StoneDungeonsType.GuangMingShengCheng:
+		{
+			TitleLabel.spriteName = "guangyu";
+		}
+			break;
+		case StoneDungeonsType.GuLaoShuWu:
+		{
+			TitleLabel.spriteName = "gushu";
+		}
+			break;
+		case StoneDungeonsType.HeiAnZhiTa:
+		{
+			TitleLabel.spriteName = "heian";
+		}
+			break;
+		case StoneDungeonsType.JiangShiFenChang:
+		{
+			TitleLabel.spriteName = "fenchang";
+		}
+			break;
+		case StoneDungeonsType.MoRiHuoShan:
+		{
+			TitleLabel.spriteName = "mori";
+		}
+			break;
+		case StoneDungeonsType.ShenMiDongXue:
+		{
+			TitleLabel.spriteName = "shendong";
+		}
+			break;
+		case StoneDungeonsType.TianKongZhiDao:
+		{
+			TitleLabel.spriteName = "kongdao";
+		}
+			break;
+		case StoneDungeonsType.WangLingZhaoZhe:
+		{
+			TitleLabel.spriteName = "wanglin";
+		}
+			break;
+		}
+
+		// Cave slots without a matching server entry are hidden. Extra server caves beyond the
+		// slot count are never shown.
+		for (int i=0; i<stoneDungeonsCaves.Length; i++)
+		{
+			if (i<item.caves.Count)
+			{
+			    stoneDungeonsCaves[i].gameObject.SetActive(true);
+			    stoneDungeonsCaves[i].InitUI(item.caves[i]);
+				// index is the slot's UI position, which CurrentReceiveRewardIndex later uses to
+				// find the button whose effect to remove.
+				stoneDungeonsCaves[i].index = i;
+			}
+			else
+			{
+				stoneDungeonsCaves[i].gameObject.SetActive(false);
+			}
+		}
+
+		// After a lost battle that came from place 8, the compound window opens on the tab for
+		// that failure choice; choices 2 and 3 both use tab2.
+		if (PVZ_battlemanager.failChoose > 0 && PVZ_battlemanager.failFromPlace == 8)
+		{
+			GameObject compoundObj = NGUI_manager.openWindow("PVZ_windowCompound", null);
+			PVZ_windowCommpound compoundWindow = compoundObj.GetComponent<PVZ_windowCommpound>();
+			if (PVZ_battlemanager.failChoose == 1)
+			{
+				compoundWindow.activetab = "tab1";
+			}
+			if (PVZ_battlemanager.failChoose == 2)
+			{
+				compoundWindow.activetab = "tab2";
+			}
+			if (PVZ_battlemanager.failChoose == 3)
+			{
+				compoundWindow.activetab = "tab2";
+			}
+		}
+	}
+
+	 private void SendXingRankRequest()
+	 {
+         PVZ_networkManager.CleanNetNodeList();
+         string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=getRankByCid&par[]=" + StoneDungeonsManager.CurrentCaveID + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+         PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "getRankById", (int)json_id.ID_getRankById_message, url));
+         PVZ_networkManager.setFullScreentLoading(false);
+         PVZ_networkManager.beginNetNodeList();
+	 }
+
+	 private void SendXingRewardRequest()
+	 {
+         PVZ_networkManager.CleanNetNodeList();
+         string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=getRewardInfo&par[]=" + StoneDungeonsManager.CurrentCaveID + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+         PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "getRewardInfo", (int)json_id.ID_getRewardInfo_message, url));
+         PVZ_networkManager.setFullScreentLoading(false);
+         PVZ_networkManager.beginNetNodeList();
+	 }
+
+     void ShowRewardWindow(StoneCaveFirstThroughReward reward)
+     {
+		 List<json_battle_reward_toolinfo> awardList = new List<json_battle_reward_toolinfo>();
+
+		for (int i = 0; i < reward.Count; i++)
+		{
+			json_battle_reward_toolinfo tool = new json_battle_reward_toolinfo();
+			tool.id = reward[i].id;
+			tool.amount = reward[i].num;
+			awardList.Add(tool);
+		}
+
+        PVZ_windowbattleAward awardWindow = NGUI_manager.openWindow("PVZ_windowbattleAward", null).GetComponent<PVZ_windowbattleAward>();
+        awardWindow.awardList_tool = awardList;
+     }
+
+	 public override void buttonEventBase(string gameObjName)
+	 {
+
+		 base.buttonEventBase(gameObjName);
+		 if (gameObjName == "ButtonReturn")
+		 {
+             // Going back asks for fresh chapter info. The getChapInfo branch below then destroys
+             // this window and rebuilds the map.
+             StoneDungeonsManager.SendStoneDungeonsRequest(null);
+		 }
+		 //星级排行
+		 else if (gameObjName == "ButtonXingRank")
+		 {
+			 SendXingRankRequest();
+		 }
+		 //星级奖励
+		 else if (gameObjName == "ButtonXingReward")
+		 {
+			 SendXingRewardRequest();
+		 }
+        else if (gameObjName == "ButtonAdd")
+        {
+            StoneDungeonsManager.OpenAddCountMsgWindow(this);
+        }
+        else if (gameObjName == "ButtonAddUseBook")
+        {
+            StoneDungeonsManager.OpenAddCountMsgWindowWithBook(this);
+        }
+	 }
+
+    public override void Event_NetMessage(PVZ_netNode_ctrl netNode, net_state state)
     {
-        DungeonsInfo = item;
-        // A locked chapter greys out, hides its count and stars, and ignores clicks.
-        if (DungeonsInfo.actived == "3")
-        {
-            DisableButton();
-        }
-        else
-            ActivatedButton(item.star, item.total_star);
-    }
+        base.Event_NetMessage(netNode, state);
 
-    private void DisableButton()
-    {
-        back.color = Color.grey;
-        Name.color = Color.grey;
-        label.gameObject.SetActive(false);
-        Xing.gameObject.SetActive(false);
-        isEnable = false;
-    }
-    private void ActivatedButton(string star, string total_Star)
-    {
-        label.text = star + "/" + total_Star;
-    }
-
-    public override void DoClickEvent()
-    {
-        if (!isEnable)
+		if (checkReturnData(netNode) == false)
         {
-            print("StoneDungeons Level is not activited!");
-            return;
-        }
-        // While a tip is showing, releasing the press does not count as a click.
-        if (IsShowTips)
-        {
-            print("Hide the event when press is released!");
-            return;
-        }
-
-        base.DoClickEvent();
-    }
-
-    public void SendGetCaveInfoRequest()
-    {
-        // The reply is tied to the father window with id 10086.
-        StoneDungeonsManager.SendGetCaveInfoRequest(fatherWindow, DungeonsInfo.id, 10086);
-    }
-
-    public override void InitTips()
-    {
-        base.InitTips();
-        Tips.InitUI(DungeonsInfo);
-    }
-}
-
-
-
-/// <summary>
-/// One cave button. It shows the boss mark, stars, icon, enabled state and first clear reward
-/// effect.
-/// </summary>
-public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
-{
-    public int index;
-    public UITexture ico;
-    public UISlicedSprite bossSignal;
-    public UISlicedSprite[] xings;
-    GameObject FirstThroughEffect;
-    bool Enabled;
-    bool IsFirstThrough;
-    StoneCaveInfoItem caveInfo;
-    public void InitUI(StoneCaveInfoItem item)
-    {
-        caveInfo = item;
-        //初始化Boss图案
-        if (item.boss == "0")
-        {
-            bossSignal.gameObject.SetActive(false);
-        }
-        else
-        {
-            bossSignal.gameObject.SetActive(true);
-        }
-
-        // star must be an integer, or int.Parse throws. For example, star "2" with 3 sprites gives
-        // "xing", "xing", "1".
-        int value = int.Parse(item.star);
-        //初始化星状态
-        for (int i = 1; i <= xings.Length; i++)
-        {
-            if (i <= value)
-            {
-                xings[i - 1].spriteName = "xing";
-            }
-            else
-            {
-                xings[i - 1].spriteName = "1";
-            }
-        }
-        //初始化ico图
-        ico.mainTexture = StoneDungeonsManager.GetIcoByImgID(caveInfo.img_id);
-
-        // Values "1" and "2" both enable the button. Any other value leaves Enabled unchanged from
-        // before.
-        if (item.actived == "3")
-        {
-            ToDisable();
-        }
-        else if (item.actived == "1")
-        {
-            ToEnable();
-        }
-        else if (item.actived == "2")
-        {
-            ToEnable();
-        }
-
-        // through_reward "1" or "3" means a first clear reward can be claimed. While it shows, a
-        // click claims the reward instead of starting the fight.
-        if (item.through_reward == "1" || item.through_reward == "3")
-        {
-            CreateFirstThroughEffect();
-        }
-        else
-        {
-            DeleteFirstThroughEffect();
-        }
-    }
-
-    private void ToDisable()
-    {
-        bossSignal.color = Color.grey;
-        ico.color = Color.grey;
-        foreach (var item in xings)
-        {
-            item.color = Color.grey;
-        }
-        Enabled = false;
-    }
-    private void ToEnable()
-    {
-        bossSignal.color = Color.white;
-        ico.color = Color.white;
-        foreach (var item in xings)
-        {
-            item.color = Color.white;
-        }
-        Enabled = true;
-    }
-
-    public void CreateFirstThroughEffect()
-    {
-        IsFirstThrough = true;
-        if (FirstThroughEffect == null)
-        {
-            FirstThroughEffect = game_manager.Create_NGUI_Obj("ButtonEachCaveFirstThroughEffect");
-        }
-        // The effect object is made once and reused. It is re-parented and reset each time it is
-        // shown.
-        FirstThroughEffect.transform.parent = transform;
-        FirstThroughEffect.transform.localPosition = new Vector3(8, 9, 0);
-        FirstThroughEffect.transform.localScale = Vector3.one;
-        FirstThroughEffect.SetActive(true);
-    }
-
-    public void DeleteFirstThroughEffect()
-    {
-        IsFirstThrough = false;
-        // The field keeps the destroyed object, which Unity compares as equal to null, so the next
-        // CreateFirstThroughEffect makes a new one.
-        if (FirstThroughEffect != null)
-        {
-            Destroy(FirstThroughEffect);
-        }
-    }
-
-    void ReceiveThroughReward()
-    {
-        // The index is stored statically so the reply handler (id 10092) can tell which cave
-        // asked.
-        WindowStoneDungeonsLevelChoose.CurrentReceiveRewardIndex = index;
-        //请求数据
-        PVZ_networkManager.CleanNetNodeList();
-        string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=getCaveThrougInfo&par[]=" + caveInfo.id + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode((NGUI_windowBase)fatherWindow , "getCaveThrougInfo" , 10092 , url));
-        PVZ_networkManager.setFullScreentLoading(false);
-        PVZ_networkManager.beginNetNodeList();
-        print(url);
-    }
-
-    public override void DoClickEvent()
-    {
-        if (!Enabled)
-        {
-            return;
-        }
-
-        if (IsShowTips)
-        {
-            print("Hide the event when press is released!");
             return;
         }
 
-        if (IsFirstThrough)
+        if (netNode.ID == (int)json_id.ID_AddStoneCaveChallengeNumWithMoney && netNode.description == "addCountByMoney" && netNode.GetFather() == this)
         {
-            ReceiveThroughReward();
-            return;
+            print(netNode.netNode.text);
+            StoneDungeonsAddCountInfo addInfo = PVZ_jsonManager.MapToStoneDungeonsAddCountInfo(netNode.netNode.text);
+            game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@StoneDungeons20", addInfo.cus_money, addInfo.buy_count));
+            TiaoZhanCountLabel.text = addInfo.cha_count;
+            caveInfo.cha_count = addInfo.cha_count;
+            StoneDungeonsManager.ChallengeCount = int.Parse(addInfo.cha_count);
+            StoneDungeonsManager.BuyMaxCount = int.Parse(addInfo.can_buy_count);
+            // This parses the cost as int, where the map window uses long, so a cost above int
+            // range throws here.
+            game_manager.changeMoney(-int.Parse(addInfo.cus_money));
         }
-
-        base.DoClickEvent();
-
-        // Fight setup lives in static manager fields, which must be set before the plant choose
-        // window opens.
-        StoneDungeonsManager.CurrentLevelID = caveInfo.id;
-
-        //普通老怪
-        if (caveInfo.boss == "0")
+		//星级排行
+		else if (netNode.ID == (int)json_id.ID_getRankById_message && netNode.description == "getRankById")
+		{
+            print(netNode.netNode.text);
+			StoneDungeonsXingRank xingRank = (StoneDungeonsXingRank) PVZ_jsonManager.MapToStoneDungeonsXingRank(netNode.netNode.text);
+			NGUI_manager.openWindow("WindowStoneDungeonsXingRank", this).GetComponent<WindowStoneDungeonsXingRank>().InitUI(xingRank);
+		}
+		//星级奖励
+		else if (netNode.ID == (int)json_id.ID_getRewardInfo_message && netNode.description == "getRewardInfo")
+		{
+            print(netNode.netNode.text);
+			StoneDungeonsXingReward xingReward = (StoneDungeonsXingReward) PVZ_jsonManager.MapToStoneDungeonsXingReward(netNode.netNode.text);
+			NGUI_manager.openWindow("WindowStoneDungeonsXingReward", this).GetComponent<WindowStoneDungeonsXingReward>().InitUI(xingReward);
+		}
+		//关卡内入主场景
+        else if (netNode.ID == (int)json_id.ID_525_message && netNode.description == "getChapInfo")
         {
-            StoneDungeonsManager.IsBossFight = false;
-            StoneDungeonsManager.CurrentLevelBossImgID = caveInfo.img_id;
-
-            PVZ_windowPlantChoose pl = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
-            pl.inStoneDungeons = true;
-            pl.caveInfo = CreatCaveInfo();
+            print(netNode.netNode.text);
+            // Animation is turned off so the window is gone at once, before the map window opens.
+            windowAnim = GUI_anim_class.None;
+            Destroy(gameObject);
+            WindowStoneDungeons stoneDungeons = NGUI_manager.openWindow("WindowStoneDungeons", null).GetComponent<WindowStoneDungeons>();
+            StoneDungeonChapInfoClass stoneChapInfo = PVZ_jsonManager.MapToStoneDungeonsChapInfo(netNode.netNode.text);
+            stoneDungeons.InitUI(stoneChapInfo);
         }
-        else//Boss关
+        else if (netNode.ID == (int)json_id.ID_UseStoneChallengeBook && netNode.description == "UseStoneChallengeBook" && netNode.GetFather() == this)
         {
-            StoneDungeonsManager.CurrentLevelBossImgID = caveInfo.img_id;
-            StoneDungeonsManager.IsBossFight = true;
-            // Indexing [0] throws if star_1 is empty; the null check only covers a null first
-            // entry.
-            if (caveInfo.monsters.star_1[0] != null)
-            {
-                StoneDungeonsManager.CurrentBossSize = PVZ_XML_manager.GetValue(caveInfo.monsters.star_1[0].size);
-            }
-
-            PVZ_windowPlantChoose pl = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
-            pl.inStoneDungeons = true;
-            pl.caveInfo = CreatCaveInfo();
+            print(netNode.netNode.text);
+            int count = (int)PVZ_XML_manager.GetValue(PVZ_jsonManager.getValueByKey(netNode.netNode.text, "effect"));
+            game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@StoneDungeons24", count.ToString(), count.ToString()));
+            StoneDungeonsManager.ChallengeCount += count;
+            caveInfo.cha_count = StoneDungeonsManager.ChallengeCount.ToString();
+            TiaoZhanCountLabel.text = StoneDungeonsManager.ChallengeCount.ToString();
+            PVZ_Tool_info tool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(1001);
+            int cur = tool.Get_amount();
+            tool.Set_amount(cur - count);//道具扣除
+        }
+        else if (netNode.ID == (int)json_id.ID_getCaveThrougInfo && netNode.description == "getCaveThrougInfo")
+        {
+            print(netNode.netNode.text);
+            StoneCaveFirstThroughReward result = PVZ_jsonManager.MapToStoneCaveFirstThroughReward(netNode.netNode.text);
+            ShowRewardWindow(result);
+            // CurrentReceiveRewardIndex must have been set to the clicked slot before the request,
+            // or the wrong button loses its effect.
+            stoneDungeonsCaves[CurrentReceiveRewardIndex].DeleteFirstThroughEffect();
         }
     }
-    /// <summary>
-    /// Builds the cave's monsters in three difficulty tiers: star_1 goes to easy, star_2 to normal
-    /// (AddOrg), star_3 to hard. Each monster's stats from the server replace those of the base
-    /// organism looked up by pi.
-    /// </summary>
-    PVZ_Cave_info CreatCaveInfo()
+
+    public override void DoEvent(object sender, message EventMessage)
     {
-        PVZ_Cave_info CaveInfo = new PVZ_Cave_info();
-        for (int i = 0; i < caveInfo.monsters.star_1.Count; i++)
-        {
-            StoneCaveMonster temp = caveInfo.monsters.star_1[i];
+        base.DoEvent(sender, EventMessage);
 
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
+		if (EventMessage.MessageType == message_type.DIALOG_YES)
+		{
+			if (EventMessage.activeID == "AddStoneCaveChallengeNum")
+			{
+				StoneDungeonsManager.SendAddCountRequest(this, EventMessage.otherMsg);
+			}
+			else if (EventMessage.activeID == "AddStoneCaveChallengeNumWithBook")
+			{
+                int count = int.Parse(EventMessage.otherMsg);
+                // 1001 is the same attempt item that OpenAddCountMsgWindowWithBook checks.
+                StoneDungeonsManager.SendUseToolRequest(1001, count, this);
+			}
+		}
 
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
-            orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
-            CaveInfo.AddOrgEasy(orgInfo);
-        }
-        for (int i = 0; i < caveInfo.monsters.star_2.Count; i++)
-        {
-            StoneCaveMonster temp = caveInfo.monsters.star_2[i];
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
-            orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
-            CaveInfo.AddOrg(orgInfo);
-        }
-        for (int i = 0; i < caveInfo.monsters.star_3.Count; i++)
-        {
-            StoneCaveMonster temp = caveInfo.monsters.star_3[i];
-
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
-            orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
-            CaveInfo.AddOrgHard(orgInfo);
-        }
-        return CaveInfo;
     }
 
-    public override void InitTips()
-    {
-        base.InitTips();
-        Tips.InitUI(caveInfo);
-    }
+	protected override void begin()
+	{
+		base.begin();
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		Instance = null;
+	}
 }
-
-/// <summary>
-/// A press held for DOWN_TIME (0.1s) shows help. Release hides it after 0.2s. The parent window is
-/// found by its GameObject name, so renaming either window stops the tips from showing.
-/// </summary>
-public class ButtonStoneDungeonsHelpTips : NGUI_buttonBase
-{
-    public const float DOWN_TIME = 0.1f;
-
-    public bool down;
-
-
-    IEnumerator OnPress(bool isDown)
-    {
-        // If the parent window is not in its normal state, any press only hides the help and
-        // ends the hold.
-        if (fatherWindow.getState() != GUI_state.normal)
-        {
-            down = false;
-            return hideTips();
-        }
-
-        if (isDown && !down)
-        {
-            down = true;
-            return tipps();
-        }
-        else
-        {
-            down = false;
-            return hideTips();
-        }
-    }
-
-    IEnumerator tipps()
-    {
-        yield return new WaitForSeconds(DOWN_TIME);
-        if (down)
-        {
-            if (fatherWindow.name == "WindowStoneDungeonsLevelChoose")
-            {
-                (fatherWindow as WindowStoneDungeonsLevelChoose).ShowHelpTips();
-            }
-            else if (fatherWindow.name == "WindowStoneDungeons")
-            {
-                (fatherWindow as WindowStoneDungeons).ShowHelpTips();
-            }
-        }
-    }
-
-
-    IEnumerator hideTips()
-    {
-        yield return new WaitForSeconds(0.2f);
-        if (fatherWindow.name == "WindowStoneDungeonsLevelChoose")
-        {
-            (fatherWindow as WindowStoneDungeonsLevelChoose).HideHelpTips();
-        }
-        else if (fatherWindow.name == "WindowStoneDungeons")
-        {
-            (fatherWindow as WindowStoneDungeons).HideHelpTips();
-        }
-    }
-}
-#endregion
-
-#region 副本选关界面奖励箱控件
-public class ButtonStoneDungeonsRewardBox : NGUI_buttonBase
-{
-    public UISlicedSprite GetedSprite;
-    public UISlicedSprite BoxSprite;
-    public UISlicedSprite Arrow;
-
-    public void ToDisable()
-    {
-        BoxSprite.color = Color.gray;
-    }
-    public void ToEnable()
-    {
-        BoxSprite.color = Color.white;
-    }
-    public void ShowGeted()
-    {
-        GetedSprite.gameObject.SetActive(true);
-    }
-    /// <summary>
-    /// The box always starts greyed out with its arrow hidden; callers enable it or show the arrow
-    /// afterwards. Only is_rewarded "1" shows the collected mark.
-    /// </summary>
-    public void InitUI(StoneDungeonsXingRewardInfo item)
-    {
-        ToDisable();
-
-        switch (item.is_rewarded)
-        {
-            case "1":
-                GetedSprite.gameObject.SetActive(true);
-                break;
-            case "2":
-                GetedSprite.gameObject.SetActive(false);
-                break;
-            case "3":
-                GetedSprite.gameObject.SetActive(false);
-                break;
-        }
-        Arrow.gameObject.SetActive(false);
-    }
-
-    public void ShowArrow()
-    {
-        Arrow.gameObject.SetActive(true);
-    }
-    public void HideArrow()
-    {
-        Arrow.gameObject.SetActive(false);
-    }
-}
-#endregion
-
-#region 副本星级排行榜元素
-public class ButtonStoneDungeonsXingRankItem : pvz_monobase
-{
-    public UISlicedSprite Face;
-    public UILabel OrderLabel;
-    public UILabel NameLabel;
-    public UILabel XingNumLabel;
-    public UISlicedSprite Left;
-    public UISlicedSprite Right;
-    public UISlicedSprite VipIco;
-
-    public void InitUI(StoneDungeonsXingRankItem item)
-    {
-        game_manager.CheckShowVip(VipIco, item.vip_grade, item.vip_etime, 1);
-
-        NGUI_manager.getSpriteName(Face, item.face);
-        NameLabel.text = item.nickname;
-        XingNumLabel.text = item.star;
-        OrderLabel.text = item.order;
-        // Only ranks "1" to "3" get medal icons. Other ranks hide both sides, and nothing shows
-        // them again if this row is reused.
-        switch (item.order)
-        {
-            case "1":
-                Left.spriteName = "rankIcon0";
-                Right.spriteName = "rankIcon0";
-                break;
-            case "2":
-                Left.spriteName = "rankIcon1";
-                Right.spriteName = "rankIcon1";
-                break;
-            case "3":
-                Left.spriteName = "rankIcon2";
-                Right.spriteName = "rankIcon2";
-                break;
-            default:
-                Left.gameObject.SetActive(false);
-                Right.gameObject.SetActive(false);
-                break;
-        }
-    }
-}
-#endregion
-
-#region 副本星级排行榜切换难度类
-/// <summary>
-/// Three-star difficulty selector that always starts on easy. GetGameModeString returns the enum's
-/// integer value as text.
-/// </summary>
-public class StoneDungeonsGameModeAdjust : pvz_monobase
-{
-    public UISlicedSprite Xing1;
-    public UISlicedSprite Xing2;
-    public UISlicedSprite Xing3;
-
-    GamePlayMode gamePlayMode = GamePlayMode.easy;
-    void Start()
-    {
-        gamePlayMode = GamePlayMode.easy;
-        ChangeUI();
-    }
-
-    public GamePlayMode GetGameMode()
-    {
-        return gamePlayMode;
-    }
-
-    public string GetGameModeString()
-    {
-        print(((int)gamePlayMode).ToString());
-        return (((int)gamePlayMode).ToString());
-    }
-
-    /// <summary>
-    /// Type 0 steps up one level and type 1 steps down one, stopping at hard and at easy. Any other
-    /// type is ignored. ChangeUI is not called here, so callers must refresh the stars themselves.
-    /// </summary>
-    public void ChangeGameMode(int type)
-    {
-        //2.Hard，非最高难度; 1.Normal，非最高难度; 0.Easy; 
-        if (type == 0)
-        {
-            switch (gamePlayMode)
-            {
-                case GamePlayMode.easy:
-                    gamePlayMode = GamePlayMode.normal;
-                    break;
-                case GamePlayMode.normal:
-                    gamePlayMode = GamePlayMode.hard;
-                    break;
-                case GamePlayMode.hard:
-                    break;
-            }
-        }
-        //2.Hard; 1.Normal
-        else if (type == 1)
-        {
-            switch (gamePlayMode)
-            {
-                case GamePlayMode.easy:
-                    break;
-                case GamePlayMode.normal:
-                    gamePlayMode = GamePlayMode.easy;
-                    break;
-                case GamePlayMode.hard:
-                    gamePlayMode = GamePlayMode.normal;
-                    break;
-            }
-        }
-    }
-
-    public void ChangeUI()
-    {
-        switch (gamePlayMode)
-        {
-            case GamePlayMode.easy:
-                Xing1.spriteName = "xing1";
-                Xing2.spriteName = "xing0";
-                Xing3.spriteName = "xing0";
-                break;
-            case GamePlayMode.normal:
-                Xing1.spriteName = "xing1";
-                Xing2.spriteName = "xing1";
-                Xing3.spriteName = "xing0";
-                break;
-            case GamePlayMode.hard:
-                Xing1.spriteName = "xing1";
-                Xing2.spriteName = "xing1";
-                Xing3.spriteName = "xing1";
-                break;
-        }
-    }
-}
-#endregion

@@ -249,7 +249,7 @@ public class NGUI_windowBase : pvz_monobase
     /// </summary>
     public void changePosition(Vector2 position)
     {
-        transform.localPosition = new Vector3(position.x, position.y, ((float)Depth));
+        transform.localPosition = new Vector3(position.x, position.y, Depth);
     }
 
     /// <summary>
@@ -257,7 +257,7 @@ public class NGUI_windowBase : pvz_monobase
     /// </summary>
     public void changeDepth(int depth)
     {
-        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, (float)depth);
+        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, depth);
         Depth = depth;
         NGUITools.CalculateNextDepth(gameObject);
     }
@@ -415,7 +415,7 @@ public class NGUI_windowBase : pvz_monobase
     private void ScaleWindow(float scaleP)
     {
         changeScale(new Vector3(scaleP, scaleP, scaleP));
-        transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y,(float)Depth);
+        transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y, Depth);
     }
 
     private void AlphaWindow(float alpha)

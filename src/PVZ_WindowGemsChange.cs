@@ -403,7 +403,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         {
             // Non-base gems convert at ExchangeNum per step. Example: count 2 needs 25 per target,
             // so with 60 in stock numAdd is 2 and numReduce is 50.
-            count1 = (int)Mathf.Pow((float)ExchangeNum, (float)count);
+            count1 = (int)Mathf.Pow(ExchangeNum, count);
             if ((toolAmount / count1) >= 1)
             {
                 numAdd = toolAmount / count1;
@@ -421,7 +421,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             // For a base gem the first step costs ExchangeNum1 and each later step costs
             // ExchangeNum. Example: count 2 needs 20*5 = 100 per target, so with 250 in stock
             // numAdd is 2 and numReduce is 200.
-            count1 = (int)Mathf.Pow((float)ExchangeNum, (float)(count-1));
+            count1 = (int)Mathf.Pow(ExchangeNum, count - 1);
             if ((toolAmount / ExchangeNum1 / count1) >= 1)
             {
                 numAdd = toolAmount / ExchangeNum1 / count1;
@@ -443,7 +443,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         {
             // Same ratios as the other overload, but for a chosen target count instead of the most
             // the stock allows.
-            count1 = (int)Mathf.Pow((float)ExchangeNum, (float)count);
+            count1 = (int)Mathf.Pow(ExchangeNum, count);
             numReduce = count1 * numWantAdd;
             if (IsCanChangeNumAdd(numReduce, numWantAdd))
             {
@@ -452,7 +452,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         }
         else
         {
-            count1 = (int)Mathf.Pow((float)ExchangeNum, (float)(count-1));
+            count1 = (int)Mathf.Pow(ExchangeNum, count - 1);
             numReduce = count1 * ExchangeNum1 * numWantAdd;
             if (IsCanChangeNumAdd(numReduce, numWantAdd))
             {
@@ -515,7 +515,7 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             // Each step is paid per gem made at that step. The last step runs numAdd times, and
             // each earlier step runs ExchangeNum times as often as the one after it. Example with
             // source offset 0, scale 2, numAdd 1: costMoney[1]*1 + costMoney[0]*5.
-            result += costMoney[idIndexMin + scale - (1+i)] * toolAddNum * (int)Mathf.Pow((float)ExchangeNum, (float)i);
+            result += costMoney[idIndexMin + scale - (1+i)] * toolAddNum * (int)Mathf.Pow(ExchangeNum, i);
 
             print(result);
         }

@@ -99,7 +99,7 @@ public class PVZ_buttonCave : NGUI_buttonBase {
 
         // Type value 0 is a cave not yet opened. Only its owner may buy it, and only after meeting
         // the level and gold requirements, which are checked in that order.
-        if((int)targetCave.getType() == 0)
+        if(targetCave.getType() == 0)
         {
             if(targetCave.getUserId() != game_manager.Player.Id)
             {

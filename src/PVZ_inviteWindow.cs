@@ -198,7 +198,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 				{
 					gameObject.name = "rewardObj" + i;
 					gameObject.transform.parent = this.InviteRewardRoot.transform;
-					gameObject.transform.localPosition = new Vector3(23.65739f, (float)(i * -90), 0f);
+					gameObject.transform.localPosition = new Vector3(23.65739f, i * -90, 0f);
 					gameObject.transform.localScale = Vector3.one;
 					gameObject.SetActive(true);
 					this.SetRewardInfor(invites[i], gameObject, i);

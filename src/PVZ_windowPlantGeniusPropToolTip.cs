@@ -64,7 +64,7 @@ public class PVZ_windowPlantGeniusPropToolTip : NGUI_windowBase
 				break;
 			case PlantGeniusProperties.PropType.JingHua:
 				// num is in units of 1/10000, so 250 shows as 2.5 (percent).
-				mStr+=(PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius40",(((float)num/10000f)*100).ToString())+"\n\n");
+				mStr+=(PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius40",((num / 10000f)*100).ToString())+"\n\n");
 				break;
 			case PlantGeniusProperties.PropType.DuWu:
 				mStr+=(PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius40.5",((num/10000f)*100)+"")+"\n\n");

@@ -75,7 +75,7 @@ public class PVZ_windowPlayerInfo : NGUI_windowBase
 		// Fill is the share of the current level's span: exp 150 between exp_min 100 and exp_max
 		// 300 gives 50/200 = 0.25. The float division avoids integer truncation; equal exp_min and
 		// exp_max would give NaN or infinity.
-		exp.sliderValue = (float)(game_manager.Player.exp - game_manager.Player.exp_min) / (float)(game_manager.Player.exp_max - game_manager.Player.exp_min);
+		exp.sliderValue = (game_manager.Player.exp - game_manager.Player.exp_min) / (float)(game_manager.Player.exp_max - game_manager.Player.exp_min);
 		nowExp.text = (game_manager.Player.exp - game_manager.Player.exp_min).ToString() + "/" + (game_manager.Player.exp_max - game_manager.Player.exp_min).ToString();
 		// The material is copied once, before the avatar is first loaded into it, so the image does
 		// not land on a material other textures may use; later opens reuse the copy.

@@ -42,7 +42,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
                 buffer.writeUTF(id);
                 buffer.writeUTF(userName);
                 buffer.writeUTF(sign);
-                DataAccessHandler.instance.access((Connect)TcpManager.connect, 101, buffer, new ActionEvent(this, "certify"));
+                DataAccessHandler.instance.access(TcpManager.connect, 101, buffer, new ActionEvent(this, "certify"));
 
             }else if(type == 2)
             {
@@ -69,7 +69,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
                 bb.writeUTF(id);
                 bb.writeUTF(userName);
                 bb.writeBoolean(false);
-                DataAccessHandler.instance.access((Connect)TcpManager.connect, 211, bb, new ActionEvent(this, "login"));
+                DataAccessHandler.instance.access(TcpManager.connect, 211, bb, new ActionEvent(this, "login"));
 
             }else
             {
@@ -116,8 +116,8 @@ public class TestSocket : MonoBehaviour, ActionListener {
     public void SendChatMessage(string text)
     {
         ByteBuffer temp = new ByteBuffer();
-        temp.writeByte((byte)2);
+        temp.writeByte(2);
         temp.writeUTF(text);
-        DataAccessHandler.instance.access((Connect)TcpManager.connect, 1001,temp,new ActionEvent(this,"send_message"));
+        DataAccessHandler.instance.access(TcpManager.connect, 1001,temp,new ActionEvent(this,"send_message"));
     }
 }

@@ -232,7 +232,7 @@ public class WindowActivityDungeonsGate : NGUI_windowBase
 			}
 		}
 		string path = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=" + partName + parString + "&a=" + requestMethodName + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
-		PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode((NGUI_windowBase)this, requestMethodName, id, path));
+		PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, requestMethodName, id, path));
 
 		PVZ_networkManager.setFullScreentLoading(isFullScreen);
 

@@ -231,14 +231,14 @@ public class WindowStoneDungeonsLevelChoose : NGUI_windowBase {
 		else if (netNode.ID == (int)json_id.ID_getRankById_message && netNode.description == "getRankById")
 		{
             print(netNode.netNode.text);
-			StoneDungeonsXingRank xingRank = (StoneDungeonsXingRank) PVZ_jsonManager.MapToStoneDungeonsXingRank(netNode.netNode.text);
+			StoneDungeonsXingRank xingRank = PVZ_jsonManager.MapToStoneDungeonsXingRank(netNode.netNode.text);
 			NGUI_manager.openWindow("WindowStoneDungeonsXingRank", this).GetComponent<WindowStoneDungeonsXingRank>().InitUI(xingRank);
 		}
 		//星级奖励
 		else if (netNode.ID == (int)json_id.ID_getRewardInfo_message && netNode.description == "getRewardInfo")
 		{
             print(netNode.netNode.text);
-			StoneDungeonsXingReward xingReward = (StoneDungeonsXingReward) PVZ_jsonManager.MapToStoneDungeonsXingReward(netNode.netNode.text);
+			StoneDungeonsXingReward xingReward = PVZ_jsonManager.MapToStoneDungeonsXingReward(netNode.netNode.text);
 			NGUI_manager.openWindow("WindowStoneDungeonsXingReward", this).GetComponent<WindowStoneDungeonsXingReward>().InitUI(xingReward);
 		}
 		//关卡内入主场景

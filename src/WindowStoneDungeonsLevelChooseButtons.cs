@@ -202,7 +202,7 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
         //请求数据
         PVZ_networkManager.CleanNetNodeList();
         string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=getCaveThrougInfo&par[]=" + caveInfo.id + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode((NGUI_windowBase)fatherWindow , "getCaveThrougInfo" , 10092 , url));
+        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(fatherWindow, "getCaveThrougInfo" , 10092 , url));
         PVZ_networkManager.setFullScreentLoading(false);
         PVZ_networkManager.beginNetNodeList();
         print(url);

@@ -475,7 +475,7 @@ namespace UnityEngine
                 {
                     Transform at = paths[i] == "." ? root.tr : root.tr.Find(paths[i]);
                     if (at == null) throw new ArgumentException("Prefabs: no part " + paths[i] + " in " + root.name);
-                    values.SetValue(element == typeof(GameObject) ? (object)at.go : at.go.GetComponent(element), i);
+                    values.SetValue(element == typeof(GameObject) ? at.go : at.go.GetComponent(element), i);
                 }
                 if (ft.IsArray) field.SetValue(target, values);
                 else if (Serialization.IsList(ft))

@@ -1,5 +1,5 @@
 // Test helper: a window that records the clicks and messages it receives, holding one button of
-// each kind the core area has.
+// each kind of the shared button classes (option, tip, blinking, plain).
 using System.Collections.Generic;
 
 public class RecordingWindow : NGUI_windowBase

@@ -156,13 +156,13 @@ public class WindowActivityCZLB : WindowActivityBase
     public override void CheckIsHasOld()
     {
         // Any value other than "true" or "false" leaves the tab in its previous state.
-        string s = czlb.has_old.ToLower();
+        string hasOld = czlb.has_old.ToLower();
 
-        if (s == "true")
+        if (hasOld == "true")
         {
             ActivityTypeTabSystem.EnableTabWithName("ButtonLast");
         }
-        else if (s == "false")
+        else if (hasOld == "false")
         {
             ActivityTypeTabSystem.DisableTabWithName("ButtonLast");
         }

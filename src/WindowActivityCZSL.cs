@@ -256,13 +256,13 @@ public class WindowActivityCZSL : WindowActivityBase
 
     public override void CheckIsHasOld()
     {
-        string s = CZSL.has_old.ToLower();
+        string hasOld = CZSL.has_old.ToLower();
 
-        if (s == "true")
+        if (hasOld == "true")
         {
             ActivityTypeTabSystem.EnableTabWithName("ButtonLast");
         }
-        else if (s == "false")
+        else if (hasOld == "false")
         {
             ActivityTypeTabSystem.DisableTabWithName("ButtonLast");
         }

@@ -136,13 +136,13 @@ public class WindowActivityXSCZ : WindowActivityBase
             return;
         }
 
-        string temp = this.XSCZ.has_old.ToLower();
+        string hasOld = this.XSCZ.has_old.ToLower();
 
-        if(temp == "true")
+        if(hasOld == "true")
         {
             ActivityTypeTabSystem.EnableTabWithName("ButtonLast");
         }
-        else if(temp == "false")
+        else if(hasOld == "false")
         {
             ActivityTypeTabSystem.DisableTabWithName("ButtonLast");
         }
@@ -150,27 +150,27 @@ public class WindowActivityXSCZ : WindowActivityBase
 
     void SendGetRewardRequest()
     {
-        string type = string.Empty;
+        string activityTypeIndex = string.Empty;
         // "0" targets the current event and "1" the previous one, matching the par[] values of the
         // data requests.
         if (this.activityType == ActivityWindowType.Current)
         {
-            type = "0";
+            activityTypeIndex = "0";
         }
         else
         {
-            type = "1";
+            activityTypeIndex = "1";
         }
 
-        string par2 = string.Empty;
+        string rewardType = string.Empty;
 
-        // With no tier selected par2 stays empty and the request is sent without a tier type.
+        // With no tier selected rewardType stays empty and the request is sent without a tier type.
         if(CurrentXSCZEachLevel != null)
         {
-            par2 = CurrentXSCZEachLevel.XSCZRewardInfo.type;
+            rewardType = CurrentXSCZEachLevel.XSCZRewardInfo.type;
         }
         
-        string path = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=guide&a=getSumtimeReward&par[]=" + type + "&par[]=" + par2 + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+        string path = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=guide&a=getSumtimeReward&par[]=" + activityTypeIndex + "&par[]=" + rewardType + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 
         PVZ_netNode_ctrl node = PVZ_networkManager.createNetNode(this, "getLibao", -1, path);
         PVZ_networkManager.setFullScreentLoading(false);

@@ -30,7 +30,7 @@ public class WindowActivityLJCZ :WindowActivityBase {
 		int i = 0;
 		// Walks reward_info from the end while i counts up, so with 3 entries, row names 0,1,2
 		// hold reward_info[2],[1],[0].
-		for(int evenNum = LJCZ.reward_info.Count -1; evenNum > -1 ; evenNum--)
+		for(int rewardIndex = LJCZ.reward_info.Count -1; rewardIndex > -1 ; rewardIndex--)
 		{
 
 			ButtonLJCZEachLevel EachLevel = game_manager.Create_NGUI_Obj("ButtonLJCZEachLevel").GetComponent<ButtonLJCZEachLevel>();
@@ -41,7 +41,7 @@ public class WindowActivityLJCZ :WindowActivityBase {
 			i++;
 			LevelTabSystem.AddTab(EachLevel);
 			EachLevel.Controller = LevelTabSystem;
-			EachLevel.InitUI(LJCZ.reward_info[evenNum]);
+			EachLevel.InitUI(LJCZ.reward_info[rewardIndex]);
 		}
 		// Repositions after a short delay rather than at once, so the table lays out the rows
 		// created just above.

@@ -143,32 +143,32 @@ public class PVZ_window_activity : NGUI_windowBase
 		// never removed here, so calling this again duplicates them.
 		for( int i = 0 ; i < activity.task.item.Count; i ++ )
 		{
-			PVZ_window_activity_Box box0 = game_manager.Create_NGUI_Obj( "PVZ_window_activity_Box" ).GetComponent<PVZ_window_activity_Box>();
-			box0.gameObject.name = "111";
-			box0.gameObject.transform.parent = content.transform;
-			box0.transform.localPosition = new Vector3(0, 5, -10);
-			box0.transform.localScale = new Vector3(1, 1, 1);
-			box0.qName.text = activity.task.item[i].name;
-			box0.isDone.text = activity.task.item[i].count + "/" + activity.task.item[i].finish;
-			box0.qNum.text = "";
+			PVZ_window_activity_Box taskBox = game_manager.Create_NGUI_Obj( "PVZ_window_activity_Box" ).GetComponent<PVZ_window_activity_Box>();
+			taskBox.gameObject.name = "111";
+			taskBox.gameObject.transform.parent = content.transform;
+			taskBox.transform.localPosition = new Vector3(0, 5, -10);
+			taskBox.transform.localScale = new Vector3(1, 1, 1);
+			taskBox.qName.text = activity.task.item[i].name;
+			taskBox.isDone.text = activity.task.item[i].count + "/" + activity.task.item[i].finish;
+			taskBox.qNum.text = "";
 			// Counts are compared as numbers, so a count of 5 against a finish of 5 counts as
 			// done. Done rows turn green with an outline and show the points awarded.
 			if( PVZ_XML_manager.GetValue( activity.task.item[i].count )  >= PVZ_XML_manager.GetValue( activity.task.item[i].finish ) )
 			{
 				// Rows are named "111" or "999" by done state, and the UITable sorts children by
 				// name. Done rows therefore land after pending ones.
-				box0.gameObject.name = "999";
-				box0.qNum.text = "+" + activity.task.item[i].aPoint;//奖励的活跃点数
-				box0.qName.color = Color.green;
-				box0.qNum.color = Color.green;
-				box0.isDone.color = Color.green;
+				taskBox.gameObject.name = "999";
+				taskBox.qNum.text = "+" + activity.task.item[i].aPoint;//奖励的活跃点数
+				taskBox.qName.color = Color.green;
+				taskBox.qNum.color = Color.green;
+				taskBox.isDone.color = Color.green;
 				
-				box0.qName.effectStyle = UILabel.Effect.Outline;
-				box0.qName.effectColor = new Color(0, 0, 0, 1);
-				box0.isDone.effectStyle = UILabel.Effect.Outline;
-				box0.isDone.effectColor = new Color(0, 0, 0, 1);
-				box0.qNum.effectStyle = UILabel.Effect.Outline;
-				box0.qNum.effectColor = new Color(0, 0, 0, 1);
+				taskBox.qName.effectStyle = UILabel.Effect.Outline;
+				taskBox.qName.effectColor = new Color(0, 0, 0, 1);
+				taskBox.isDone.effectStyle = UILabel.Effect.Outline;
+				taskBox.isDone.effectColor = new Color(0, 0, 0, 1);
+				taskBox.qNum.effectStyle = UILabel.Effect.Outline;
+				taskBox.qNum.effectColor = new Color(0, 0, 0, 1);
 				
 			}
 		
@@ -300,7 +300,7 @@ public class PVZ_window_activity : NGUI_windowBase
 			this.hy10.SetActive( false );
 			this.hy15.SetActive( false );
 			
-			box0.setFatherWindow( this );
+			taskBox.setFatherWindow( this );
 			// Tells the UITable to lay out the new rows.
 			this.content.repositionNow = true;
 		}
@@ -445,8 +445,8 @@ public class PVZ_window_activity : NGUI_windowBase
 		if( netNode.ID == 317 )
 		{
 			PVZ_signWindowNew.j = 0; //点击后再刷新签到数据
-			PVZ_signNewClass tempData = PVZ_jsonManager.MapToPVZ_signNewClass(netNode.netNode.text);
-			NGUI_manager.openWindow( "PVZ_signWindowNew" ).GetComponentInChildren<PVZ_signWindowNew>().InitSignAndLianXuSignAward( tempData );
+			PVZ_signNewClass signData = PVZ_jsonManager.MapToPVZ_signNewClass(netNode.netNode.text);
+			NGUI_manager.openWindow( "PVZ_signWindowNew" ).GetComponentInChildren<PVZ_signWindowNew>().InitSignAndLianXuSignAward( signData );
 			gameObject.SetActive (false);
 		}
 		
@@ -462,10 +462,10 @@ public class PVZ_window_activity : NGUI_windowBase
 				
 				// The warehouse reload (node 14) replaces the pending queue because
 				// CleanNetNodeList runs first. Its reply is handled by the ID 14 branch above.
-				PVZ_netNode_ctrl tnetNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
+				PVZ_netNode_ctrl wareHouseNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
 				PVZ_networkManager.CleanNetNodeList();
 				PVZ_networkManager.setFullScreentLoading(false);
-				PVZ_networkManager.addNetNodeToList( tnetNode );
+				PVZ_networkManager.addNetNodeToList( wareHouseNode );
 				PVZ_networkManager.beginNetNodeList();
 				
 				json_battle_reward_toolinfo toolInfo = new json_battle_reward_toolinfo();
@@ -501,10 +501,10 @@ public class PVZ_window_activity : NGUI_windowBase
 				exchange_num -= 6;
 				xunzhang_mun.text =  exchange_num + "";
 				
-				PVZ_netNode_ctrl tnetNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
+				PVZ_netNode_ctrl wareHouseNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
 				PVZ_networkManager.CleanNetNodeList();
 				PVZ_networkManager.setFullScreentLoading(false);
-				PVZ_networkManager.addNetNodeToList( tnetNode );
+				PVZ_networkManager.addNetNodeToList( wareHouseNode );
 				PVZ_networkManager.beginNetNodeList();
 				
 				
@@ -534,10 +534,10 @@ public class PVZ_window_activity : NGUI_windowBase
 				xunzhang_mun.text =  exchange_num + "";
 	
 				
-				PVZ_netNode_ctrl tnetNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
+				PVZ_netNode_ctrl wareHouseNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
 				PVZ_networkManager.CleanNetNodeList();
 				PVZ_networkManager.setFullScreentLoading(false);
-				PVZ_networkManager.addNetNodeToList( tnetNode );
+				PVZ_networkManager.addNetNodeToList( wareHouseNode );
 				PVZ_networkManager.beginNetNodeList();
 				
 				
@@ -566,10 +566,10 @@ public class PVZ_window_activity : NGUI_windowBase
 				exchange_num -= 15;
 				xunzhang_mun.text =  exchange_num + "";
 				
-				PVZ_netNode_ctrl tnetNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
+				PVZ_netNode_ctrl wareHouseNode = PVZ_networkManager.createNetNodeFromXML( this , 14 );
 				PVZ_networkManager.CleanNetNodeList();
 				PVZ_networkManager.setFullScreentLoading(false);
-				PVZ_networkManager.addNetNodeToList( tnetNode );
+				PVZ_networkManager.addNetNodeToList( wareHouseNode );
 				PVZ_networkManager.beginNetNodeList();
 				
 				json_battle_reward_toolinfo toolInfo = new json_battle_reward_toolinfo();

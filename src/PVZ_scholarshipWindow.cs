@@ -134,10 +134,10 @@ public class PVZ_scholarshipWindow : NGUI_windowBase
             return;
         // Entries are looked up by child name built from the index, e.g. num 3 gives "003", so
         // entry objects must be named to match.
-        string curChange = "00" + num;
-        if (pg.transform.FindChild(curChange).GetComponent<PVZ_myScholarship>().ico_BG.color == new Color32(165, 165, 165, 255))
+        string currentEntryName = "00" + num;
+        if (pg.transform.FindChild(currentEntryName).GetComponent<PVZ_myScholarship>().ico_BG.color == new Color32(165, 165, 165, 255))
         {
-            pg.transform.FindChild(curChange).GetComponent<PVZ_myScholarship>().ico_BG.color = new Color32(255, 255, 255, 255);
+            pg.transform.FindChild(currentEntryName).GetComponent<PVZ_myScholarship>().ico_BG.color = new Color32(255, 255, 255, 255);
         }
         // The old panel is closed before num changes, because closeWindow needs the old index.
         closeWindow(num);
@@ -150,8 +150,8 @@ public class PVZ_scholarshipWindow : NGUI_windowBase
         if (type == 0)
         {
 
-            PVZ_dayLogWindow lw = NGUI_manager.openWindow("PVZ_dayLogWindow", null).GetComponent<PVZ_dayLogWindow>();
-            lw.SetFatherWindow(this);
+            PVZ_dayLogWindow dayLogWindow = NGUI_manager.openWindow("PVZ_dayLogWindow", null).GetComponent<PVZ_dayLogWindow>();
+            dayLogWindow.SetFatherWindow(this);
         }
         else if (type == 1)
         {
@@ -191,43 +191,43 @@ public class PVZ_scholarshipWindow : NGUI_windowBase
     /// Each index hides the panel that openWindow opens for it; the two switches must stay in step.
     /// Indexes outside 0 to 8 do nothing.
     /// </summary>
-    public void closeWindow(int num)
+    public void closeWindow(int type)
     {
-        if (num == 0)
+        if (type == 0)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_dayLogWindow").gameObject.GetComponent<PVZ_dayLogWindow>().hideWindow();
         }
-        else if (num == 1)
+        else if (type == 1)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_giftsWindow").gameObject.GetComponent<PVZ_giftsWindow>().hideWindow();
         }
-        else if (num == 2)
+        else if (type == 2)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_chargeMoneyWindow").gameObject.GetComponent<PVZ_chargeMoneyWindow>().hideWindow();
         }
-        else if (num == 3)
+        else if (type == 3)
         {
             // The limited-time panel is found by name but hidden through the
             // PVZ_limitChargeMoneyWindow1 component.
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_limitTimeConsumeMoneyWindow").gameObject.GetComponent<PVZ_limitChargeMoneyWindow1>().hideWindow();
         }
-        else if (num == 4)
+        else if (type == 4)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_consumeMoneyWindow").gameObject.GetComponent<PVZ_consumeMoneyWindow>().hideWindow();
         }
-        else if (num == 5)
+        else if (type == 5)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_inviteWindow").gameObject.GetComponent<PVZ_inviteWindow>().hideWindow();
         }
-        else if (num == 6)
+        else if (type == 6)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_activateWindow").gameObject.GetComponent<PVZ_activateWindow>().hideWindow();
         }
-        else if (num == 7)
+        else if (type == 7)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_contestAwardWindow").gameObject.GetComponent<PVZ_contestAward>().hideWindow();
         }
-        else if (num == 8)
+        else if (type == 8)
         {
             NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_friendAwardWindow").gameObject.GetComponent<PVZ_fiendAwardWindow>().hideWindow();
         }

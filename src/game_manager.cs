@@ -148,12 +148,12 @@ public class game_manager : pvz_monobase
             Debug.LogError("no prefab " + prefabName);
             return null;
         }
-        GameObject obj = Object.Instantiate(prefab) as GameObject;
-        obj.name = prefabName;
-        obj.transform.parent = NGUI_manager.UIScaleRoot.transform;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        return obj;
+        GameObject created = Object.Instantiate(prefab) as GameObject;
+        created.name = prefabName;
+        created.transform.parent = NGUI_manager.UIScaleRoot.transform;
+        created.transform.localPosition = Vector3.zero;
+        created.transform.localScale = Vector3.one;
+        return created;
     }
 
     /// <summary>

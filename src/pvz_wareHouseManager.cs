@@ -105,10 +105,10 @@ public class pvz_wareHouseManager
     /// </summary>
     public static List<PVZ_organisms_info> getAllOrgfromWareHouseXML(bool withSoulTalent)
     {
-        List<PVZ_organisms_info> list = new List<PVZ_organisms_info>();
+        List<PVZ_organisms_info> plants = new List<PVZ_organisms_info>();
         if (wareHouseXML == null)
         {
-            return list;
+            return plants;
         }
         foreach (XmlElement item in wareHouseXML.SelectNodes("//warehouse/organisms/item"))
         {
@@ -139,9 +139,9 @@ public class pvz_wareHouseManager
             {
                 org.soulTalent = SoulTalentCtr.Instantiate(item);
             }
-            list.Add(org);
+            plants.Add(org);
         }
-        return list;
+        return plants;
     }
 
     public static List<PVZ_organisms_info> getOrgList()

@@ -239,10 +239,10 @@ public class PVZ_GroupBuying : NGUI_windowBase {
 	{
 		if(!string.IsNullOrEmpty(pid))
 		{
-			string str = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=guide&a=exchInteByUser&par[]="+pid+"&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+			string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=guide&a=exchInteByUser&par[]="+pid+"&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 			PVZ_networkManager.setFullScreentLoading(false);
 			PVZ_networkManager.CleanNetNodeList();
-            PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "exchangeItem",50,str));
+            PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "exchangeItem",50,url));
             PVZ_networkManager.beginNetNodeList();
 		}
 	}

@@ -197,8 +197,8 @@ public class WindowActivityCZSL : WindowActivityBase
         {
             if (CZSL.reward_info[i - 1].can == "1")
             {
-                string name = PVZ_Tools.SetNumName(index);
-                LevelTabSystem.SetCurrentTabWithName(name);
+                string tabName = PVZ_Tools.SetNumName(index);
+                LevelTabSystem.SetCurrentTabWithName(tabName);
                 break;
             }
             index++;

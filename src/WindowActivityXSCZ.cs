@@ -198,9 +198,9 @@ public class WindowActivityXSCZ : WindowActivityBase
             // "1" marks a claimable tier; the reward handler sets "2" after a claim.
             if(XSCZ.reward_info[i].can == "1")
             {
-                string name = PVZ_Tools.SetNumName(curName);
+                string tabName = PVZ_Tools.SetNumName(curName);
 
-                LevelTabSystem.SetCurrentTabWithName(name);
+                LevelTabSystem.SetCurrentTabWithName(tabName);
                 break;
             }
             curName++;

@@ -28,7 +28,7 @@ public class ChatManager : MonoBehaviour, ActionListener
         TimerCenter.timerCenter.init(Time.fixedDeltaTime);
         TcpManager.instance.init( gameObject );
 		TcpManager.instance.initCommunication();
-		TcpManager.instance.initConnet(address, tcpPort, Boo);
+		TcpManager.instance.initConnet(address, tcpPort, OnLinkStateChanged);
     }
 
     /**
@@ -47,7 +47,7 @@ public class ChatManager : MonoBehaviour, ActionListener
         TcpManager.instance.Dispose();
     }
 
-    private void Boo(System.Object source, int type)
+    private void OnLinkStateChanged(System.Object source, int type)
     {
         if (source is Connect)
         {

@@ -20,13 +20,13 @@ public class ChatMessagePort : TransmitHandler {
 
         if (winChat == null)
         {
-            UnityEngine.Transform ts = NGUI_manager.UIScaleRoot.transform.Find("PVZ_WindowChat");
-            if (ts == null)
+            UnityEngine.Transform chatWindow = NGUI_manager.UIScaleRoot.transform.Find("PVZ_WindowChat");
+            if (chatWindow == null)
             {
                 return;
             }
-            winChat = ts.GetComponent<PVZ_WindowChat>();
-            if (!PVZ_WindowChatManager.chatWindowState && message.getType() == 3)
+            winChat = chatWindow.GetComponent<PVZ_WindowChat>();
+            if (!PVZ_WindowChatManager.chatWindowState && message.getType() == Message.PERSONAL)
             {
                 PVZ_WindowChatManager.chatIcon.HaveMessage();
             }
@@ -34,7 +34,7 @@ public class ChatMessagePort : TransmitHandler {
         }
         else
         {
-            if (!PVZ_WindowChatManager.chatWindowState && message.getType() == 3)
+            if (!PVZ_WindowChatManager.chatWindowState && message.getType() == Message.PERSONAL)
             {
                 PVZ_WindowChatManager.chatIcon.HaveMessage();
             }

@@ -18,16 +18,16 @@ public class KeyWordKit {
 	
 	public static string replaceKeyWords(string str)
 	{
-		string[] tt = textValidity.getInvalidTexts();
+		string[] invalidTexts = textValidity.getInvalidTexts();
 		
-		if(tt == null)
+		if(invalidTexts == null)
 		{
 			return str;
 		}
 		
-		for(int i = 0, len = tt.Length; i < len; i ++) 
+		for(int i = 0, len = invalidTexts.Length; i < len; i ++) 
 		{
-			str = TextKit.replaceAll(str, tt[i], "***");
+			str = TextKit.replaceAll(str, invalidTexts[i], "***");
 		}		
 		return str;
 	}

@@ -4,7 +4,7 @@
 public class Message
 {
 	/// <summary>
-	/// Type codes; the factory methods pass the literal values 1, 2 and 3 rather than these names.
+	/// Type codes.
 	/// </summary>
 	public const int SYSTEM = 1;
 
@@ -35,7 +35,7 @@ public class Message
 	public static Message getP2PMessage(string src, string srcId, string des, string msg)
 	{
 		Message message = new Message();
-		message.init(3, src, srcId, msg, des);
+		message.init(PERSONAL, src, srcId, msg, des);
 		return message;
 	}
 
@@ -45,7 +45,7 @@ public class Message
 	public static Message getWorldMessage(string src, string srcId, string msg)
 	{
 		Message message = new Message();
-		message.init(2, src, srcId, msg, null);
+		message.init(WORLD, src, srcId, msg, null);
 		return message;
 	}
 
@@ -53,7 +53,7 @@ public class Message
 	{
 		Message message = new Message();
 		message.setText(text);
-		message.setType(1);
+		message.setType(SYSTEM);
 		return message;
 	}
 

@@ -12,7 +12,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
         TimerCenter.timerCenter.init(Time.fixedDeltaTime);
         TcpManager.instance.init(gameObject);
         TcpManager.instance.initCommunication();
-        TcpManager.instance.initConnet ("192.168.2.92", 1001, Boo);
+        TcpManager.instance.initConnet ("192.168.2.92", 1001, OnLinkStateChanged);
     }
 
 
@@ -28,7 +28,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
         TcpManager.instance.Dispose();
     }
      
-    private void Boo(object source, int type)
+    private void OnLinkStateChanged(object source, int type)
     {
         if (source is Connect)
         {
@@ -42,7 +42,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
                 buffer.writeUTF(id);
                 buffer.writeUTF(userName);
                 buffer.writeUTF(sign);
-                DataAccessHandler.instance.access(TcpManager.connect, 101, buffer, new ActionEvent(this, "certify"));
+                DataAccessHandler.instance.access(TcpManager.connect, (int)MsgId.CERTIFY_REQ_MSGID, buffer, new ActionEvent(this, "certify"));
 
             }else if(type == 2)
             {
@@ -69,7 +69,7 @@ public class TestSocket : MonoBehaviour, ActionListener {
                 bb.writeUTF(id);
                 bb.writeUTF(userName);
                 bb.writeBoolean(false);
-                DataAccessHandler.instance.access(TcpManager.connect, 211, bb, new ActionEvent(this, "login"));
+                DataAccessHandler.instance.access(TcpManager.connect, (int)MsgId.LOGIN_REQ_MSGID, bb, new ActionEvent(this, "login"));
 
             }else
             {
@@ -115,9 +115,9 @@ public class TestSocket : MonoBehaviour, ActionListener {
 
     public void SendChatMessage(string text)
     {
-        ByteBuffer temp = new ByteBuffer();
-        temp.writeByte(2);
-        temp.writeUTF(text);
-        DataAccessHandler.instance.access(TcpManager.connect, 1001,temp,new ActionEvent(this,"send_message"));
+        ByteBuffer data = new ByteBuffer();
+        data.writeByte(2);
+        data.writeUTF(text);
+        DataAccessHandler.instance.access(TcpManager.connect, (int)MsgId.SENDMSG_REQ_MSGID,data,new ActionEvent(this,"send_message"));
     }
 }

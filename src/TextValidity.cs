@@ -51,8 +51,7 @@ public class TextValidity
 		{
 			return c.ToString();
 		}
-		string[] array = this.invalidTexts;
-		if (array == null)
+		if (this.invalidTexts == null)
 		{
 			return null;
 		}
@@ -62,12 +61,12 @@ public class TextValidity
 		{
 			str = str.ToLower();
 			int i = 0;
-			int num = array.Length;
-			while (i < num)
+			int count = this.invalidTexts.Length;
+			while (i < count)
 			{
-				if (str.IndexOf(array[i].ToLower()) >= 0)
+				if (str.IndexOf(this.invalidTexts[i].ToLower()) >= 0)
 				{
-					return array[i];
+					return this.invalidTexts[i];
 				}
 				i++;
 			}
@@ -75,12 +74,12 @@ public class TextValidity
 		else
 		{
 			int j = 0;
-			int num2 = array.Length;
-			while (j < num2)
+			int count = this.invalidTexts.Length;
+			while (j < count)
 			{
-				if (str.IndexOf(array[j]) >= 0)
+				if (str.IndexOf(this.invalidTexts[j]) >= 0)
 				{
-					return array[j];
+					return this.invalidTexts[j];
 				}
 				j++;
 			}

@@ -167,14 +167,13 @@ public class PVZ_WindowChat : NGUI_windowBase
 		}
 		// The formatted text replaces the raw text in the Message itself. Re-adding the same
 		// Message would format an already formatted string.
-		string text = this.FormatChatMessage(ms);
-		ms.setText(text);
+		ms.setText(this.FormatChatMessage(ms));
 		this.messageList.Add(ms);
 		// Type 1 goes into both the world and personal histories, so it shows in every channel
 		// view. Type 2 goes only to world and type 3 only to personal.
 		switch (ms.getType())
 		{
-		case 1:
+		case Message.SYSTEM:
 			if (this.WorldMessageList.Count == this.maxEntries)
 			{
 				this.WorldMessageList.RemoveAt(0);
@@ -186,14 +185,14 @@ public class PVZ_WindowChat : NGUI_windowBase
 			}
 			this.PersonalMessageList.Add(ms);
 			break;
-		case 2:
+		case Message.WORLD:
 			if (this.WorldMessageList.Count == this.maxEntries)
 			{
 				this.WorldMessageList.RemoveAt(0);
 			}
 			this.WorldMessageList.Add(ms);
 			break;
-		case 3:
+		case Message.PERSONAL:
 			if (this.PersonalMessageList.Count == this.maxEntries)
 			{
 				this.PersonalMessageList.RemoveAt(0);
@@ -203,7 +202,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 		}
 		// Messages are still stored while the window is closed. begin later rebuilds the table
 		// from the stored lists.
-		if (ms.getType() == 1 || this.currentShowChannel == this.changeToEnum(ms.getType()) || this.currentShowChannel == PVZ_WindowChat.ShowChannel.all)
+		if (ms.getType() == Message.SYSTEM || this.currentShowChannel == this.changeToEnum(ms.getType()) || this.currentShowChannel == PVZ_WindowChat.ShowChannel.all)
 		{
 			if (PVZ_WindowChatManager.chatWindowState)
 			{
@@ -211,9 +210,9 @@ public class PVZ_WindowChat : NGUI_windowBase
 				// than maxEntries normal rows.
 				if (this.normalMessageButtonList.Count == this.maxEntries)
 				{
-					PVZ_ButtonNormalChatMessage pVZ_ButtonNormalChatMessage = this.normalMessageButtonList[0];
+					PVZ_ButtonNormalChatMessage oldest = this.normalMessageButtonList[0];
 					this.normalMessageButtonList.RemoveAt(0);
-					NGUITools.Destroy(pVZ_ButtonNormalChatMessage.gameObject);
+					NGUITools.Destroy(oldest.gameObject);
 				}
 				this.AddNormalMessageButtonToUITable(ms);
 			}
@@ -252,7 +251,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 		this.messageCount++;
 		bool needprint = true;
 		// Type 1 rows are created with needprint false. Every other type passes true.
-		if (ms.getType() == 1)
+		if (ms.getType() == Message.SYSTEM)
 		{
 			needprint = false;
 		}
@@ -273,14 +272,14 @@ public class PVZ_WindowChat : NGUI_windowBase
 		{
 			return;
 		}
-		foreach (PVZ_ButtonNormalChatMessage current in this.normalMessageButtonList)
+		foreach (PVZ_ButtonNormalChatMessage button in this.normalMessageButtonList)
 		{
-			NGUITools.Destroy(current.gameObject);
+			NGUITools.Destroy(button.gameObject);
 		}
 		this.normalMessageButtonList.Clear();
-		foreach (PVZ_ButtonWarningChatMessage current2 in this.warningMessageButtonList)
+		foreach (PVZ_ButtonWarningChatMessage warning in this.warningMessageButtonList)
 		{
-			NGUITools.Destroy(current2.gameObject);
+			NGUITools.Destroy(warning.gameObject);
 		}
 		this.warningMessageButtonList.Clear();
 		// Restarts the name counter so rebuilt rows are named from 1 again.
@@ -295,23 +294,23 @@ public class PVZ_WindowChat : NGUI_windowBase
 	{
 		if (type == 1)
 		{
-			foreach (Message current in this.messageList)
+			foreach (Message message in this.messageList)
 			{
-				this.AddNormalMessageButtonToUITable(current);
+				this.AddNormalMessageButtonToUITable(message);
 			}
 		}
 		else if (type == 2)
 		{
-			foreach (Message current2 in this.WorldMessageList)
+			foreach (Message message in this.WorldMessageList)
 			{
-				this.AddNormalMessageButtonToUITable(current2);
+				this.AddNormalMessageButtonToUITable(message);
 			}
 		}
 		else if (type == 3)
 		{
-			foreach (Message current3 in this.PersonalMessageList)
+			foreach (Message message in this.PersonalMessageList)
 			{
-				this.AddNormalMessageButtonToUITable(current3);
+				this.AddNormalMessageButtonToUITable(message);
 			}
 		}
 	}
@@ -324,10 +323,10 @@ public class PVZ_WindowChat : NGUI_windowBase
 		PVZ_WindowChat.ShowChannel result = PVZ_WindowChat.ShowChannel.all;
 		switch (type)
 		{
-		case 2:
+		case Message.WORLD:
 			result = PVZ_WindowChat.ShowChannel.world;
 			break;
-		case 3:
+		case Message.PERSONAL:
 			result = PVZ_WindowChat.ShowChannel.personal;
 			break;
 		}
@@ -388,10 +387,10 @@ public class PVZ_WindowChat : NGUI_windowBase
 
 	private void InitChatWelcomeText()
 	{
-		UILabel componentInChildren = this.textFieldPanel.GetComponentInChildren<UILabel>();
-		if (componentInChildren != null)
+		UILabel welcomeLabel = this.textFieldPanel.GetComponentInChildren<UILabel>();
+		if (welcomeLabel != null)
 		{
-			componentInChildren.text = PVZ_XML_manager.getLanguageByName("@ChatWelcome", GameNameManager.GetGameName(), null, null, null, null);
+			welcomeLabel.text = PVZ_XML_manager.getLanguageByName("@ChatWelcome", GameNameManager.GetGameName(), null, null, null, null);
 		}
 	}
 
@@ -422,18 +421,15 @@ public class PVZ_WindowChat : NGUI_windowBase
 		base.buttonEventBase(gameObjName);
 		if (gameObjName == "ButtonAll")
 		{
-			PVZ_WindowChat.ShowChannel toChannel = PVZ_WindowChat.ShowChannel.all;
-			this.changeChannel(toChannel);
+			this.changeChannel(PVZ_WindowChat.ShowChannel.all);
 		}
 		if (gameObjName == "ButtonWorld")
 		{
-			PVZ_WindowChat.ShowChannel toChannel2 = PVZ_WindowChat.ShowChannel.world;
-			this.changeChannel(toChannel2);
+			this.changeChannel(PVZ_WindowChat.ShowChannel.world);
 		}
 		if (gameObjName == "ButtonPersonal")
 		{
-			PVZ_WindowChat.ShowChannel toChannel3 = PVZ_WindowChat.ShowChannel.personal;
-			this.changeChannel(toChannel3);
+			this.changeChannel(PVZ_WindowChat.ShowChannel.personal);
 		}
 		if (gameObjName == "ButtonNameCollider")
 		{
@@ -490,19 +486,18 @@ public class PVZ_WindowChat : NGUI_windowBase
 	/// </summary>
 	private string analysPersonalInputText(string text)
 	{
-		string[] array = text.Split(new char[]
+		string[] words = text.Split(new char[]
 		{
 			' '
 		});
-		PVZ_WindowChat.personalChatObjName = array[0];
+		PVZ_WindowChat.personalChatObjName = words[0];
 		PVZ_WindowChat.personalChatObjName = PVZ_WindowChat.personalChatObjName.Remove(0, 1);
-		string text2 = text.Remove(0, array[0].Length);
-		text2 = text2.TrimStart(new char[]
+		string body = text.Remove(0, words[0].Length);
+		body = body.TrimStart(new char[]
 		{
 			' '
 		});
-		text2 = KeyWordKit.replaceKeyWords(text2);
-		return text2;
+		return KeyWordKit.replaceKeyWords(body);
 	}
 
 	private void Submit()
@@ -628,7 +623,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 	public string FormatChatMessage(Message msg)
 	{
 		string text = string.Empty;
-		if (msg.getType() == 2)
+		if (msg.getType() == Message.WORLD)
 		{
 			text += "[FFFFFF][";
 			text += PVZ_XML_manager.getLanguageByName("@PVZ_WindowChat0");
@@ -637,7 +632,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 			text += "]:";
 			text += msg.getText();
 		}
-		else if (msg.getType() == 3)
+		else if (msg.getType() == Message.PERSONAL)
 		{
 			if (msg.getSrcID() == game_manager.Player.Id.ToString())
 			{
@@ -663,7 +658,7 @@ public class PVZ_WindowChat : NGUI_windowBase
 				text += msg.getText();
 			}
 		}
-		else if (msg.getType() == 1)
+		else if (msg.getType() == Message.SYSTEM)
 		{
 			text += "[f6ff00][";
 			text += PVZ_XML_manager.getLanguageByName("@PVZ_WindowChat2");
@@ -693,8 +688,8 @@ public class PVZ_WindowChat : NGUI_windowBase
 		// The info window is opened once and then reused for later profiles.
 		if (this.playerInfoWindow == null)
 		{
-			GameObject gameObject = NGUI_manager.openWindow("PVZ_WindowSamplePlayerInfo", this.pvz_windowchat);
-			this.playerInfoWindow = gameObject.GetComponent<PVZ_WindowSamplePlayerInfo>();
+			GameObject window = NGUI_manager.openWindow("PVZ_WindowSamplePlayerInfo", this.pvz_windowchat);
+			this.playerInfoWindow = window.GetComponent<PVZ_WindowSamplePlayerInfo>();
 		}
 		this.HideMenu();
 		this.playerInfoWindow.init(playerInfo);

@@ -77,18 +77,18 @@ public class PVZ_WindowChatManager : pvz_monobase
 			{
 				return;
 			}
-			string[] array = PVZ_networkManager.chatServerAddress.Split(new char[]
+			string[] hostAndPort = PVZ_networkManager.chatServerAddress.Split(new char[]
 			{
 				':'
 			});
-			if (array.Length != 2)
+			if (hostAndPort.Length != 2)
 			{
 				return;
 			}
 			try
 			{
-				string address = array[0];
-				int tcpPort = int.Parse(array[1]);
+				string address = hostAndPort[0];
+				int tcpPort = int.Parse(hostAndPort[1]);
 				// The HTTP port is -1 because only the TCP port is used for login.
 				PVZ_WindowChatManager.current = new PVZ_WindowChatManager.ChatServerInfo("all", address, -1, tcpPort);
 				PVZ_WindowChatManager.Login();
@@ -148,9 +148,9 @@ public class PVZ_WindowChatManager : pvz_monobase
 		{
 			if (xmlNode.HasChildNodes)
 			{
-				foreach (XmlNode xmlNode2 in xmlNode.ChildNodes)
+				foreach (XmlNode child in xmlNode.ChildNodes)
 				{
-					text += xmlNode2.InnerText.ToString();
+					text += child.InnerText.ToString();
 				}
 			}
 		}

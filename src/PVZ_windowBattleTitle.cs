@@ -113,8 +113,8 @@ public class PVZ_windowBattleTitle : NGUI_windowBase
 
         // The bar is sized by scale, not by fill amount: ratio times the full width of 517, height
         // fixed at 26. Example: hp 250, hp_max 1000 gives 0.25, so the x scale is 129.25.
-        double current = System.Convert.ToDouble(hp) / System.Convert.ToDouble(hp_max);
-        BossBlood.transform.localScale = new Vector3(517 * (float)current, 26, 1);
+        double ratio = System.Convert.ToDouble(hp) / System.Convert.ToDouble(hp_max);
+        BossBlood.transform.localScale = new Vector3(517 * (float)ratio, 26, 1);
     }
 
     #region 血战

@@ -86,12 +86,12 @@ public class PVZ_windowBloodLiquid : NGUI_windowBase
         // length skips icon and count setup.
         if (tool_icons.Length != 3)
             return;
-        int a = PVZ_Tool_manager.getImageID(hpLiquidMiniID);
-        int b = PVZ_Tool_manager.getImageID(hpLiquidMediumID);
-        int c = PVZ_Tool_manager.getImageID(hpLiquidLargeID);
-        tool_icons[0].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + a.ToString()) as Texture;
-        tool_icons[1].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + b.ToString()) as Texture;
-        tool_icons[2].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + c.ToString()) as Texture;
+        int miniImageID = PVZ_Tool_manager.getImageID(hpLiquidMiniID);
+        int mediumImageID = PVZ_Tool_manager.getImageID(hpLiquidMediumID);
+        int largeImageID = PVZ_Tool_manager.getImageID(hpLiquidLargeID);
+        tool_icons[0].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + miniImageID.ToString()) as Texture;
+        tool_icons[1].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + mediumImageID.ToString()) as Texture;
+        tool_icons[2].mainTexture = Resources.Load(@"PVZ/texture/tool_ico/" + largeImageID.ToString()) as Texture;
         RefreshLiquidAmountLabel();
     }
 

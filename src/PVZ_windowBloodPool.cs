@@ -72,7 +72,7 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         pvz_monobase.print(PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=apiuser&a=GetRestoreHpState");
     }
 
-    private void SwitchBloodPool(bool b)
+    private void SwitchBloodPool(bool turnOn)
     {
         string Off = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=apiuser&a=SetRestoreHpState&par[]=0"
         + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
@@ -83,7 +83,7 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         PVZ_networkManager.setFullScreentLoading(false);
         PVZ_networkManager.CleanNetNodeList();
 
-        if (b)
+        if (turnOn)
             PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "TurnOn", 2102, On));
         else
             PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, "TurnOff", 2103, Off));
@@ -91,9 +91,9 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         PVZ_networkManager.beginNetNodeList();
     }
 
-    private void ChangSwitchState(bool b)
+    private void ChangSwitchState(bool isOn)
     {
-        if (b)
+        if (isOn)
         {
             ButtonSwitchSprite.spriteName = "blue";
             ButtonSwitchLabel.text = PVZ_XML_manager.getLanguageByName("@bloodPool_10");

@@ -76,13 +76,13 @@ public class PVZ_windowJinHua : NGUI_windowBase {
             // only while the task status is "0".
             if (PVZ_windowTask.taskClass.duty_code == "evaluation6_organism2" && orginfo.Get_OrderId() == kuijiaxiaomaoId || (PVZ_windowTask.taskClass.duty_code == "evaluation2_organism11" && orginfo.Get_OrderId() == tianshihuangdoupaoId || PVZ_windowTask.taskClass.duty_code == "evaluation_organism16" && orginfo.Get_OrderId() == chaoyiwukongId)) {
                 if (PVZ_windowTask.taskClass.status == "0") {
-                    Transform tran = fatherWindow.transform.parent.FindChild("PVZ_windowCompound");
-                    if (tran != null) {
-                        Transform tran_bt = tran.FindChild("root").FindChild("buttonclose");
+                    Transform compoundWindow = fatherWindow.transform.parent.FindChild("PVZ_windowCompound");
+                    if (compoundWindow != null) {
+                        Transform closeButton = compoundWindow.FindChild("root").FindChild("buttonclose");
                         // Checks for an existing "Arrorw" child so that pressing OK again does not
                         // add a second arrow.
-                        if (tran_bt.FindChild("Arrorw") == null)
-                            NGUI_manager.mainWindow.SetArrorw(tran_bt,new Vector3(-38,4,-30),new Vector3(-1.5f,1.5f,1f),new Vector3(0,0,90));
+                        if (closeButton.FindChild("Arrorw") == null)
+                            NGUI_manager.mainWindow.SetArrorw(closeButton,new Vector3(-38,4,-30),new Vector3(-1.5f,1.5f,1f),new Vector3(0,0,90));
                     }
                 }
             }
@@ -222,9 +222,8 @@ public class PVZ_windowJinHua : NGUI_windowBase {
 	/// </summary>
 	private decimal GetOldData(string data, string addedData)
 	{
-		decimal a = PVZ_XML_manager.GetValue_Decimal(data);
-		decimal b = PVZ_XML_manager.GetValue_Decimal(addedData);
-		decimal data1 = a - b;
-		return data1;
+		decimal current = PVZ_XML_manager.GetValue_Decimal(data);
+		decimal added = PVZ_XML_manager.GetValue_Decimal(addedData);
+		return current - added;
 	}
 }

@@ -149,9 +149,9 @@ public class PVZ_windowQianghua : NGUI_windowBase
         else if (toolinfo.Get_id() == 17)
         {
             this.textLabel_description.text = PVZ_XML_manager.getLanguageByName("@window060", oldOrg.name, "", "", "", "");
-            GameObject gameObject = this.root.FindChild("grow_labels").gameObject;
-            gameObject.transform.FindChild("grow_label1").GetComponent<UILabel>().text = oldOrg.pullulation.ToString();
-            gameObject.transform.FindChild("grow_label2").GetComponent<UILabel>().text = this.newInfo.Get_pullulation().ToString();
+            GameObject growLabels = this.root.FindChild("grow_labels").gameObject;
+            growLabels.transform.FindChild("grow_label1").GetComponent<UILabel>().text = oldOrg.pullulation.ToString();
+            growLabels.transform.FindChild("grow_label2").GetComponent<UILabel>().text = this.newInfo.Get_pullulation().ToString();
             this.root.FindChild("pinzhi_labels").gameObject.SetActive(false);
 			
         }
@@ -194,9 +194,9 @@ public class PVZ_windowQianghua : NGUI_windowBase
         else if (toolinfo.Get_id() == 17)
         {
             this.textLabel_description.text = PVZ_XML_manager.getLanguageByName("@window060", orginfo.Get_name(), "", "", "", "");
-            GameObject gameObject = this.root.FindChild("grow_labels").gameObject;
-            gameObject.transform.FindChild("grow_label1").GetComponent<UILabel>().text = this.orginfo_old.pullulation;
-            gameObject.transform.FindChild("grow_label2").GetComponent<UILabel>().text = this.qianghua_orginfo.Get_pullulation().ToString();
+            GameObject growLabels = this.root.FindChild("grow_labels").gameObject;
+            growLabels.transform.FindChild("grow_label1").GetComponent<UILabel>().text = this.orginfo_old.pullulation;
+            growLabels.transform.FindChild("grow_label2").GetComponent<UILabel>().text = this.qianghua_orginfo.Get_pullulation().ToString();
             this.root.FindChild("pinzhi_labels").gameObject.SetActive(false);
         }
         // Healing items 13 to 15 show a single icon in plant3 and hide the comparison widgets and
@@ -239,10 +239,10 @@ public class PVZ_windowQianghua : NGUI_windowBase
         {
             // The learned skill is read from the first button of the open compound window, so that
             // window must exist with at least one button or this throws.
-            skill_ctrl sctl = GameObject.Find("PVZ_windowTagCompound_zhiwuqianghua").GetComponent<PVZ_windowTagCompound_zhiwuqianghua>().buttons[0].GetComponent<PVZ_buttonQianghua>().skillctrl;
+            skill_ctrl learnedSkill = GameObject.Find("PVZ_windowTagCompound_zhiwuqianghua").GetComponent<PVZ_windowTagCompound_zhiwuqianghua>().buttons[0].GetComponent<PVZ_buttonQianghua>().skillctrl;
             this.textLabel_description.text = PVZ_XML_manager.getLanguageByName("@window028", "", "", "", "", "");
-            this.textLabel_skill_label.text = PVZ_XML_manager.getLanguageByName("@window029", orginfo.Get_name(), sctl.name, "", "", "");
-            this.textLabel_huifu_skill_label.text = sctl.describe;
+            this.textLabel_skill_label.text = PVZ_XML_manager.getLanguageByName("@window029", orginfo.Get_name(), learnedSkill.name, "", "", "");
+            this.textLabel_huifu_skill_label.text = learnedSkill.describe;
             plant1.material = new Material(this.plant1.material);
             this.plant1.material.mainTexture = (Texture)Resources.Load("PVZ/texture/org_ico/" + orginfo.Get_img_id());
             this.plant2.material = new Material(this.plant2.material);

@@ -150,12 +150,12 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			if( game_manager.Player.Id  != game_manager.Player.garden.get_garden_ID())
 			{
 				tmp = NGUI_manager.getMousePosition();
-				Vector2 pos02 = (Vector2) win_gardentable_friend.cell02.transform.position;
-				Vector2 pos12 = (Vector2) win_gardentable_friend.cell12.transform.position;
-				Vector2 pos22 = (Vector2) win_gardentable_friend.cell22.transform.position;
-				Vector2 pos32 = (Vector2) win_gardentable_friend.cell32.transform.position;
-				Vector2 pos01 = (Vector2) win_gardentable_friend.cell01.transform.position;
-				Vector2 pos00 = (Vector2) win_gardentable_friend.cell00.transform.position;
+				Vector2 pos02 = win_gardentable_friend.cell02.transform.position;
+				Vector2 pos12 = win_gardentable_friend.cell12.transform.position;
+				Vector2 pos22 = win_gardentable_friend.cell22.transform.position;
+				Vector2 pos32 = win_gardentable_friend.cell32.transform.position;
+				Vector2 pos01 = win_gardentable_friend.cell01.transform.position;
+				Vector2 pos00 = win_gardentable_friend.cell00.transform.position;
 			
 				// Inside a cell the preview snaps to that cell's centre and can_set() colours it.
 				// Outside every cell it follows the pointer, turns red, and cannot be dropped.
@@ -297,10 +297,10 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			}else if( game_manager.Player.Id  == game_manager.Player.garden.get_garden_ID())
 			{
 				tmp = NGUI_manager.getMousePosition();
-				Vector2 coll40 = (Vector2) win_gardentable_my.cell40.transform.position;
-				Vector2 coll50 = (Vector2) win_gardentable_my.cell50.transform.position;
-				Vector2 coll41 = (Vector2) win_gardentable_my.cell41.transform.position;
-				Vector2 coll42 = (Vector2) win_gardentable_my.cell42.transform.position;
+				Vector2 coll40 = win_gardentable_my.cell40.transform.position;
+				Vector2 coll50 = win_gardentable_my.cell50.transform.position;
+				Vector2 coll41 = win_gardentable_my.cell41.transform.position;
+				Vector2 coll42 = win_gardentable_my.cell42.transform.position;
 				
 				if( tmp.x>coll40.x && tmp.x < coll50.x )
 				{
@@ -435,16 +435,16 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 					{
 						if( info.Get_width() == 1 && info.Get_height() ==1)
 						{
-							UISprite tmpSpr = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
-							if( tmpSpr != null && tmpSpr.spriteName!="red")
+							UISprite cellSprite = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
+							if( cellSprite != null && cellSprite.spriteName!="red")
 							{
 								return now_win_cell_garden.get_cell_NO();
 							}
 						}else if(  info.Get_width() ==2 && info.Get_height() ==1)
 						{
-							UISprite tmpSpr = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
-							UISprite tmpSpr01 = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO()+10);
-							if( tmpSpr != null && tmpSpr.spriteName!="red" && tmpSpr01 != null && tmpSpr01.spriteName!="red"
+							UISprite cellSprite = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO());
+							UISprite rightCellSprite = win_gardentable_my.getCell(now_win_cell_garden.get_cell_NO()+10);
+							if( cellSprite != null && cellSprite.spriteName!="red" && rightCellSprite != null && rightCellSprite.spriteName!="red"
 							   && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()+10 ).get_PVZ_organisms_info() == null)
 							{
 								return now_win_cell_garden.get_cell_NO();
@@ -470,16 +470,16 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 					{
 						if( info.Get_width() == 1 && info.Get_height() ==1)
 						{
-							UISprite tmpSpr = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO());
-							if( tmpSpr != null && tmpSpr.spriteName!="red")
+							UISprite cellSprite = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO());
+							if( cellSprite != null && cellSprite.spriteName!="red")
 							{
 								return now_win_cell_garden.get_cell_NO();
 							}
 						}else if(  info.Get_width() ==2 && info.Get_height() ==1)
 						{
-							UISprite tmpSpr = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO());
-							UISprite tmpSpr01 = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO()+10);
-							if( tmpSpr != null && tmpSpr.spriteName!="red" && tmpSpr01 != null && tmpSpr01.spriteName!="red"
+							UISprite cellSprite = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO());
+							UISprite rightCellSprite = win_gardentable_friend.getCell(now_win_cell_garden.get_cell_NO()+10);
+							if( cellSprite != null && cellSprite.spriteName!="red" && rightCellSprite != null && rightCellSprite.spriteName!="red"
 							   && win_garden.gardenPlantPanle.getCell( now_win_cell_garden.get_cell_NO()+10 ).get_PVZ_organisms_info() == null)
 							{
 								return now_win_cell_garden.get_cell_NO();
@@ -601,15 +601,14 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			
 			
 			DragState = 0;
-			int tmp_ID = info.Get_id();
+			int plantID = info.Get_id();
 
 			Destroy(tmpxx);
 			// The pot limit, as on a tap: if the current count is at or above the maximum, a
 			// banner is shown and nothing is sent.
 			if( game_manager.Player.nowFlowerpotNum >= game_manager.Player.flowerpotNum )
 			{
-				string str = PVZ_XML_manager.getLanguageByName("@IOS_233");
-				game_manager.CreateYellowBanner(  str );
+				game_manager.CreateYellowBanner(  PVZ_XML_manager.getLanguageByName("@IOS_233") );
 	            NGUI_manager.setWindowVisible(true,fatherWindow.gameObject);
 				if( win_gardentable_friend!=null)
 				{
@@ -637,7 +636,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				y = win_gardentable_my.getCell_ID()%10;
 				string path = PVZ_networkManager.ServerPath
 					+ "/pvz/index.php/amf/api?m=garden&a=add&gid="+game_manager.Player.garden.get_garden_ID()+"&oid="
-						+tmp_ID+"&x="+x+"&y="+y
+						+plantID+"&x="+x+"&y="+y
 						+"&pvz_ios_cookie="+PVZ_networkManager.PVZ_Cookie;
 				PVZ_garden_manager.LastAddPosition = new Vector2( x , y );
 				PVZ_networkManager.setFullScreentLoading(false);
@@ -661,7 +660,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				y = win_gardentable_friend.getCell_ID()%10;
 				string path = PVZ_networkManager.ServerPath
 					+ "/pvz/index.php/amf/api?m=garden&a=add&gid="+game_manager.Player.garden.get_garden_ID()+"&oid="
-						+tmp_ID+"&x="+x+"&y="+y
+						+plantID+"&x="+x+"&y="+y
 						+"&pvz_ios_cookie="+PVZ_networkManager.PVZ_Cookie;
 				PVZ_garden_manager.LastAddPosition = new Vector2( x , y );
 				PVZ_networkManager.setFullScreentLoading(false);
@@ -725,11 +724,11 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				}
 				// In a friend garden, cells beyond the unlocked amount get_am() are blocked. The
 				// index is y*4+x. Example: cell 21 gives 1*4+2=6, which needs get_am() >= 7.
-				int xx = win_gardentable_friend.getCell_ID()/10;
-				int yy = win_gardentable_friend.getCell_ID()%10;
-				int val = yy*4+xx;
+				int x = win_gardentable_friend.getCell_ID()/10;
+				int y = win_gardentable_friend.getCell_ID()%10;
+				int index = y*4+x;
 				int now_am = game_manager.Player.garden.get_am();
-				if( now_am-1 < val )
+				if( now_am-1 < index )
 				{
 					plantMove_tmp.buttom.spriteName = "red";
 					return;
@@ -769,13 +768,13 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				if ( win_gardentable_friend.getCell_ID() == 888 ) {
 					return;
 				}
-				int xx = win_gardentable_friend.getCell_ID()/10;
-				int yy = win_gardentable_friend.getCell_ID()%10;
-				int val = yy*4+xx;
+				int x = win_gardentable_friend.getCell_ID()/10;
+				int y = win_gardentable_friend.getCell_ID()%10;
+				int index = y*4+x;
 				int now_am = game_manager.Player.garden.get_am();
-				// A width-2 plant also needs the next index (val+1) unlocked, so get_am() must be
-				// at least val+2.
-				if( now_am-1 < val + 1 )
+				// A width-2 plant also needs the next index (index+1) unlocked, so get_am() must be
+				// at least index+2.
+				if( now_am-1 < index + 1 )
 				{
 					plantMove_tmp.buttom.spriteName = "redx2";
 					return;

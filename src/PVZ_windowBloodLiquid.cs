@@ -210,32 +210,32 @@ public class PVZ_windowBloodLiquid : NGUI_windowBase
 
     private void RefreshLiquidAmountLabel()
     {
-        PVZ_Tool_info t1 = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidMiniID);
-        PVZ_Tool_info t2 = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidMediumID);
-        PVZ_Tool_info t3 = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidLargeID);
-        if(t1==null)
+        PVZ_Tool_info miniTool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidMiniID);
+        PVZ_Tool_info mediumTool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidMediumID);
+        PVZ_Tool_info largeTool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(hpLiquidLargeID);
+        if(miniTool==null)
         {
             tool_amounts[0].text = "0";
         }
         else
         {
-            tool_amounts[0].text = t1.Get_amount().ToString();
+            tool_amounts[0].text = miniTool.Get_amount().ToString();
         }
-        if (t2 == null)
+        if (mediumTool == null)
         {
             tool_amounts[1].text = "0";
         }
         else
         {
-            tool_amounts[1].text = t2.Get_amount().ToString();
+            tool_amounts[1].text = mediumTool.Get_amount().ToString();
         }
-        if (t3 == null)
+        if (largeTool == null)
         {
             tool_amounts[2].text = "0";
         }
         else
         {
-            tool_amounts[2].text = t3.Get_amount().ToString();
+            tool_amounts[2].text = largeTool.Get_amount().ToString();
         }
     }
 

@@ -10,10 +10,10 @@ public class JewelMinePassGateRewardContent : NGUI_contentBase1
 	public override void initAllButton(GameObject each)
 	{
 		base.initAllButton(each);
-		UITexture component = each.GetComponent<UITexture>();
-		if (component != null)
+		UITexture texture = each.GetComponent<UITexture>();
+		if (texture != null)
 		{
-			component.material = new Material(component.material);
+			texture.material = new Material(texture.material);
 		}
 	}
 
@@ -24,39 +24,39 @@ public class JewelMinePassGateRewardContent : NGUI_contentBase1
 	public override void CreateButton(int index, GameObject page, int buttonIndex)
 	{
 		base.CreateButton(index, page, buttonIndex);
-		GameObject gameObject = page.transform.GetChild(buttonIndex).gameObject;
-		if (gameObject != null)
+		GameObject button = page.transform.GetChild(buttonIndex).gameObject;
+		if (button != null)
 		{
-			UITexture componentInChildren = gameObject.GetComponentInChildren<UITexture>();
-			if (componentInChildren != null)
+			UITexture icon = button.GetComponentInChildren<UITexture>();
+			if (icon != null)
 			{
-				UnityEngine.Object.Destroy(componentInChildren.material);
-				componentInChildren.material = new Material(componentInChildren.material);
+				UnityEngine.Object.Destroy(icon.material);
+				icon.material = new Material(icon.material);
 				if (this.fatherWindow != null)
 				{
 					// Assumes fatherWindow is a PVZ_JewelPassGateWindow; any other type leaves
-					// list null and throws.
-					List<PVZ_JewelMineRewardInfo> list = (this.fatherWindow as PVZ_JewelPassGateWindow).awardList_tool;
-					if (list != null)
+					// rewardList null and throws.
+					List<PVZ_JewelMineRewardInfo> rewardList = (this.fatherWindow as PVZ_JewelPassGateWindow).awardList_tool;
+					if (rewardList != null)
 					{
 						// Slots past the end of the list keep the template's look.
-						if (list.Count > index)
+						if (rewardList.Count > index)
 						{
-							PVZ_JewelMineRewardInfo pvz_JewelMineRewardInfo = list[index];
-							componentInChildren.material.mainTexture = (Resources.Load("PVZ/texture/tool_ico/" + PVZ_Tool_manager.getImageID(Convert.ToInt32(pvz_JewelMineRewardInfo.id))) as Texture2D);
-							UILabel nguipart = PVZ_jewelMineTitle.Instance.GetNGUIPart<UILabel>(gameObject.transform, "Label");
-							if (nguipart != null)
+							PVZ_JewelMineRewardInfo reward = rewardList[index];
+							icon.material.mainTexture = (Resources.Load("PVZ/texture/tool_ico/" + PVZ_Tool_manager.getImageID(Convert.ToInt32(reward.id))) as Texture2D);
+							UILabel nameLabel = PVZ_jewelMineTitle.Instance.GetNGUIPart<UILabel>(button.transform, "Label");
+							if (nameLabel != null)
 							{
-								PVZ_Tool_info toolInfoByID = PVZ_Tool_manager.getToolInfoByID(Convert.ToInt32(pvz_JewelMineRewardInfo.id));
+								PVZ_Tool_info toolInfoByID = PVZ_Tool_manager.getToolInfoByID(Convert.ToInt32(reward.id));
 								if (toolInfoByID != null)
 								{
-									nguipart.text = toolInfoByID.Get_name();
+									nameLabel.text = toolInfoByID.Get_name();
 								}
 							}
-							UILabel nguipart2 = PVZ_jewelMineTitle.Instance.GetNGUIPart<UILabel>(gameObject.transform, "Num");
-							if (nguipart2 != null)
+							UILabel amountLabel = PVZ_jewelMineTitle.Instance.GetNGUIPart<UILabel>(button.transform, "Num");
+							if (amountLabel != null)
 							{
-								nguipart2.text = "x" + pvz_JewelMineRewardInfo.amount;
+								amountLabel.text = "x" + reward.amount;
 							}
 						}
 					}
@@ -64,7 +64,7 @@ public class JewelMinePassGateRewardContent : NGUI_contentBase1
 			}
 			else
 			{
-				Debug.LogError(gameObject.name + " has no texture");
+				Debug.LogError(button.name + " has no texture");
 			}
 		}
 		else

@@ -47,11 +47,11 @@ public class PVZ_JewelPassGateWindow : NGUI_windowBase
         {
             AwardContent.init(awardList_tool.Count);
         }
-        foreach (PVZ_JewelMineRewardInfo tempInfo in awardList_tool)
+        foreach (PVZ_JewelMineRewardInfo reward in awardList_tool)
         {
             // Adds each reward to the inventory whenever this is called, so calling it twice
             // grants twice.
-            pvz_wareHouseManager.addTool(System.Convert.ToInt32(tempInfo.id), System.Convert.ToInt32(tempInfo.amount));
+            pvz_wareHouseManager.addTool(System.Convert.ToInt32(reward.id), System.Convert.ToInt32(reward.amount));
         }
     }
 }

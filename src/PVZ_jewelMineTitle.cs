@@ -414,8 +414,7 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			dig.transform.parent = zombiePosition;
 			dig.transform.localPosition = new Vector3(0, 0, -2);
 			dig.transform.localScale = Vector3.one;
-			BoneAnimation digAnimation = dig.GetComponentInChildren<BoneAnimation>();
-			return digAnimation;
+			return dig.GetComponentInChildren<BoneAnimation>();
 		}
 		return null;
 	}
@@ -546,7 +545,7 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 						{
 							return;
 						}
-						if(Convert.ToInt32(leftAttackTime) > 0)
+						if(leftAttackTime > 0)
 						{
 							isHandleBeat = true;
 							currentBeatZombineRoot = zombieRoot;
@@ -746,17 +745,17 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 				SetRewardWindowCloseEvent(awardWindow, zombieBeatInfo);
 				awardWindow.lastWindowName = name;
 				awardWindow.SetFatherWindow(this);
-				List<json_battle_reward_toolinfo> tempList = new List<json_battle_reward_toolinfo>();
+				List<json_battle_reward_toolinfo> rewardToolList = new List<json_battle_reward_toolinfo>();
 				foreach( PVZ_JewelMineRewardInfo rewardInfo in beatZombieRewardList)
 				{
-					json_battle_reward_toolinfo tempInfo = new json_battle_reward_toolinfo();
-					tempInfo.id = rewardInfo.id.ToString();
-					tempInfo.amount = rewardInfo.amount ;
-					tempList.Add(tempInfo);
+					json_battle_reward_toolinfo rewardTool = new json_battle_reward_toolinfo();
+					rewardTool.id = rewardInfo.id.ToString();
+					rewardTool.amount = rewardInfo.amount ;
+					rewardToolList.Add(rewardTool);
 					//增加工具
 					pvz_wareHouseManager.addTool(Convert.ToInt32(rewardInfo.id), Convert.ToInt32(rewardInfo.amount));
 				}
-				awardWindow.awardList_tool = tempList;
+				awardWindow.awardList_tool = rewardToolList;
 				if (jewelMineTutorial != null && awardWindow != null)
 				{
 					jewelMineTutorial.ShowTutorialStep2(null);
@@ -937,10 +936,10 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			GameObject baoJiPrefab = Resources.Load(baoJiResource) as GameObject;
 			if(baoJiPrefab != null)
 			{
-				GameObject baoJiEffectPrefab = UnityEngine.Object.Instantiate(baoJiPrefab) as GameObject;
-				if(baoJiEffectPrefab != null)
+				GameObject baoJiEffectObject = UnityEngine.Object.Instantiate(baoJiPrefab) as GameObject;
+				if(baoJiEffectObject != null)
 				{
-					BoneAnimation effect = baoJiEffectPrefab.GetComponentInChildren<BoneAnimation>();
+					BoneAnimation effect = baoJiEffectObject.GetComponentInChildren<BoneAnimation>();
 					effect.playAutomatically = false;
 					effect.animation.wrapMode = WrapMode.Once;
 					baoJiAnimation[index] = effect;
@@ -985,10 +984,10 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			GameObject gemStoneFallingPrefab = Resources.Load(gemStoneFallingResource) as GameObject;
 			if(gemStoneFallingPrefab != null)
 			{
-				GameObject gemStoneFallingEffectPrefab = UnityEngine.Object.Instantiate(gemStoneFallingPrefab) as GameObject;
-				if(gemStoneFallingEffectPrefab != null)
+				GameObject gemStoneFallingEffectObject = UnityEngine.Object.Instantiate(gemStoneFallingPrefab) as GameObject;
+				if(gemStoneFallingEffectObject != null)
 				{
-					BoneAnimation gemStoneEffect = gemStoneFallingEffectPrefab.GetComponentInChildren<BoneAnimation>();
+					BoneAnimation gemStoneEffect = gemStoneFallingEffectObject.GetComponentInChildren<BoneAnimation>();
 					gemStoneEffect.playAutomatically = false;
 					gemStoneEffect.animation.wrapMode = WrapMode.Once;
 					fallGemStoneAnimation[index] = gemStoneEffect;
@@ -1018,8 +1017,8 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 		if(updateAimTarget && aimTarget != null && pressZombie != null)
 		{
 			RaycastHit hit;
-			Ray ray1 = UICamera.currentCamera.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(ray1, out hit))
+			Ray ray = UICamera.currentCamera.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray, out hit))
 			{
 				if(hit.collider.gameObject != pressZombie)
 				{
@@ -1100,11 +1099,11 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			// This update path runs after ShowBeatZombie has lowered the HP by one, so the tween
 			// runs from (hp+1)/max to hp/max. Example: max 4, hp now 2 gives 0.75 to 0.5. The
 			// zombie must already be in zombieHps and zombieMaxHps, or the lookup throws.
-			float tempFrom = (zombieHps[hpBarParentTransform.gameObject] + 1) * 1.0f / zombieMaxHps[hpBarParentTransform.gameObject];
-			float tempTo = zombieHps[hpBarParentTransform.gameObject] * 1.0f / zombieMaxHps[hpBarParentTransform.gameObject];
+			float hpRateFrom = (zombieHps[hpBarParentTransform.gameObject] + 1) * 1.0f / zombieMaxHps[hpBarParentTransform.gameObject];
+			float hpRateTo = zombieHps[hpBarParentTransform.gameObject] * 1.0f / zombieMaxHps[hpBarParentTransform.gameObject];
 			// The iTween update and complete callbacks are looked up by method name, so renaming
 			// ChangeHpScrollBar or OnFinishChangeHp silently stops the bar from animating.
-			iTween.ValueTo(gameObject,iTween.Hash("from",tempFrom,"to",tempTo,"onupdate", "ChangeHpScrollBar","time",1f, "oncomplete","OnFinishChangeHp"));
+			iTween.ValueTo(gameObject,iTween.Hash("from",hpRateFrom,"to",hpRateTo,"onupdate", "ChangeHpScrollBar","time",1f, "oncomplete","OnFinishChangeHp"));
 		}
 
 	}
@@ -1228,19 +1227,19 @@ public class PVZ_jewelMineTitle : NGUI_windowBase
 			return;
 		}
 		
-		List<string> str = GetImageNumberSpriteName(gateNumber,isGateNum);
-		if(str != null)
+		List<string> digitSpriteNames = GetImageNumberSpriteName(gateNumber,isGateNum);
+		if(digitSpriteNames != null)
 		{
 			// Two or more digits go to the two-digit root and the one-digit root is hidden. A
 			// three-digit value also lands in the two-digit root, which shows as many digits as it
 			// has "NumberN" children.
-			if(str.Count > 1)
+			if(digitSpriteNames.Count > 1)
 			{
-				ShowImageNumber(twoNumberParent, oneNumberParent, str, sizeRatio);
+				ShowImageNumber(twoNumberParent, oneNumberParent, digitSpriteNames, sizeRatio);
 			}
 			else
 			{
-				ShowImageNumber(oneNumberParent, twoNumberParent, str, sizeRatio);
+				ShowImageNumber(oneNumberParent, twoNumberParent, digitSpriteNames, sizeRatio);
 			}
 		}
 	}

@@ -7,10 +7,10 @@ public class PVZ_Button_MainSceenJewelMine : NGUI_buttonBase
 	/// </summary>
 	public override void DoClickEvent()
 	{
-		GameObject gameObject = NGUI_manager.openWindow("PVZ_jewelMineTitle", null);
-		if (gameObject != null)
+		GameObject mineWindow = NGUI_manager.openWindow("PVZ_jewelMineTitle", null);
+		if (mineWindow != null)
 		{
-			gameObject.GetComponent<PVZ_jewelMineTitle>().RequestGetGateInfo(true);
+			mineWindow.GetComponent<PVZ_jewelMineTitle>().RequestGetGateInfo(true);
 		}
 		if (NGUI_manager.mainWindow != null)
 		{

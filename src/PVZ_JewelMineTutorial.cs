@@ -106,50 +106,50 @@ public class PVZ_JewelMineTutorial
             newPlayerWin = win.GetComponent<PVZ_newPlayer_win>();
             // Anchor measured from the top-right corner and scaled by screenScaleY so it keeps its
             // place across resolutions.
-            Vector3 tempVec3 = new Vector3(Screen.width - 383.99997f * game_manager.screenScaleY, Screen.height - 496.64f * game_manager.screenScaleY, 0);
-            Vector3 tempVec = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(tempVec3);
+            Vector3 anchorScreenPoint = new Vector3(Screen.width - 383.99997f * game_manager.screenScaleY, Screen.height - 496.64f * game_manager.screenScaleY, 0);
+            Vector3 anchorWorldPoint = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(anchorScreenPoint);
 
             // World position is set from the anchor first, and the local offset below then
             // overrides x and y while keeping the z taken from it.
-            newPlayerWin.whole.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.whole.transform.position.z);
+            newPlayerWin.whole.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.whole.transform.position.z);
             newPlayerWin.whole.transform.localScale = new Vector3(1.3f, 1.8f, 1);
-            Vector3 tempPos = newPlayerWin.whole.transform.localPosition;        
+            Vector3 oldLocalPosition = newPlayerWin.whole.transform.localPosition;        
             switch (index)
             {
                 case 1:
-                    newPlayerWin.whole.transform.localPosition = new Vector3(-313.6684f, -42.71858f, tempPos.z);
+                    newPlayerWin.whole.transform.localPosition = new Vector3(-313.6684f, -42.71858f, oldLocalPosition.z);
                     break;
                 case 2:
-                    newPlayerWin.whole.transform.localPosition = new Vector3(-10f, -52.71858f, tempPos.z);
+                    newPlayerWin.whole.transform.localPosition = new Vector3(-10f, -52.71858f, oldLocalPosition.z);
                     break;
             }
-            newPlayerWin.point.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.point.transform.position.z);
+            newPlayerWin.point.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.point.transform.position.z);
             newPlayerWin.point.transform.localEulerAngles = new Vector3(0, 0, 270);
-            tempPos = newPlayerWin.point.transform.localPosition;
+            oldLocalPosition = newPlayerWin.point.transform.localPosition;
             switch (index)
             {
                 case 1:
-                    newPlayerWin.point.transform.localPosition = new Vector3(-228.6684f, -32.71858f, tempPos.z);
+                    newPlayerWin.point.transform.localPosition = new Vector3(-228.6684f, -32.71858f, oldLocalPosition.z);
                     break;
                 case 2:
-                    newPlayerWin.point.transform.localPosition = new Vector3(80, -32.71858f, tempPos.z);
+                    newPlayerWin.point.transform.localPosition = new Vector3(80, -32.71858f, oldLocalPosition.z);
                     break;
             }
 
-            newPlayerWin.font.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.font.transform.position.z);
-            tempPos = newPlayerWin.font.transform.localPosition;
+            newPlayerWin.font.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.font.transform.position.z);
+            oldLocalPosition = newPlayerWin.font.transform.localPosition;
             switch (index)
             {
                 case 1:
-                    newPlayerWin.font.transform.localPosition = new Vector3(-203.6684f, 17.28142f, tempPos.z);
+                    newPlayerWin.font.transform.localPosition = new Vector3(-203.6684f, 17.28142f, oldLocalPosition.z);
                     break;
                 case 2:
-                    newPlayerWin.font.transform.localPosition = new Vector3(110f, 10, tempPos.z);
+                    newPlayerWin.font.transform.localPosition = new Vector3(110f, 10, oldLocalPosition.z);
                     break;
             }
             // Resize the text backing to fit the first tutorial line.
-            UISlicedSprite tex = PVZ_jewelMineTitle.Instance.GetNGUIPart<UISlicedSprite>(newPlayerWin.font.transform, "textback");
-            tex.transform.localScale = new Vector3(315, 80, tex.transform.localScale.z);
+            UISlicedSprite textBack = PVZ_jewelMineTitle.Instance.GetNGUIPart<UISlicedSprite>(newPlayerWin.font.transform, "textback");
+            textBack.transform.localScale = new Vector3(315, 80, textBack.transform.localScale.z);
             newPlayerWin.text.lineWidth = 300;
             newPlayerWin.text.text = PVZ_XML_manager.getLanguageByName("@JewelMine_Tutorial1");
         }
@@ -182,24 +182,24 @@ public class PVZ_JewelMineTutorial
     {
         if (newPlayerWin != null)
         {
-            Vector3 tempVec3 = new Vector3(Screen.width - 480 * game_manager.screenScaleY, Screen.height - 320 * game_manager.screenScaleY, 0);
-            Vector3 tempVec = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(tempVec3);
-            newPlayerWin.whole.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.whole.transform.position.z);
+            Vector3 anchorScreenPoint = new Vector3(Screen.width - 480 * game_manager.screenScaleY, Screen.height - 320 * game_manager.screenScaleY, 0);
+            Vector3 anchorWorldPoint = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(anchorScreenPoint);
+            newPlayerWin.whole.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.whole.transform.position.z);
             newPlayerWin.whole.transform.localScale = new Vector3(4.7f, 4.7f, 1);
-            Vector3 tempPos = newPlayerWin.whole.transform.localPosition;
-            newPlayerWin.whole.transform.localPosition = new Vector3(-29f, 13f, tempPos.z);
+            Vector3 oldLocalPosition = newPlayerWin.whole.transform.localPosition;
+            newPlayerWin.whole.transform.localPosition = new Vector3(-29f, 13f, oldLocalPosition.z);
 
-            newPlayerWin.point.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.point.transform.position.z);
+            newPlayerWin.point.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.point.transform.position.z);
             newPlayerWin.point.transform.localEulerAngles = new Vector3(0, 0, 180);
-            tempPos = newPlayerWin.point.transform.localPosition;
-            newPlayerWin.point.transform.localPosition = new Vector3(-20, -230, tempPos.z);
+            oldLocalPosition = newPlayerWin.point.transform.localPosition;
+            newPlayerWin.point.transform.localPosition = new Vector3(-20, -230, oldLocalPosition.z);
 
-            newPlayerWin.font.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.font.transform.position.z);
-            tempPos = newPlayerWin.font.transform.localPosition;
-            newPlayerWin.font.transform.localPosition = new Vector3(-120f, -250f, tempPos.z);
+            newPlayerWin.font.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.font.transform.position.z);
+            oldLocalPosition = newPlayerWin.font.transform.localPosition;
+            newPlayerWin.font.transform.localPosition = new Vector3(-120f, -250f, oldLocalPosition.z);
 
-            Vector3 tempTexLocalScale = newPlayerWin.font.GetComponentInChildren<UISlicedSprite>().transform.localScale;
-            newPlayerWin.font.GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(250, 45, tempTexLocalScale.z);
+            Vector3 textBackScale = newPlayerWin.font.GetComponentInChildren<UISlicedSprite>().transform.localScale;
+            newPlayerWin.font.GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(250, 45, textBackScale.z);
             newPlayerWin.text.lineWidth = 345;
             newPlayerWin.text.text = PVZ_XML_manager.getLanguageByName("@JewelMine_Tutorial2");
         }
@@ -211,41 +211,41 @@ public class PVZ_JewelMineTutorial
     /// </summary>
     private void AddOkButton(Transform parentTran,int index)
     {
-        GameObject tempGo = GameObject.Instantiate(parentTran.gameObject) as GameObject;
-        if (tempGo != null)
+        GameObject okButton = GameObject.Instantiate(parentTran.gameObject) as GameObject;
+        if (okButton != null)
         {
-            tempGo.SetActive(true);
-            tempGo.transform.parent = newPlayerWin.font.transform;
+            okButton.SetActive(true);
+            okButton.transform.parent = newPlayerWin.font.transform;
             switch (index)
             {
                 case 1:
-                    tempGo.transform.localPosition = new Vector3(315, -117, 0);
+                    okButton.transform.localPosition = new Vector3(315, -117, 0);
                     break;
                 case 2:
-                    tempGo.transform.localPosition = new Vector3(315, -150, 0);
+                    okButton.transform.localPosition = new Vector3(315, -150, 0);
                     break;
             }
-            tempGo.transform.localScale = Vector3.one;
+            okButton.transform.localScale = Vector3.one;
 
-            NGUI_buttonBase tempButton = tempGo.GetComponent<NGUI_buttonBase>();
-            if (tempButton != null)
+            NGUI_buttonBase buttonBase = okButton.GetComponent<NGUI_buttonBase>();
+            if (buttonBase != null)
             {
-                GameObject.Destroy(tempButton);
+                GameObject.Destroy(buttonBase);
             }
 
             // Visual and collider are sized together (80 by 40) so the tap area matches the
             // sprite.
-            tempGo.GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(80f, 40, 0);
-            tempGo.GetComponent<BoxCollider>().size = new Vector3(80f, 40, 0);
+            okButton.GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(80f, 40, 0);
+            okButton.GetComponent<BoxCollider>().size = new Vector3(80f, 40, 0);
 
-            UIEventListener.Get(tempGo).onClick = delegate(GameObject go)
+            UIEventListener.Get(okButton).onClick = delegate(GameObject go)
             {
                 // index is captured: OK in step 1 destroys this clone and moves the overlay to
                 // layout 2; OK in step 2 closes and destroys the overlay.
                 switch (index)
                 {
                     case 1:
-                        GameObject.Destroy(tempGo);
+                        GameObject.Destroy(okButton);
                         ShowTutorialStep1(null, 2);
                         break;
                     case 2:
@@ -265,30 +265,30 @@ public class PVZ_JewelMineTutorial
     {
         if (newPlayerWin != null)
         {
-            Vector3 tempVec3 = new Vector3(Screen.width - 383.99997f * game_manager.screenScaleY, Screen.height - 496.64f * game_manager.screenScaleY, 0);
-            Vector3 tempVec = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(tempVec3);
-            newPlayerWin.whole.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.whole.transform.position.z);
+            Vector3 anchorScreenPoint = new Vector3(Screen.width - 383.99997f * game_manager.screenScaleY, Screen.height - 496.64f * game_manager.screenScaleY, 0);
+            Vector3 anchorWorldPoint = NGUI_manager.GameCamera.camera.ScreenToWorldPoint(anchorScreenPoint);
+            newPlayerWin.whole.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.whole.transform.position.z);
             newPlayerWin.whole.transform.localScale = new Vector3(5f, 0.5f, 1);
-            Vector3 tempPos = newPlayerWin.whole.transform.localPosition;
-            newPlayerWin.whole.transform.localPosition = new Vector3(0, 126.6451f, tempPos.z);
+            Vector3 oldLocalPosition = newPlayerWin.whole.transform.localPosition;
+            newPlayerWin.whole.transform.localPosition = new Vector3(0, 126.6451f, oldLocalPosition.z);
 
-            newPlayerWin.point.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.point.transform.position.z);
+            newPlayerWin.point.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.point.transform.position.z);
             newPlayerWin.point.transform.localEulerAngles = new Vector3(0, 0, 180);
-            tempPos = newPlayerWin.point.transform.localPosition;
-            newPlayerWin.point.transform.localPosition = new Vector3(0, 86.64505f, tempPos.z);
+            oldLocalPosition = newPlayerWin.point.transform.localPosition;
+            newPlayerWin.point.transform.localPosition = new Vector3(0, 86.64505f, oldLocalPosition.z);
 
-            newPlayerWin.font.transform.position = new Vector3(tempVec.x, tempVec.y, newPlayerWin.font.transform.position.z);
-            tempPos = newPlayerWin.font.transform.localPosition;
-            newPlayerWin.font.transform.localPosition = new Vector3(-180f, 56.64505f, tempPos.z);
-            UISlicedSprite tex = PVZ_jewelMineTitle.Instance.GetNGUIPart<UISlicedSprite>(newPlayerWin.font.transform, "textback");
+            newPlayerWin.font.transform.position = new Vector3(anchorWorldPoint.x, anchorWorldPoint.y, newPlayerWin.font.transform.position.z);
+            oldLocalPosition = newPlayerWin.font.transform.localPosition;
+            newPlayerWin.font.transform.localPosition = new Vector3(-180f, 56.64505f, oldLocalPosition.z);
+            UISlicedSprite textBack = PVZ_jewelMineTitle.Instance.GetNGUIPart<UISlicedSprite>(newPlayerWin.font.transform, "textback");
             switch (index)
             {
                 case 1:
                     newPlayerWin.text.text = PVZ_XML_manager.getLanguageByName("@JewelMine_Tutorial3");
-                    tex.transform.localScale = new Vector3(370, 143, tex.transform.localScale.z);
+                    textBack.transform.localScale = new Vector3(370, 143, textBack.transform.localScale.z);
                     break;
                 case 2:
-                    tex.transform.localScale = new Vector3(365, 175, tex.transform.localScale.z);
+                    textBack.transform.localScale = new Vector3(365, 175, textBack.transform.localScale.z);
                     newPlayerWin.text.text = PVZ_XML_manager.getLanguageByName("@JewelMine_Tutorial4");
                     break;
             }

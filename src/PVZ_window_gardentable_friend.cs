@@ -25,14 +25,14 @@ public class PVZ_window_gardentable_friend : PVZ_window_gardentable_base
     /// </summary>
     public void initPanle()
     {
-        int am = game_manager.Player.garden.get_am();
+        int unlockedAmount = game_manager.Player.garden.get_am();
         for (int column = 0; column <= 3; column++)
         {
             for (int row = 0; row <= 2; row++)
             {
                 UISprite cell = getCell(column * 10 + row);
                 cell.transform.localPosition = new Vector3((column - 2) * cellWidth, (row - 1) * cellHeight, 0f);
-                cell.spriteName = row * 4 + column < am ? "green" : "red";
+                cell.spriteName = row * 4 + column < unlockedAmount ? "green" : "red";
             }
         }
     }

@@ -53,7 +53,7 @@ public class CrossServerButtonFinalNode : NGUI_buttonBase {
                 // Only the replay case uses the full-screen loading cover; the other requests run
                 // without it.
                 PVZ_networkManager.setFullScreentLoading(false);
-                PVZ_netNode_ctrl node1 = PVZ_networkManager.createNetNode(this.fatherWindow, "getGroup", 12100, mUrl1);
+                PVZ_netNode_ctrl node1 = PVZ_networkManager.createNetNode(this.fatherWindow, "getGroup", (int)CrossServerMessageType.GroupInfoInGuess, mUrl1);
                 // The list is cleared before the node is added, so this one request is the only
                 // one that runs.
                 PVZ_networkManager.CleanNetNodeList();

@@ -224,7 +224,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		{
 			string url2 = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=serverbattle&a=knockoutReward" + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 			PVZ_networkManager.CleanNetNodeList();
-			PVZ_netNode_ctrl node2 = PVZ_networkManager.createNetNode(this, "knockoutReward", 12205, url2);
+			PVZ_netNode_ctrl node2 = PVZ_networkManager.createNetNode(this, "knockoutReward", (int)CrossServerMessageType.KOReward, url2);
 			PVZ_networkManager.addNetNodeToList(node2);
 			PVZ_networkManager.setFullScreentLoading(false);
 			PVZ_networkManager.beginNetNodeList();
@@ -233,7 +233,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		{
 			string url3 = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=shop&a=getmerchandises&type=8" + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 			PVZ_networkManager.CleanNetNodeList();
-			PVZ_netNode_ctrl node3 = PVZ_networkManager.createNetNode(this, "shop", 12005, url3);
+			PVZ_netNode_ctrl node3 = PVZ_networkManager.createNetNode(this, "shop", (int)CrossServerMessageType.Shop, url3);
 			PVZ_networkManager.addNetNodeToList(node3);
 			PVZ_networkManager.setFullScreentLoading(false);
 			PVZ_networkManager.beginNetNodeList();
@@ -249,7 +249,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 			return;
 		}
 		// Each reply is matched on both the request ID and the description given to createNetNode.
-		if (netNode.ID == 12100 && netNode.description == "getGroup")
+		if (netNode.ID == (int)CrossServerMessageType.GroupInfoInGuess && netNode.description == "getGroup")
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			GroupInfoInGuess groupInfoInGuess = PVZ_jsonManager.MapToGroupInfo(netNode.netNode.text);
@@ -263,7 +263,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 			CrossServerWindowGuessReward component2 = NGUI_manager.openWindow("CrossServerWindowGuessReward", this).GetComponent<CrossServerWindowGuessReward>();
 			component2.Init(allGuessInfo);
 		}
-		else if (netNode.ID == 12205 && netNode.description == "knockoutReward")
+		else if (netNode.ID == (int)CrossServerMessageType.KOReward && netNode.description == "knockoutReward")
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			knockoutReward knockoutReward = PVZ_jsonManager.MapToknockoutReward(netNode.netNode.text);
@@ -281,7 +281,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 			// A fightLog reply is only printed here.
 			pvz_monobase.print(netNode.netNode.text);
 		}
-		else if (netNode.ID == 12005 && netNode.description == "shop")
+		else if (netNode.ID == (int)CrossServerMessageType.Shop && netNode.description == "shop")
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			if (!base.checkReturnData(netNode))

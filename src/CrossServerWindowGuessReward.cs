@@ -202,7 +202,7 @@ public class CrossServerWindowGuessReward : NGUI_windowBase
         if (!checkReturnData(netNode))
             return;
 
-        if (netNode.ID == 12100 && netNode.description == "getGroupInGuessReward")
+        if (netNode.ID == (int)CrossServerMessageType.GroupInfoInGuess && netNode.description == "getGroupInGuessReward")
         {
             print(netNode.netNode.url);
             print(netNode.netNode.text);

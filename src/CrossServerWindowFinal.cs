@@ -102,11 +102,9 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		this.lastTime.text = this.knockoutJson.next_stime;
 		this.guessLabel.text = this.knockoutJson.myGuess;
 		// All nodes are hidden first, and only the matches present in groups are shown again.
-		CrossServerButtonFinalNode[] array = this.nodeGroup;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.nodeGroup.Length; i++)
 		{
-			CrossServerButtonFinalNode crossServerButtonFinalNode = array[i];
-			crossServerButtonFinalNode.gameObject.SetActive(false);
+			this.nodeGroup[i].gameObject.SetActive(false);
 		}
 		// nameGroup must hold at least as many labels as there are users, or this indexing throws.
 		for (int j = 0; j < this.knockoutJson.users.Count; j++)
@@ -117,22 +115,22 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		{
 			// A group index is 1-based: index 1 maps to nodeGroup[0], lineGroup1[0] and
 			// lineGroup2[0].
-			int num = (int)PVZ_XML_manager.GetValue(this.knockoutJson.groups[k].index);
-			this.nodeGroup[num - 1].gameObject.SetActive(true);
-			this.nodeGroup[num - 1].Init(this.knockoutJson.groups[k]);
+			int groupIndex = (int)PVZ_XML_manager.GetValue(this.knockoutJson.groups[k].index);
+			this.nodeGroup[groupIndex - 1].gameObject.SetActive(true);
+			this.nodeGroup[groupIndex - 1].Init(this.knockoutJson.groups[k]);
 			// A winner of "0" means the match is undecided and its lines keep their current
 			// colour. Line group 1 is user_a's side and line group 2 is user_b's.
 			if (this.knockoutJson.groups[k].winner != "0")
 			{
 				if (this.knockoutJson.groups[k].winner == this.knockoutJson.groups[k].user_a)
 				{
-					this.lineGroup1[num - 1].color = this.winColor;
-					this.lineGroup2[num - 1].color = this.failColor;
+					this.lineGroup1[groupIndex - 1].color = this.winColor;
+					this.lineGroup2[groupIndex - 1].color = this.failColor;
 				}
 				else
 				{
-					this.lineGroup2[num - 1].color = this.winColor;
-					this.lineGroup1[num - 1].color = this.failColor;
+					this.lineGroup2[groupIndex - 1].color = this.winColor;
+					this.lineGroup1[groupIndex - 1].color = this.failColor;
 				}
 			}
 		}
@@ -149,7 +147,7 @@ public class CrossServerWindowFinal : NGUI_windowBase
 			{
 				this.championFace.gameObject.SetActive(true);
 				this.vipICO.gameObject.SetActive(true);
-				game_manager.CheckShowVip(this.vipICO, this.knockoutJson.users[l].vip_grade, this.knockoutJson.users[l].vip_etime, new int?(2));
+				game_manager.CheckShowVip(this.vipICO, this.knockoutJson.users[l].vip_grade, this.knockoutJson.users[l].vip_etime, 2);
 				NGUI_manager.getSpriteName(this.championFace, this.knockoutJson.users[l].face_url);
 				this.championName.text = this.knockoutJson.users[l].nickname;
 				this.championServer.text = this.knockoutJson.users[l].serverName;
@@ -181,13 +179,13 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		{
 			if (kkout.groups[i].user_a == championID)
 			{
-				int num = (int)PVZ_XML_manager.GetValue(kkout.groups[i].index);
-				this.lineGroup1[num - 1].color = this.championColor;
+				int groupIndex = (int)PVZ_XML_manager.GetValue(kkout.groups[i].index);
+				this.lineGroup1[groupIndex - 1].color = this.championColor;
 			}
 			else if (kkout.groups[i].user_b == championID)
 			{
-				int num2 = (int)PVZ_XML_manager.GetValue(kkout.groups[i].index);
-				this.lineGroup2[num2 - 1].color = this.championColor;
+				int groupIndex = (int)PVZ_XML_manager.GetValue(kkout.groups[i].index);
+				this.lineGroup2[groupIndex - 1].color = this.championColor;
 			}
 		}
 		this.finalLine.color = this.championColor;
@@ -205,8 +203,8 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		}
 		else if (gameObjName == "ButtonRule")
 		{
-			CrossServerWindowApply component = NGUI_manager.openWindow("CrossServerWindowApply", null).GetComponent<CrossServerWindowApply>();
-			component.Init("2");
+			CrossServerWindowApply ruleWindow = NGUI_manager.openWindow("CrossServerWindowApply", null).GetComponent<CrossServerWindowApply>();
+			ruleWindow.Init("2");
 		}
 		else if (gameObjName == "ButtonGuessReward")
 		{
@@ -253,22 +251,22 @@ public class CrossServerWindowFinal : NGUI_windowBase
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			GroupInfoInGuess groupInfoInGuess = PVZ_jsonManager.MapToGroupInfo(netNode.netNode.text);
-			CrossServerWindowGuess component = NGUI_manager.openWindow("CrossServerWindowGuess", this).GetComponent<CrossServerWindowGuess>();
-			component.InitUI(groupInfoInGuess);
+			CrossServerWindowGuess guessWindow = NGUI_manager.openWindow("CrossServerWindowGuess", this).GetComponent<CrossServerWindowGuess>();
+			guessWindow.InitUI(groupInfoInGuess);
 		}
 		else if (netNode.ID == 12101 && netNode.description == "allGuess")
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			AllGuessInfo allGuessInfo = PVZ_jsonManager.MapToAllGuessInfo(netNode.netNode.text);
-			CrossServerWindowGuessReward component2 = NGUI_manager.openWindow("CrossServerWindowGuessReward", this).GetComponent<CrossServerWindowGuessReward>();
-			component2.Init(allGuessInfo);
+			CrossServerWindowGuessReward guessRewardWindow = NGUI_manager.openWindow("CrossServerWindowGuessReward", this).GetComponent<CrossServerWindowGuessReward>();
+			guessRewardWindow.Init(allGuessInfo);
 		}
 		else if (netNode.ID == (int)CrossServerMessageType.KOReward && netNode.description == "knockoutReward")
 		{
 			pvz_monobase.print(netNode.netNode.text);
 			knockoutReward knockoutReward = PVZ_jsonManager.MapToknockoutReward(netNode.netNode.text);
-			CrossServerWindowRankReward component3 = NGUI_manager.openWindow("CrossServerWindowRankReward", this).GetComponent<CrossServerWindowRankReward>();
-			component3.InitUI(knockoutReward);
+			CrossServerWindowRankReward rankRewardWindow = NGUI_manager.openWindow("CrossServerWindowRankReward", this).GetComponent<CrossServerWindowRankReward>();
+			rankRewardWindow.InitUI(knockoutReward);
 		}
 		else if (netNode.ID == 12002 && netNode.description == "Refreshknockout")
 		{
@@ -289,9 +287,9 @@ public class CrossServerWindowFinal : NGUI_windowBase
 				return;
 			}
 			CrossServerShopJson mode = PVZ_jsonManager.MapToCrossServerShopJson(netNode.netNode.text);
-			CrossServerShop component4 = NGUI_manager.openWindow("CrossServerShop", this).GetComponent<CrossServerShop>();
-			component4.SetFatherWindow(this);
-			component4.setMode(mode);
+			CrossServerShop shopWindow = NGUI_manager.openWindow("CrossServerShop", this).GetComponent<CrossServerShop>();
+			shopWindow.SetFatherWindow(this);
+			shopWindow.setMode(mode);
 		}
 	}
 }

@@ -72,33 +72,33 @@ public class CrossServerWindowGuess : NGUI_windowBase
 		NGUI_manager.getSpriteName(this.face_user_a, gInfo.user_a.face_url);
 		this.name_user_a.text = gInfo.user_a.server_name + "  " + gInfo.user_a.nickname;
 		this.LV_user_a.text = "LV: " + gInfo.user_a.grade;
-		game_manager.CheckShowVip(this.vipICO_user_a, gInfo.user_a.vip_grade, gInfo.user_a.vip_etime, new int?(2));
+		game_manager.CheckShowVip(this.vipICO_user_a, gInfo.user_a.vip_grade, gInfo.user_a.vip_etime, 2);
 		NGUI_manager.getSpriteName(this.face_user_b, gInfo.user_b.face_url);
 		this.name_user_b.text = gInfo.user_b.server_name + "  " + gInfo.user_b.nickname;
 		this.LV_user_b.text = "LV: " + gInfo.user_b.grade;
-		game_manager.CheckShowVip(this.vipICO_user_b, gInfo.user_b.vip_grade, gInfo.user_b.vip_etime, new int?(2));
+		game_manager.CheckShowVip(this.vipICO_user_b, gInfo.user_b.vip_grade, gInfo.user_b.vip_etime, 2);
 		NGUI_manager.ClearUITable(this.orgRoot_a);
 		NGUI_manager.ClearUITable(this.orgRoot_b);
-		foreach (organisms current in gInfo.user_a.organisms)
+		foreach (organisms organismA in gInfo.user_a.organisms)
 		{
-			GameObject gameObject = game_manager.Create_NGUI_Obj("CrossServerContentOrg");
-			gameObject.transform.parent = this.orgRoot_a.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.GetComponent<CrossServerContentOrg>().InitUI(current);
-			gameObject.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
+			GameObject contentOrgA = game_manager.Create_NGUI_Obj("CrossServerContentOrg");
+			contentOrgA.transform.parent = this.orgRoot_a.transform;
+			contentOrgA.transform.localPosition = Vector3.zero;
+			contentOrgA.transform.localScale = Vector3.one;
+			contentOrgA.GetComponent<CrossServerContentOrg>().InitUI(organismA);
+			contentOrgA.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
 			// The table is repositioned after each child is added. One call after the loop would
 			// give the same final layout.
 			this.orgRoot_a.Reposition();
 		}
-		foreach (organisms current2 in gInfo.user_b.organisms)
+		foreach (organisms organismB in gInfo.user_b.organisms)
 		{
-			GameObject gameObject2 = game_manager.Create_NGUI_Obj("CrossServerContentOrg");
-			gameObject2.transform.parent = this.orgRoot_b.transform;
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.GetComponent<CrossServerContentOrg>().InitUI(current2);
-			gameObject2.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
+			GameObject contentOrgB = game_manager.Create_NGUI_Obj("CrossServerContentOrg");
+			contentOrgB.transform.parent = this.orgRoot_b.transform;
+			contentOrgB.transform.localPosition = Vector3.zero;
+			contentOrgB.transform.localScale = Vector3.one;
+			contentOrgB.GetComponent<CrossServerContentOrg>().InitUI(organismB);
+			contentOrgB.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
 			this.orgRoot_b.Reposition();
 		}
 		this.toolInfo = PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(gInfo.reward));
@@ -118,16 +118,16 @@ public class CrossServerWindowGuess : NGUI_windowBase
 		base.buttonEventBase(gameObjName);
 		if (gameObjName == "ButtonGuessA")
 		{
-			GameObject gameObject = NGUI_manager.openWindow("CrossServerWindowGuessModel", this);
+			GameObject guessModelWindow = NGUI_manager.openWindow("CrossServerWindowGuessModel", this);
 			// The second argument picks the side bet on: 1 is user_a and 2 is user_b.
-			gameObject.GetComponent<CrossServerWindowGuessModel>().Init(this.gInfo, 1);
-			gameObject.GetComponent<CrossServerWindowGuessModel>().SetFatherWindow(this);
+			guessModelWindow.GetComponent<CrossServerWindowGuessModel>().Init(this.gInfo, 1);
+			guessModelWindow.GetComponent<CrossServerWindowGuessModel>().SetFatherWindow(this);
 		}
 		else if (gameObjName == "ButtonGuessB")
 		{
-			GameObject gameObject2 = NGUI_manager.openWindow("CrossServerWindowGuessModel", this);
-			gameObject2.GetComponent<CrossServerWindowGuessModel>().Init(this.gInfo, 2);
-			gameObject2.GetComponent<CrossServerWindowGuessModel>().SetFatherWindow(this);
+			GameObject guessModelWindow = NGUI_manager.openWindow("CrossServerWindowGuessModel", this);
+			guessModelWindow.GetComponent<CrossServerWindowGuessModel>().Init(this.gInfo, 2);
+			guessModelWindow.GetComponent<CrossServerWindowGuessModel>().SetFatherWindow(this);
 		}
 	}
 

@@ -141,8 +141,8 @@ public class CrossServerWindowApply : NGUI_windowBase
 			}
 			// Sign-up continues in the plant-choose window, flagged so it knows it is a
 			// cross-server entry. This window then hides itself.
-			PVZ_windowPlantChoose pVZ_windowPlantChoose = NGUI_manager.openWindow("PVZ_plantChoose", null).GetComponent<PVZ_windowPlantChoose>();
-			pVZ_windowPlantChoose.inCrossServerApply = true;
+			PVZ_windowPlantChoose plantChooseWindow = NGUI_manager.openWindow("PVZ_plantChoose", null).GetComponent<PVZ_windowPlantChoose>();
+			plantChooseWindow.inCrossServerApply = true;
 			this.hideWindow();
 		}
 	}

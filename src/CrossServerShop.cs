@@ -102,8 +102,7 @@ public class CrossServerShop : NGUI_windowBase {
 			if (!checkReturnData(netNode)) {
 				return;
 			}
-			CrossServerShopJson shopJson_t = PVZ_jsonManager.MapToCrossServerShopJson(netNode.netNode.text);
-			shopJson = shopJson_t ;
+			shopJson = PVZ_jsonManager.MapToCrossServerShopJson(netNode.netNode.text);
 			contentBase.ReloadItems(shopJson.Count);
 			// A qualifying parent is also told to reload its data; a final parent gets no update.
 			if (GetFatherWindow().name == "CrossServerWindowQualifying") {

@@ -106,8 +106,7 @@ public class CrossServerShopBOXItem : NGUI_buttonBase {
 			string desc = PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(shopJson[itemNum].p_id)).Get_describe();
 			string num = PVZ_XML_manager.getLanguageByName("@CrossServerShop04",shopJson[itemNum].num,null,null,null,null);
 			tips = NGUI_manager.openWindow("CrossServerShopTips",null).GetComponent<CrossServerShopTips>();
-			Transform trans = base.transform ;
-			Vector3 pos = NGUI_manager.objToUIscaleRootPosition(trans);
+			Vector3 pos = NGUI_manager.objToUIscaleRootPosition(base.transform);
 			// The popup sits at a fixed offset from the item, scaled to the screen.
 			tips.beginPosition = new Vector2(pos.x - (110) * game_manager.screenScaleX , pos.y + (170) * game_manager.screenScaleY);
 			tips.SetFatherWindow(fatherWindow);

@@ -420,20 +420,20 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 		//开启全屏黑色遮罩层
 		loadingAttack.SetActive(true);
 		//战斗读条-开启
-		GameObject obj=Instantiate(Resources.Load("PVZ/effect/loading_dragon/loading_dragon")) as GameObject;
-		if(obj!=null){
-			obj.transform.parent=loadingAnimation.transform;
+		GameObject loadingEffect=Instantiate(Resources.Load("PVZ/effect/loading_dragon/loading_dragon")) as GameObject;
+		if(loadingEffect!=null){
+			loadingEffect.transform.parent=loadingAnimation.transform;
 			// A z of -20 places the animation in front of its parent layer.
-			obj.transform.localPosition=new Vector3(0,0,-20);
-			obj.transform.localScale=new Vector3(1,1,1);
+			loadingEffect.transform.localPosition=new Vector3(0,0,-20);
+			loadingEffect.transform.localScale=new Vector3(1,1,1);
 		}
 		//6.5秒读条
 		nowTime=0;
 		iscanLoadBlood=true;
 		yield return new WaitForSeconds(6.5f);
 		iscanLoadBlood=false;
-		// If the prefab failed to load, obj is null and Destroy has nothing to remove.
-		Destroy(obj);
+		// If the prefab failed to load, loadingEffect is null and Destroy has nothing to remove.
+		Destroy(loadingEffect);
 		//战斗读条-结束
 		loadingAttack.SetActive(false);
 

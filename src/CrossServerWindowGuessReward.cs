@@ -49,10 +49,10 @@ public class CrossServerWindowGuessReward : NGUI_windowBase
 
         // myGuess looks like "used/limit", for example "3/3". When the two parts are equal, no
         // further bets are allowed. Any other format leaves canGuess as it was.
-        string[] temp = allGuessInfo.myGuess.Split('/');
-        if (temp.Length == 2)
+        string[] usedAndLimit = allGuessInfo.myGuess.Split('/');
+        if (usedAndLimit.Length == 2)
         {
-            if (temp[0] == temp[1])
+            if (usedAndLimit[0] == usedAndLimit[1])
             {
                 canGuess = false;
             }
@@ -185,13 +185,13 @@ public class CrossServerWindowGuessReward : NGUI_windowBase
 
     private void saveReward(string id, string amount)
     {
-        List<json_battle_reward_toolinfo> tmp = new List<json_battle_reward_toolinfo>();
+        List<json_battle_reward_toolinfo> rewardList = new List<json_battle_reward_toolinfo>();
         json_battle_reward_toolinfo toolinfo = new json_battle_reward_toolinfo();
         toolinfo.id = id;
         toolinfo.amount = amount;
-        tmp.Add(toolinfo);
+        rewardList.Add(toolinfo);
         // The award window reads a single-item reward list from this shared static.
-        PVZ_battlemanager.csToolInfo = tmp;
+        PVZ_battlemanager.csToolInfo = rewardList;
     }
     #region ReceiveData
 

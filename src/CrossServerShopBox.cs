@@ -13,8 +13,8 @@ public class CrossServerShopBOX : NGUI_contentBase1 {
 	
 	public override void initAllButton(GameObject each) {
 		/* 初始化礼包样式 */
-		CrossServerShopBOXItem each_temp = each.GetComponent<CrossServerShopBOXItem>();
-		each_temp.ico.material = new Material(each_temp.ico.material);
+		CrossServerShopBOXItem shopItem = each.GetComponent<CrossServerShopBOXItem>();
+		shopItem.ico.material = new Material(shopItem.ico.material);
 	}
 	
 	public override void CreateButton(int index, GameObject page , int buttonIndex) {

@@ -67,13 +67,13 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 	}
 	
 	
-	public void setMode(Opponent modePlayer , qualifying mode2) {
+	public void setMode(Opponent modePlayer , qualifying qualifyingData) {
 		/* 设置界面参数信息 */
 		opponentDes = modePlayer;
 		// The opponent is handed to the battle manager before the null check, so a null argument
 		// also clears it there.
 		PVZ_battlemanager.csOpponent = opponentDes;
-		qualifyingJson = mode2;
+		qualifyingJson = qualifyingData;
 		if (opponentDes == null || qualifyingJson == null || opponentDes == null) {
 			return;
 		}

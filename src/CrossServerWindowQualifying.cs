@@ -392,8 +392,8 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 		}
 		//查看规则
 		else if (gameObjName == "Button_Guize"){
-			CrossServerWindowApply info = NGUI_manager.openWindow ("CrossServerWindowApply", this).GetComponent<CrossServerWindowApply>();
-			info.Init ("1");
+			CrossServerWindowApply ruleWindow = NGUI_manager.openWindow ("CrossServerWindowApply", this).GetComponent<CrossServerWindowApply>();
+			ruleWindow.Init ("1");
 		}
 	}
 
@@ -450,11 +450,11 @@ public class CrossServerWindowQualifying : NGUI_windowBase
 		PVZ_networkManager.beginNetNodeList ();
 	}
 	
-	private void GotoAttack(Opponent modePlayer, qualifying mode2){
+	private void GotoAttack(Opponent modePlayer, qualifying qualifyingData){
 		//进攻界面
 		CrossServerReadyAttack window = NGUI_manager.openWindow ("CrossServerReadyAttack", this).GetComponent<CrossServerReadyAttack>();
 		window.SetFatherWindow (this);
-		window.setMode (modePlayer, mode2);
+		window.setMode (modePlayer, qualifyingData);
 	}
 
 	protected override void DoUpdate(){

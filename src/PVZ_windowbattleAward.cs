@@ -53,27 +53,27 @@ public class PVZ_windowbattleAward : NGUI_windowBase
     /// </summary>
     public List<json_battle_reward_toolinfo> Contrast_toolInfo(List<json_battle_reward_toolinfo> tools)
     {
-        List<json_battle_reward_toolinfo> list = new List<json_battle_reward_toolinfo>();
+        List<json_battle_reward_toolinfo> merged = new List<json_battle_reward_toolinfo>();
         if (tools == null)
         {
-            return list;
+            return merged;
         }
         foreach (json_battle_reward_toolinfo tool in tools)
         {
-            json_battle_reward_toolinfo same = list.Find(t => t.id == tool.id);
+            json_battle_reward_toolinfo same = merged.Find(t => t.id == tool.id);
             if (same == null)
             {
                 same = new json_battle_reward_toolinfo();
                 same.id = tool.id;
                 same.amount = tool.amount;
-                list.Add(same);
+                merged.Add(same);
             }
             else
             {
                 same.amount = ((int)PVZ_XML_manager.GetValue(same.amount) + (int)PVZ_XML_manager.GetValue(tool.amount)).ToString();
             }
         }
-        return list;
+        return merged;
     }
 
     public void ShowShareButton(bool show)

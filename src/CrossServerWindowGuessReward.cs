@@ -239,8 +239,7 @@ public class CrossServerWindowGuessReward : NGUI_windowBase
         {
             print(netNode.netNode.text);
 
-            AllGuessInfo tmpGroupInfo = PVZ_jsonManager.MapToAllGuessInfo(netNode.netNode.text);
-            Init(tmpGroupInfo);
+            Init(PVZ_jsonManager.MapToAllGuessInfo(netNode.netNode.text));
         }
     }
     #endregion

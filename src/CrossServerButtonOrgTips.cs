@@ -34,8 +34,7 @@ public class CrossServerButtonOrgTips : MonoBehaviour {
         yield return new WaitForSeconds(DOWN_TIME);
         // Tips open only if still pressed after DOWN_TIME, so a quick tap opens nothing.
         if (down) {
-            string tipWinName = "CrossServerWindowOrgTips";
-            win = NGUI_manager.openWindow(tipWinName,null);
+            win = NGUI_manager.openWindow("CrossServerWindowOrgTips",null);
         }
     }
 

@@ -485,19 +485,19 @@ public class NGUI_windowBase : pvz_monobase
         {
             // Removes running tweens, so a close tween still in progress cannot finish and call
             // windowOverAnimComplete on the reopened window.
-            foreach (var component in this.gameObject.GetComponents<iTween>())
+            foreach (var tween in this.gameObject.GetComponents<iTween>())
             {
-                GameObject.DestroyImmediate(component);
+                GameObject.DestroyImmediate(tween);
             }
         }
         // darkBackGroundSprite must be assigned whenever darkBackGround is set.
         if (darkBackGround)
         {
             //change Dark blackground state
-            UITweener a = darkBackGroundSprite.GetComponent<UITweener>();
-            if (a!=null)
+            UITweener darkTween = darkBackGroundSprite.GetComponent<UITweener>();
+            if (darkTween!=null)
             {
-                a.Play(true);
+                darkTween.Play(true);
             }
         }
         
@@ -599,10 +599,10 @@ public class NGUI_windowBase : pvz_monobase
         if (darkBackGround && darkBackGroundSprite != null)
 	    {
 		    //change Dark blackground state
-		    UITweener a = darkBackGroundSprite.GetComponent<UITweener>();
-            if (a!=null)
+		    UITweener darkTween = darkBackGroundSprite.GetComponent<UITweener>();
+            if (darkTween!=null)
             {
-                a.Play(false);
+                darkTween.Play(false);
             }
 	    }
 

@@ -73,8 +73,7 @@ public class LoadHelper
             {
                 requestProgressSum += loadingRequestList[i].netNode.progress;
             }
-            float requestFinishPercent = ((loadingRequestList.Count == 0 ? 0f : requestProgressSum / loadingRequestList.Count) + (requestGroupCount - waitLoadingRequest.Count - loadingRequest.Count - loadingRequestList.Count) * 1f) / requestGroupCount;
-            return requestFinishPercent;
+            return ((loadingRequestList.Count == 0 ? 0f : requestProgressSum / loadingRequestList.Count) + (requestGroupCount - waitLoadingRequest.Count - loadingRequest.Count - loadingRequestList.Count) * 1f) / requestGroupCount;
         }
     }
     /// <summary>

@@ -72,8 +72,7 @@ public class DebugTool
     {
         foreach (string u in mUniCode)
         {
-            bool b = url.Contains(u);
-            if (b == false)
+            if (url.Contains(u) == false)
             {
                 return false;
             }
@@ -88,8 +87,7 @@ public class DebugTool
     {
         foreach (string u in mUniCode)
         {
-            bool b = url.Contains(u);
-            if (b == true)
+            if (url.Contains(u) == true)
             {
                 return true;
             }
@@ -131,10 +129,10 @@ public class DebugTool
         // discarded.
         this.Destroy();
 
-        StreamWriter f = File.CreateText(fileName);
-        f.Write(mDataTemplate);
-        f.Flush();
-        f.Close();
+        StreamWriter writer = File.CreateText(fileName);
+        writer.Write(mDataTemplate);
+        writer.Flush();
+        writer.Close();
     }
 
     public virtual void Destroy()

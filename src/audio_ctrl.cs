@@ -24,10 +24,10 @@ public class audio_ctrl : pvz_monobase
     {
         if (soundMute)  return;
         AudioClip clip = Resources.Load("audio/" + path) as AudioClip;
-        GameObject gameObject = Instantiate(Resources.Load("audio/otherSound")) as GameObject;
-        gameObject.transform.parent = this.gameObject.transform;
-        gameObject.transform.localPosition = Vector3.zero;
-        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        GameObject soundObject = Instantiate(Resources.Load("audio/otherSound")) as GameObject;
+        soundObject.transform.parent = this.gameObject.transform;
+        soundObject.transform.localPosition = Vector3.zero;
+        AudioSource audioSource = soundObject.GetComponent<AudioSource>();
         audioSource.PlayOneShot(clip);
         Destroy(audioSource.gameObject, clip.length);
     }

@@ -34,12 +34,12 @@ public class NGUI_canBlinkButton : UIButton
     /// <summary>
     /// 设置颜色
     /// </summary>
-    private void DoColor(bool isf)
+    private void DoColor(bool flare)
     {
         if (this.enabled)
         {
             TweenColor tc = UITweener.Begin<TweenColor>(tweenTarget, blinkDuration);
-            if (isf)
+            if (flare)
             {
                 tc.from = flareFrom;
                 tc.to = flareTo;

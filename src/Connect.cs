@@ -149,12 +149,12 @@ public class Connect
         int done = 0;
         while (done < count)
         {
-            int n = this.stream.Read(data, done, count - done);
-            if (n <= 0)
+            int read = this.stream.Read(data, done, count - done);
+            if (read <= 0)
             {
                 return false;
             }
-            done += n;
+            done += read;
         }
         return true;
     }

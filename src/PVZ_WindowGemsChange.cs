@@ -167,14 +167,14 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             {
                 return;
             }
-			int num1;
+			int numReduce;
 			// The next count is checked before it is kept, so mNumAdd stays at least 1 and never
 			// needs more than tool1's stock.
-			CalculateNums(out num1, count_gem, tool1.Get_id(), mNumAdd+1);
-			if(IsCanChangeNumAdd(num1, mNumAdd+1))
+			CalculateNums(out numReduce, count_gem, tool1.Get_id(), mNumAdd+1);
+			if(IsCanChangeNumAdd(numReduce, mNumAdd+1))
 			{
 				mNumAdd++;
-                mNumReduce = num1;
+                mNumReduce = numReduce;
 				ChangeLabelnPic(tool1, tool2);
                 money_cost = CalculateMoney(tool1.Get_id(),tool2.Get_id(),mNumAdd, WhichGemGenre(tool1.Get_type()));
 			}
@@ -186,13 +186,13 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             {
                 return;
             }
-			int num1;
+			int numReduce;
 			// Same check as the plus button, so mNumAdd never drops below 1.
-			CalculateNums(out num1, count_gem, tool1.Get_id(), mNumAdd-1);
-			if(IsCanChangeNumAdd(num1, mNumAdd-1))
+			CalculateNums(out numReduce, count_gem, tool1.Get_id(), mNumAdd-1);
+			if(IsCanChangeNumAdd(numReduce, mNumAdd-1))
 			{
 				mNumAdd--;
-                mNumReduce = num1;
+                mNumReduce = numReduce;
 				ChangeLabelnPic(tool1, tool2);
                 money_cost = CalculateMoney(tool1.Get_id(),tool2.Get_id(),mNumAdd, WhichGemGenre(tool1.Get_type()));
 			}
@@ -200,8 +200,8 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         else if (gameObjName == "BtGetGems")
         {
             GameObject win = NGUI_manager.openWindow("PVZ_windowStore",null);
-			PVZ_windowStore temp = win.GetComponent<PVZ_windowStore>();
-			temp.isOpenFromWindowMain = false;
+			PVZ_windowStore storeWindow = win.GetComponent<PVZ_windowStore>();
+			storeWindow.isOpenFromWindowMain = false;
         }
         else if (gameObjName == "helpButton")
         {
@@ -524,9 +524,9 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
     }
 
     //展示或影藏合成界面
-    private void HideContent(bool b)
+    private void HideContent(bool hide)
     {
-        if (b == true)
+        if (hide == true)
         {
             // A zero scale hides the list while its GameObject stays active.
             contentBase.transform.localScale = Vector3.zero;

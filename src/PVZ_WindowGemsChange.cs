@@ -294,9 +294,9 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             // Each colour's last id is its top grade, which cannot be traded up, so those gems are
             // left out.
             if (PVZ_warehouse_gem.IsGem(ToolInfo.Get_type()) 
-                && ToolInfo.Get_id() != 895 && ToolInfo.Get_id() != 906 && ToolInfo.Get_id() != 917
-                && ToolInfo.Get_id() != 928 && ToolInfo.Get_id() != 939 && ToolInfo.Get_id() != 950
-                && ToolInfo.Get_id() != 961 && ToolInfo.Get_id() != 972 && ToolInfo.Get_id() != 983)
+                && ToolInfo.Get_id() != redGems[1] && ToolInfo.Get_id() != greenGems[1] && ToolInfo.Get_id() != yanjingGems[1]
+                && ToolInfo.Get_id() != blueGems[1] && ToolInfo.Get_id() != whiteGems[1] && ToolInfo.Get_id() != lightGems[1]
+                && ToolInfo.Get_id() != blackGems[1] && ToolInfo.Get_id() != purpleGems[1] && ToolInfo.Get_id() != tianheGems[1])
             {
                     toolListCanUse.Add(ToolInfo);
 
@@ -314,39 +314,39 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         switch (_type)
         {
             case (PVZ_warehouse_tool_type.redGem):
-                endId = 895;
+                endId = redGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems36");
                 break;
             case (PVZ_warehouse_tool_type.greenGem):
-                endId = 906;
+                endId = greenGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems37");
                 break;
             case (PVZ_warehouse_tool_type.yanjingGem):
-                endId = 917;
+                endId = yanjingGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems38");
                 break;
             case (PVZ_warehouse_tool_type.blueGem):
-                endId = 928;
+                endId = blueGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems39");
                 break;
             case (PVZ_warehouse_tool_type.whiteGem):
-                endId = 939;
+                endId = whiteGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems40");
                 break;
             case (PVZ_warehouse_tool_type.lightGem):
-                endId = 950;
+                endId = lightGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems41");
                 break;
             case (PVZ_warehouse_tool_type.blackGem):
-                endId = 961;
+                endId = blackGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems42");
                 break;
             case (PVZ_warehouse_tool_type.purpleGem):
-                endId = 972;
+                endId = purpleGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems43");
                 break;
             case (PVZ_warehouse_tool_type.tianheGem):
-                endId = 983;
+                endId = tianheGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems44");
                 break;
             default:

@@ -27,56 +27,56 @@ public class PVZ_WindowGemsChangeByType : NGUI_windowBase
 		}
 		else if( gameObjName == "Gem36" )
 		{
-			fwin.CurGemType = 36;
-			fwin.InitToolListCanUseByChooseType(36);
+			fwin.CurGemType = PVZ_warehouse_tool_type.redGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.redGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem37" )
 		{
-			fwin.CurGemType = 37;
-			fwin.InitToolListCanUseByChooseType(37);
+			fwin.CurGemType = PVZ_warehouse_tool_type.greenGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.greenGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem38" )
 		{
-			fwin.CurGemType = 38;
-			fwin.InitToolListCanUseByChooseType(38);
+			fwin.CurGemType = PVZ_warehouse_tool_type.yanjingGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.yanjingGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem39" )
 		{
-			fwin.CurGemType = 39;
-			fwin.InitToolListCanUseByChooseType(39);
+			fwin.CurGemType = PVZ_warehouse_tool_type.blueGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.blueGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem40" )
 		{
-			fwin.CurGemType = 40;
-			fwin.InitToolListCanUseByChooseType(40);
+			fwin.CurGemType = PVZ_warehouse_tool_type.whiteGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.whiteGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem41" )
 		{
-			fwin.CurGemType = 41;
-			fwin.InitToolListCanUseByChooseType(41);
+			fwin.CurGemType = PVZ_warehouse_tool_type.lightGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.lightGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem42" )
 		{
-			fwin.CurGemType = 42;
-			fwin.InitToolListCanUseByChooseType(42);
+			fwin.CurGemType = PVZ_warehouse_tool_type.blackGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.blackGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem43" )
 		{
-			fwin.CurGemType = 43;
-			fwin.InitToolListCanUseByChooseType(43);
+			fwin.CurGemType = PVZ_warehouse_tool_type.purpleGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.purpleGem);
 			fwin.RefreshToolItem();
 		}
 		else if( gameObjName == "Gem44" )
 		{
-			fwin.CurGemType = 44;
-			fwin.InitToolListCanUseByChooseType(44);
+			fwin.CurGemType = PVZ_warehouse_tool_type.tianheGem;
+			fwin.InitToolListCanUseByChooseType(PVZ_warehouse_tool_type.tianheGem);
 			fwin.RefreshToolItem();
 		}
 	}

@@ -55,9 +55,9 @@ public class PlantGeniusXmlData
 		XmlDocument xxml = new XmlDocument ();
 		xxml.LoadXml (xml);
 		XmlNodeList new_talent_list = xxml.SelectNodes("/root/talents/talent") ;
-		for(int a=0;a<new_talent_list.Count;a++){
+		for(int i=0;i<new_talent_list.Count;i++){
 			
-			XmlElement new_talentXml = new_talent_list[a] as XmlElement;
+			XmlElement new_talentXml = new_talent_list[i] as XmlElement;
 			Talent new_talent = new Talent ();
 			new_talent.id = new_talentXml.GetAttribute("id");
 			new_talent.name = new_talentXml.GetAttribute("name");
@@ -101,37 +101,37 @@ public class PlantGeniusXmlData
 		List<Soul> soultList = new List<Soul>();
 		for(int i = 0;i<soulsList.Count;i++){
 			XmlElement souslXml = soulsList[i] as XmlElement;
-			Soul sls = new Soul();
+			Soul soul = new Soul();
 			
-				sls.id = souslXml.GetAttribute("id");
-				sls.tals = new Tals();
-				sls.tals.tals = new List<Tal>();
+				soul.id = souslXml.GetAttribute("id");
+				soul.tals = new Tals();
+				soul.tals.tals = new List<Tal>();
 				
 				XmlNodeList talsList = souslXml.SelectNodes("tals/tal");
 				for(int j = 0;j<talsList.Count;j++){
 					XmlElement talXml = talsList[j] as XmlElement;
-					Tal tals = new Tal();
-					tals.id = talXml.GetAttribute("id");
-					tals.level = talXml.GetAttribute("level");
-					sls.tals.tals.Add(tals);
+					Tal tal = new Tal();
+					tal.id = talXml.GetAttribute("id");
+					tal.level = talXml.GetAttribute("level");
+					soul.tals.tals.Add(tal);
 				}
 				
-				sls.add_prop = new Add_prop();
-				sls.add_prop.prop = new List<Prop>();
+				soul.add_prop = new Add_prop();
+				soul.add_prop.prop = new List<Prop>();
 				XmlNodeList propList = souslXml.SelectNodes("add_prop/prop");
 				for(int j = 0;j<propList.Count;j++){
-					XmlElement talXml = propList[j] as XmlElement;
-					Prop tals = new Prop();
-					tals.name = talXml.GetAttribute("name");
+					XmlElement propXml = propList[j] as XmlElement;
+					Prop prop = new Prop();
+					prop.name = propXml.GetAttribute("name");
 					// The attribute name is spelled vaule in the data, and this lookup must match
 					// it.
-					tals.value = talXml.GetAttribute("vaule");
-					sls.add_prop.prop.Add(tals);
+					prop.value = propXml.GetAttribute("vaule");
+					soul.add_prop.prop.Add(prop);
 				}
 			
 			
 			
-			soultList.Add(sls);
+			soultList.Add(soul);
 		}
 		souls.soul = soultList;
 		

@@ -10,8 +10,7 @@ public class PlantTalentJsonData {
 	 * 将Json字符转化为类实体
 	 */
 	public static PlantTalentJsonData PlantTalentJsonMapper(string jsonString){
-		PlantTalentJsonData PJInfo = JsonMapper.ToObject<PlantTalentJsonData>(jsonString);
-		return PJInfo;
+		return JsonMapper.ToObject<PlantTalentJsonData>(jsonString);
 	}
 }
 

@@ -49,13 +49,13 @@ public class SoulTalentCtr
 		
 		for(int i = 0; i < talList.Count; ++i)
 		{
-			XmlElement tE = talList[i] as XmlElement;
+			XmlElement talXml = talList[i] as XmlElement;
 			
-			Tal tClass = new Tal();
-			tClass.id = tE.GetAttribute("id");
-			tClass.level = tE.GetAttribute("level");
+			Tal tal = new Tal();
+			tal.id = talXml.GetAttribute("id");
+			tal.level = talXml.GetAttribute("level");
 			
-			soulTalent.tals.Add(tClass);
+			soulTalent.tals.Add(tal);
 		}
 		
 		soulTalent.soul = itemXml.SelectSingleNode ("soul").InnerText;

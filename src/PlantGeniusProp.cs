@@ -61,9 +61,7 @@ public class PlantGeniusProp : MonoBehaviour
 		
 		foreach(var talent in talents)
 		{
-			string lv = talent.id;
-
-			if(lv == talentID)
+			if(talent.id == talentID)
 			{
 				// Talent levels arrive as strings; a non-numeric level throws here.
 				tlevel = int.Parse(talent.level);
@@ -169,10 +167,10 @@ public class PlantGeniusProp : MonoBehaviour
 			return;
 		}
 
-		string effectID = "PVZ/effect/Tianfu_effect/Effect_TianFuQiu/Effect_TianFuQiu_";
+		string effectPath = "PVZ/effect/Tianfu_effect/Effect_TianFuQiu/Effect_TianFuQiu_";
 		// The level number is appended to the prefab path, so each level needs its own effect
 		// prefab.
-		effect = game_manager.CreateEffect(effectID + lv);
+		effect = game_manager.CreateEffect(effectPath + lv);
 		// The effect is parented to this slot's parent, not the slot itself, and sits 20 units in
 		// front on the z axis.
 		effect.transform.parent = transform.parent;

@@ -66,47 +66,47 @@ public class PlantGeniusProperties : MonoBehaviour
 		string netNodeKey = string.Empty;
 		if(gameObjName == "Button du wu +")
 		{
-			talentID = typeVsId[7];
+			talentID = typeVsId[(int)PropType.DuWu];
 			netNodeKey = "duwu";
 		}
 		else if(gameObjName == "Button guang dun +")
 		{
-			talentID = typeVsId[5];
+			talentID = typeVsId[(int)PropType.GuangDun];
 			netNodeKey = "guangdun";
 		}
 		else if(gameObjName == "Button huanying +")
 		{
-			talentID = typeVsId[3];
+			talentID = typeVsId[(int)PropType.HuanYin];
 			netNodeKey = "huanying";
 		}
 		else if(gameObjName == "Button jifeng +")
 		{
-			talentID = typeVsId[4];
+			talentID = typeVsId[(int)PropType.JiFeng];
 			netNodeKey = "jifeng";
 		}
 		else if(gameObjName == "Button jinhua +")
 		{
-			talentID = typeVsId[8];
+			talentID = typeVsId[(int)PropType.JingHua];
 			netNodeKey = "jinhua";
 		}
 		else if(gameObjName == "Button jizhong +")
 		{
-			talentID = typeVsId[2];
+			talentID = typeVsId[(int)PropType.JiZhong];
 			netNodeKey = "jizhong";
 		}
 		else if(gameObjName == "Button menggong +")
 		{
-			talentID = typeVsId[0];
+			talentID = typeVsId[(int)PropType.MengGong];
 			netNodeKey = "menggong";
 		}
 		else if(gameObjName == "Button poji +")
 		{
-			talentID = typeVsId[6];
+			talentID = typeVsId[(int)PropType.PoJi];
 			netNodeKey = "poji";
 		}
 		else if(gameObjName == "Button qiangzhuang +")
 		{
-			talentID = typeVsId[1];
+			talentID = typeVsId[(int)PropType.QiangZhuang];
 			netNodeKey = "qiangzhuang";
 		}
 		else
@@ -245,16 +245,16 @@ public class PlantGeniusProperties : MonoBehaviour
 		//植物动画
 		string url = "PVZ/orgabisms/" + PVZ_window_plantGenius.instance.data.plantInfo.Get_img_id() 
 			+ "/" + PVZ_window_plantGenius.instance.data.plantInfo.Get_img_id();
-		GameObject tempObjBattle = Instantiate(Resources.Load(url)) as GameObject;
-		tempObjBattle.transform.parent = plantAnimHook.transform;
-		tempObjBattle.transform.localPosition = new Vector3( 0f, 0f, 0f);
-		tempObjBattle.transform.localScale = new Vector3( 1f, 1f, 1f);
+		GameObject plantModel = Instantiate(Resources.Load(url)) as GameObject;
+		plantModel.transform.parent = plantAnimHook.transform;
+		plantModel.transform.localPosition = new Vector3( 0f, 0f, 0f);
+		plantModel.transform.localScale = new Vector3( 1f, 1f, 1f);
 
 
-		PVZ_organisms_ctrl oc = tempObjBattle.GetComponent<PVZ_organisms_ctrl>();
-		oc.SetfatherInfo(PVZ_window_plantGenius.instance.data.plantInfo);
+		PVZ_organisms_ctrl plantCtrl = plantModel.GetComponent<PVZ_organisms_ctrl>();
+		plantCtrl.SetfatherInfo(PVZ_window_plantGenius.instance.data.plantInfo);
 		// isIco makes the model act as an icon rather than a battle unit.
-		oc.isIco = true;
+		plantCtrl.isIco = true;
 		
 		PVZ_battlemanager.CreateQualityEffect(plantAnimHook, PVZ_window_plantGenius.instance.data.plantInfo, false);
 	}

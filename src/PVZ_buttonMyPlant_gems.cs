@@ -29,10 +29,10 @@ public class PVZ_buttonMyPlant_gems : NGUI_buttonBase
 		}
 		// The index is the plant's position in the warehouse list, or -1 if it is not in it.
 		int index = pvz_wareHouseManager.getOrgList().IndexOf( Orginfo );
-		PVZ_window_plantGenius sc = PVZ_window_plantGenius.instance;
-        sc.curPlantPosIndex = index;
+		PVZ_window_plantGenius geniusWindow = PVZ_window_plantGenius.instance;
+        geniusWindow.curPlantPosIndex = index;
         // The genius window is filled before this warehouse window hides.
-        sc.InitNeedData( Orginfo.Get_id() );
+        geniusWindow.InitNeedData( Orginfo.Get_id() );
 		base.fatherWindow.hideWindow();
 	}
 	

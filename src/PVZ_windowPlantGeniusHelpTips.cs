@@ -13,9 +13,9 @@ public class PVZ_windowPlantGeniusHelpTips : NGUI_windowBase
     {
         base.begin();
 
-        NGUI_buttonBase bb = PVZ_window_plantGenius.instance.buttonHelp;
+        NGUI_buttonBase helpButton = PVZ_window_plantGenius.instance.buttonHelp;
         // Placed at the help button's position with z set to -100.
-        transform.localPosition = new Vector3( bb.transform.localPosition.x, bb.transform.localPosition.y, -100 );
+        transform.localPosition = new Vector3( helpButton.transform.localPosition.x, helpButton.transform.localPosition.y, -100 );
         
     }
 }

@@ -28,13 +28,13 @@ public class PVZ_windowPlantGeniusToolTip : NGUI_windowBase
 		PlantGeniusXmlData.Soul[] allSouls=talentXml.souls.soul.ToArray();
 		
 		PlantGeniusXmlData.Soul curSoul=null;
-		foreach(PlantGeniusXmlData.Soul s in allSouls)
+		foreach(PlantGeniusXmlData.Soul soul in allSouls)
 		{
-			string[] levels=s.id.Split(new char[]{'_'});
-			int level=int.Parse(levels[1]);
+			string[] idParts=soul.id.Split(new char[]{'_'});
+			int level=int.Parse(idParts[1]);
 			if(level==int.Parse(PVZ_window_plantGenius.instance.data.plantInfo.soulTalent.soul))
 			{
-				curSoul=s;
+				curSoul=soul;
 				break;
 			}
 		}
@@ -42,22 +42,22 @@ public class PVZ_windowPlantGeniusToolTip : NGUI_windowBase
 		// Takes the soul with the smallest level above the plant's current one, so the XML does
 		// not need to be sorted.
 		PlantGeniusXmlData.Soul nextSoul=null;
-		foreach(PlantGeniusXmlData.Soul s in allSouls)
+		foreach(PlantGeniusXmlData.Soul soul in allSouls)
 		{
-			string[] levels=s.id.Split(new char[]{'_'});
-			int level=int.Parse(levels[1]);
+			string[] idParts=soul.id.Split(new char[]{'_'});
+			int level=int.Parse(idParts[1]);
 			if(level>int.Parse(PVZ_window_plantGenius.instance.data.plantInfo.soulTalent.soul))
 			{
 				if(nextSoul==null)
 				{
-					nextSoul=s;
+					nextSoul=soul;
 				}
 				else
 				{
 					int nextS_level=int.Parse(nextSoul.id.Split(new char[]{'_'})[1]);
 					if(level<nextS_level)
 					{
-						nextSoul=s;
+						nextSoul=soul;
 					}
 				}
 			}
@@ -164,16 +164,16 @@ public class PVZ_windowPlantGeniusToolTip : NGUI_windowBase
 		
 		PlantGeniusXmlData.Talent[] allTalent=PVZ_window_plantGenius.instance.data.root.talents.talent.ToArray();
 		int counter=0;
-		foreach(PlantGeniusXmlData.Tal t in needs)
+		foreach(PlantGeniusXmlData.Tal need in needs)
 		{
-			string talentId=t.id;
-			string needLevel=t.level;
-			foreach(PlantGeniusXmlData.Talent ta in allTalent)
+			string talentId=need.id;
+			string needLevel=need.level;
+			foreach(PlantGeniusXmlData.Talent talent in allTalent)
 			{
-				if(ta.id==talentId)
+				if(talent.id==talentId)
 				{
 					counter++;
-					string singleTal=ta.name+":Lv."+needLevel;
+					string singleTal=talent.name+":Lv."+needLevel;
 					mStr+=(singleTal);
 					if(counter%3==0)
 					{

@@ -79,25 +79,25 @@ public class PVZ_window_plantGenius : NGUI_windowBase
 		else if (gameObjName == "ButtonReset")
 		{//天赋洗点
 			//智能判断，如果没有天赋洗洗洗啥呢洗
-			SoulTalentCtr.Tal[] mArr=data.plantInfo.soulTalent.tals.ToArray();
+			SoulTalentCtr.Tal[] tals=data.plantInfo.soulTalent.tals.ToArray();
 			// Reset continues once any talent has a level above 0. If all are 0, a banner is shown
 			// and the reset window is not opened. An empty list also goes on to open it.
-			for(int i=0;i<mArr.Length;i++)
+			for(int i=0;i<tals.Length;i++)
 			{
-				SoulTalentCtr.Tal t=mArr[i];
-				if(int.Parse(t.level)>0)
+				SoulTalentCtr.Tal tal=tals[i];
+				if(int.Parse(tal.level)>0)
 					break;
 				else
 				{
-					if(i==mArr.Length-1)
+					if(i==tals.Length-1)
 					{
 						game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@PVZ_window_plantGenius28"),1.5f);
 						return;
 					}
 				}
 			}
-			GameObject o = NGUI_manager.openWindow("PVZ_window_plantGenius_reset", null);
-			PVZ_window_plantGenius_reset win = o.GetComponent<PVZ_window_plantGenius_reset>();
+			GameObject resetWindowObj = NGUI_manager.openWindow("PVZ_window_plantGenius_reset", null);
+			PVZ_window_plantGenius_reset win = resetWindowObj.GetComponent<PVZ_window_plantGenius_reset>();
 			win.SetPlantInfo(data.plantInfo);
 			win.SetFatherWindow(this);
 		}
@@ -111,8 +111,8 @@ public class PVZ_window_plantGenius : NGUI_windowBase
 		}
 		else if (gameObjName == "Button help")
 		{
-			GameObject o = NGUI_manager.openWindow("PVZ_windowPlantGeniusHelpTips", null);
-			o.transform.parent = buttonHelp.transform.parent;
+			GameObject helpTipsObj = NGUI_manager.openWindow("PVZ_windowPlantGeniusHelpTips", null);
+			helpTipsObj.transform.parent = buttonHelp.transform.parent;
 		}
 	}
 	public override void Event_NetMessage(PVZ_netNode_ctrl netNode, net_state state)

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PVZ_window_plantGenius_stoneCompound : NGUI_windowBase
 {
-	private NGUI_windowBase wb;
+	private NGUI_windowBase contentWindow;
 
 	protected override void begin()
 	{
@@ -15,7 +15,7 @@ public class PVZ_window_plantGenius_stoneCompound : NGUI_windowBase
 		// The content window is opened as a separate window, so it is not a child of this object
 		// and has to be hidden by hand.
 		GameObject contentObj = NGUI_manager.openWindow("PVZ_window_plantGenius_stoneCompound_content", null);
-		wb = contentObj.GetComponent<NGUI_windowBase>();
+		contentWindow = contentObj.GetComponent<NGUI_windowBase>();
 	}
 
 	public override void buttonEventBase(string gameObjName)
@@ -31,6 +31,6 @@ public class PVZ_window_plantGenius_stoneCompound : NGUI_windowBase
 	private void OnDestroy(){
 		
 		// Without this the content window would stay on screen after the shell window goes away.
-		wb.hideWindow();
+		contentWindow.hideWindow();
 	}
 }

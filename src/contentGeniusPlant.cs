@@ -97,9 +97,9 @@ public class contentGeniusPlant : NGUI_contentBase1 {
 		
 		if(pvz_wareHouseManager.InArenaOrgList != null)
 		{
-			foreach(int tempId in pvz_wareHouseManager.InArenaOrgList)
+			foreach(int orgId in pvz_wareHouseManager.InArenaOrgList)
 			{
-				if(buttonCtr.Orginfo.Get_id() == tempId)
+				if(buttonCtr.Orginfo.Get_id() == orgId)
 				{
 					if(buttonCtr.ico_InIco[1] != null)
 					{
@@ -116,9 +116,9 @@ public class contentGeniusPlant : NGUI_contentBase1 {
 
 		if(pvz_wareHouseManager.InTerritoryOrgList != null)
 		{
-			foreach(int tempId in pvz_wareHouseManager.InTerritoryOrgList)
+			foreach(int orgId in pvz_wareHouseManager.InTerritoryOrgList)
 			{
-				if(buttonCtr.Orginfo.Get_id() == tempId)
+				if(buttonCtr.Orginfo.Get_id() == orgId)
 				{
 					if(buttonCtr.ico_InIco[2] != null)
 					{

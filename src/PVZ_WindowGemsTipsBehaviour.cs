@@ -40,8 +40,8 @@ public class PVZ_WindowGemsTipsBehaviour : MonoBehaviour {
 		{
 			return;
 		}
-		GameObject gob = NGUI_manager.openWindow("PVZ_windowTipsCompound_zhiwujinhua_daoju", null);
-		wintool = gob.GetComponent<PVZ_windowTipsCompound_zhiwujinhua_daoju>();
+		GameObject tipsWindowObj = NGUI_manager.openWindow("PVZ_windowTipsCompound_zhiwujinhua_daoju", null);
+		wintool = tipsWindowObj.GetComponent<PVZ_windowTipsCompound_zhiwujinhua_daoju>();
 		wintool.SetFatherWindow( PVZ_WindowGemsChange.instance );
 		wintool.initPanel( gameObject, toolinfo );
 	}

@@ -17,8 +17,8 @@ public class PVZ_contentGems : NGUI_contentBase1
 	//override
 	public override void CreateButton( int index, GameObject page, int buttonIndex )
 	{
-		GameObject plant = page.transform.GetChild( buttonIndex ).gameObject;
-		PVZ_buttonMyTool_gems button = plant.GetComponent<PVZ_buttonMyTool_gems>();
+		GameObject buttonObj = page.transform.GetChild( buttonIndex ).gameObject;
+		PVZ_buttonMyTool_gems button = buttonObj.GetComponent<PVZ_buttonMyTool_gems>();
 		button.setFatherWindow(fatherWindow);
 		PVZ_WindowGemsChange comTable = fatherWindow.GetComponent<PVZ_WindowGemsChange>();
 		

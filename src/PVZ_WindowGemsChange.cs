@@ -167,14 +167,14 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             {
                 return;
             }
-			int num1;
+			int numReduce;
 			// The next count is checked before it is kept, so mNumAdd stays at least 1 and never
 			// needs more than tool1's stock.
-			CalculateNums(out num1, count_gem, tool1.Get_id(), mNumAdd+1);
-			if(IsCanChangeNumAdd(num1, mNumAdd+1))
+			CalculateNums(out numReduce, count_gem, tool1.Get_id(), mNumAdd+1);
+			if(IsCanChangeNumAdd(numReduce, mNumAdd+1))
 			{
 				mNumAdd++;
-                mNumReduce = num1;
+                mNumReduce = numReduce;
 				ChangeLabelnPic(tool1, tool2);
                 money_cost = CalculateMoney(tool1.Get_id(),tool2.Get_id(),mNumAdd, WhichGemGenre(tool1.Get_type()));
 			}
@@ -186,13 +186,13 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             {
                 return;
             }
-			int num1;
+			int numReduce;
 			// Same check as the plus button, so mNumAdd never drops below 1.
-			CalculateNums(out num1, count_gem, tool1.Get_id(), mNumAdd-1);
-			if(IsCanChangeNumAdd(num1, mNumAdd-1))
+			CalculateNums(out numReduce, count_gem, tool1.Get_id(), mNumAdd-1);
+			if(IsCanChangeNumAdd(numReduce, mNumAdd-1))
 			{
 				mNumAdd--;
-                mNumReduce = num1;
+                mNumReduce = numReduce;
 				ChangeLabelnPic(tool1, tool2);
                 money_cost = CalculateMoney(tool1.Get_id(),tool2.Get_id(),mNumAdd, WhichGemGenre(tool1.Get_type()));
 			}
@@ -200,8 +200,8 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         else if (gameObjName == "BtGetGems")
         {
             GameObject win = NGUI_manager.openWindow("PVZ_windowStore",null);
-			PVZ_windowStore temp = win.GetComponent<PVZ_windowStore>();
-			temp.isOpenFromWindowMain = false;
+			PVZ_windowStore storeWindow = win.GetComponent<PVZ_windowStore>();
+			storeWindow.isOpenFromWindowMain = false;
         }
         else if (gameObjName == "helpButton")
         {
@@ -294,9 +294,9 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
             // Each colour's last id is its top grade, which cannot be traded up, so those gems are
             // left out.
             if (PVZ_warehouse_gem.IsGem(ToolInfo.Get_type()) 
-                && ToolInfo.Get_id() != 895 && ToolInfo.Get_id() != 906 && ToolInfo.Get_id() != 917
-                && ToolInfo.Get_id() != 928 && ToolInfo.Get_id() != 939 && ToolInfo.Get_id() != 950
-                && ToolInfo.Get_id() != 961 && ToolInfo.Get_id() != 972 && ToolInfo.Get_id() != 983)
+                && ToolInfo.Get_id() != redGems[1] && ToolInfo.Get_id() != greenGems[1] && ToolInfo.Get_id() != yanjingGems[1]
+                && ToolInfo.Get_id() != blueGems[1] && ToolInfo.Get_id() != whiteGems[1] && ToolInfo.Get_id() != lightGems[1]
+                && ToolInfo.Get_id() != blackGems[1] && ToolInfo.Get_id() != purpleGems[1] && ToolInfo.Get_id() != tianheGems[1])
             {
                     toolListCanUse.Add(ToolInfo);
 
@@ -314,39 +314,39 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
         switch (_type)
         {
             case (PVZ_warehouse_tool_type.redGem):
-                endId = 895;
+                endId = redGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems36");
                 break;
             case (PVZ_warehouse_tool_type.greenGem):
-                endId = 906;
+                endId = greenGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems37");
                 break;
             case (PVZ_warehouse_tool_type.yanjingGem):
-                endId = 917;
+                endId = yanjingGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems38");
                 break;
             case (PVZ_warehouse_tool_type.blueGem):
-                endId = 928;
+                endId = blueGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems39");
                 break;
             case (PVZ_warehouse_tool_type.whiteGem):
-                endId = 939;
+                endId = whiteGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems40");
                 break;
             case (PVZ_warehouse_tool_type.lightGem):
-                endId = 950;
+                endId = lightGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems41");
                 break;
             case (PVZ_warehouse_tool_type.blackGem):
-                endId = 961;
+                endId = blackGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems42");
                 break;
             case (PVZ_warehouse_tool_type.purpleGem):
-                endId = 972;
+                endId = purpleGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems43");
                 break;
             case (PVZ_warehouse_tool_type.tianheGem):
-                endId = 983;
+                endId = tianheGems[1];
                 buttonChangeType.textLabel.text = PVZ_XML_manager.getLanguageByName("@Gems44");
                 break;
             default:
@@ -524,9 +524,9 @@ public class PVZ_WindowGemsChange : NGUI_windowBase
     }
 
     //展示或影藏合成界面
-    private void HideContent(bool b)
+    private void HideContent(bool hide)
     {
-        if (b == true)
+        if (hide == true)
         {
             // A zero scale hides the list while its GameObject stays active.
             contentBase.transform.localScale = Vector3.zero;

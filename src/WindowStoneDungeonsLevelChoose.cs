@@ -261,8 +261,7 @@ public class WindowStoneDungeonsLevelChoose : NGUI_windowBase {
             caveInfo.cha_count = StoneDungeonsManager.ChallengeCount.ToString();
             TiaoZhanCountLabel.text = StoneDungeonsManager.ChallengeCount.ToString();
             PVZ_Tool_info tool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(1001);
-            int cur = tool.Get_amount();
-            tool.Set_amount(cur - count);//道具扣除
+            tool.Set_amount(tool.Get_amount() - count);//道具扣除
         }
         else if (netNode.ID == (int)json_id.ID_getCaveThrougInfo && netNode.description == "getCaveThrougInfo")
         {

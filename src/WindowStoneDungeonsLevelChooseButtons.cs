@@ -63,7 +63,7 @@ public class ButtonEachStoneDungeons : NGUI_ButtonTipsBase
     public void SendGetCaveInfoRequest()
     {
         // The reply is tied to the father window with id 10086.
-        StoneDungeonsManager.SendGetCaveInfoRequest(fatherWindow, DungeonsInfo.id, 10086);
+        StoneDungeonsManager.SendGetCaveInfoRequest(fatherWindow, DungeonsInfo.id, (int)json_id.ID_getCaveInfoMessage);
     }
 
     public override void InitTips()
@@ -104,11 +104,11 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
 
         // star must be an integer, or int.Parse throws. For example, star "2" with 3 sprites gives
         // "xing", "xing", "1".
-        int value = int.Parse(item.star);
+        int starCount = int.Parse(item.star);
         //初始化星状态
         for (int i = 1; i <= xings.Length; i++)
         {
-            if (i <= value)
+            if (i <= starCount)
             {
                 xings[i - 1].spriteName = "xing";
             }
@@ -202,7 +202,7 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
         //请求数据
         PVZ_networkManager.CleanNetNodeList();
         string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=getCaveThrougInfo&par[]=" + caveInfo.id + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(fatherWindow, "getCaveThrougInfo" , 10092 , url));
+        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(fatherWindow, "getCaveThrougInfo" , (int)json_id.ID_getCaveThrougInfo , url));
         PVZ_networkManager.setFullScreentLoading(false);
         PVZ_networkManager.beginNetNodeList();
         print(url);
@@ -239,9 +239,9 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
             StoneDungeonsManager.IsBossFight = false;
             StoneDungeonsManager.CurrentLevelBossImgID = caveInfo.img_id;
 
-            PVZ_windowPlantChoose pl = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
-            pl.inStoneDungeons = true;
-            pl.caveInfo = CreatCaveInfo();
+            PVZ_windowPlantChoose plantChooseWindow = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
+            plantChooseWindow.inStoneDungeons = true;
+            plantChooseWindow.caveInfo = CreatCaveInfo();
         }
         else//Boss关
         {
@@ -254,9 +254,9 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
                 StoneDungeonsManager.CurrentBossSize = PVZ_XML_manager.GetValue(caveInfo.monsters.star_1[0].size);
             }
 
-            PVZ_windowPlantChoose pl = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
-            pl.inStoneDungeons = true;
-            pl.caveInfo = CreatCaveInfo();
+            PVZ_windowPlantChoose plantChooseWindow = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
+            plantChooseWindow.inStoneDungeons = true;
+            plantChooseWindow.caveInfo = CreatCaveInfo();
         }
     }
     /// <summary>
@@ -269,50 +269,50 @@ public class ButtonStoneDungeonsEachCave : NGUI_ButtonTipsBase
         PVZ_Cave_info CaveInfo = new PVZ_Cave_info();
         for (int i = 0; i < caveInfo.monsters.star_1.Count; i++)
         {
-            StoneCaveMonster temp = caveInfo.monsters.star_1[i];
+            StoneCaveMonster monster = caveInfo.monsters.star_1[i];
 
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
+            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(monster.pi));
 
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
+            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(monster.id));
+            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(monster.hp));
             orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
+            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(monster.gd));
+            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(monster.sp));
+            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(monster.ak));
+            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(monster.ps));
+            orgInfo.Set_quality_name(monster.quality_name);
+            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(monster.mi));
             CaveInfo.AddOrgEasy(orgInfo);
         }
         for (int i = 0; i < caveInfo.monsters.star_2.Count; i++)
         {
-            StoneCaveMonster temp = caveInfo.monsters.star_2[i];
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
+            StoneCaveMonster monster = caveInfo.monsters.star_2[i];
+            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(monster.pi));
+            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(monster.id));
+            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(monster.hp));
             orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
+            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(monster.gd));
+            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(monster.sp));
+            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(monster.ak));
+            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(monster.ps));
+            orgInfo.Set_quality_name(monster.quality_name);
+            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(monster.mi));
             CaveInfo.AddOrg(orgInfo);
         }
         for (int i = 0; i < caveInfo.monsters.star_3.Count; i++)
         {
-            StoneCaveMonster temp = caveInfo.monsters.star_3[i];
+            StoneCaveMonster monster = caveInfo.monsters.star_3[i];
 
-            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(temp.pi));
-            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(temp.id));
-            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(temp.hp));
+            PVZ_organisms_info orgInfo = PVZ_organisms_manager.getOrgInfoByID((int)PVZ_XML_manager.GetValue(monster.pi));
+            orgInfo.Set_id((int)PVZ_XML_manager.GetValue(monster.id));
+            orgInfo.Set_Hp_max(PVZ_XML_manager.GetValue_Decimal(monster.hp));
             orgInfo.Set_Attribute_name(orgInfo.Get_attribute());
-            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(temp.gd));
-            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(temp.sp));
-            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(temp.ak));
-            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(temp.ps));
-            orgInfo.Set_quality_name(temp.quality_name);
-            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(temp.mi));
+            orgInfo.Set_Grade((int)PVZ_XML_manager.GetValue(monster.gd));
+            orgInfo.Set_Speed(PVZ_XML_manager.GetValue_Decimal(monster.sp));
+            orgInfo.Set_Attack(PVZ_XML_manager.GetValue_Decimal(monster.ak));
+            orgInfo.Set_Precision(PVZ_XML_manager.GetValue_Decimal(monster.ps));
+            orgInfo.Set_quality_name(monster.quality_name);
+            orgInfo.Set_Miss(PVZ_XML_manager.GetValue_Decimal(monster.mi));
             CaveInfo.AddOrgHard(orgInfo);
         }
         return CaveInfo;

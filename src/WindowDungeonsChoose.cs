@@ -193,11 +193,11 @@ public class WindowDungeonsChoose : NGUI_windowBase
                     }
                 // The background is the texture named after FuBenName. If none loads, the
                 // background and the layout of the label and count stay as they were.
-                Texture tt = null;
+                Texture background = null;
                 //加载背景图
                 try
                 {
-                    tt = Resources.Load("PVZ/texture/DungeonsChoose/" + activityButton.FuBenName) as Texture;
+                    background = Resources.Load("PVZ/texture/DungeonsChoose/" + activityButton.FuBenName) as Texture;
                 }
                 catch (Exception ex)
                 {
@@ -206,10 +206,10 @@ public class WindowDungeonsChoose : NGUI_windowBase
                 }
 
 
-                if (tt != null)
+                if (background != null)
                 {
                     if (activityButton.BackGround1 != null)
-                        activityButton.BackGround1.mainTexture = tt;
+                        activityButton.BackGround1.mainTexture = background;
 
                     if (activityButton.Des != null)
                     {
@@ -252,10 +252,10 @@ public class WindowDungeonsChoose : NGUI_windowBase
                     activityButton.ChallengeTime.enabled = false;
 
                 //加载背景图
-                Texture t = null;
+                Texture closedBackground = null;
                 try
                 {
-                    t = Resources.Load("PVZ/texture/DungeonsChoose/" + activityButton.FuBenName + "Back") as Texture;
+                    closedBackground = Resources.Load("PVZ/texture/DungeonsChoose/" + activityButton.FuBenName + "Back") as Texture;
                 }
                 catch (Exception ex)
                 {
@@ -265,9 +265,9 @@ public class WindowDungeonsChoose : NGUI_windowBase
 
                 // If the "Back" texture fails to load, the background and the description layout
                 // are left unchanged. Sprite "11" is still applied below.
-                if (t != null)
+                if (closedBackground != null)
                 {
-                    activityButton.BackGround1.mainTexture = t;
+                    activityButton.BackGround1.mainTexture = closedBackground;
                     activityButton.Des.transform.localScale = new Vector3(112, 30, 0);
                     activityButton.Des.transform.localPosition = new Vector3(-4, -119, activityButton.Des.transform.localPosition.z);
                 }
@@ -288,21 +288,21 @@ public class WindowDungeonsChoose : NGUI_windowBase
         {
             try
             {
-                ActiveFuBenInfoJsonDatas lists = JsonMapper.ToObject<ActiveFuBenInfoJsonDatas>(fubenStr);
-                if (lists.datas == null || lists.datas.Count == 0)
+                ActiveFuBenInfoJsonDatas activeFuBenInfo = JsonMapper.ToObject<ActiveFuBenInfoJsonDatas>(fubenStr);
+                if (activeFuBenInfo.datas == null || activeFuBenInfo.datas.Count == 0)
                 {
                     game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@ActivityDugeonEnd"));
                     return;
                 }
 
-                GameObject g = NGUI_manager.openWindow("ActivityFubenDungeonsChoose");
-                if (g != null)
+                GameObject windowObject = NGUI_manager.openWindow("ActivityFubenDungeonsChoose");
+                if (windowObject != null)
                 {
-                    ActivityDungeonsChooseWindow window = g.GetComponent<ActivityDungeonsChooseWindow>();
+                    ActivityDungeonsChooseWindow window = windowObject.GetComponent<ActivityDungeonsChooseWindow>();
                     if (window != null)
                     {
                         window.SetFatherWindow(this);
-                        window.SetActivityDungeonsWindow(lists);
+                        window.SetActivityDungeonsWindow(activeFuBenInfo);
                     }
                 }
             }
@@ -416,9 +416,9 @@ public class WindowDungeonsChoose : NGUI_windowBase
                         // The title bar is deactivated before the dungeon window opens and is
                         // hidden again after it.
                         NGUI_manager.playerTitle.gameObject.SetActive(false);
-                        PVZ_window_dungeons dun = NGUI_manager.openWindow("PVZ_window_dungeons").GetComponent<PVZ_window_dungeons>();
-                        dun.firstDo();
-                        dun.doData(firstWorldDungeonGate, msg);
+                        PVZ_window_dungeons dungeonsWindow = NGUI_manager.openWindow("PVZ_window_dungeons").GetComponent<PVZ_window_dungeons>();
+                        dungeonsWindow.firstDo();
+                        dungeonsWindow.doData(firstWorldDungeonGate, msg);
 
                         hideWindow();
                         NGUI_manager.mainWindow.hideWindow();
@@ -432,7 +432,7 @@ public class WindowDungeonsChoose : NGUI_windowBase
                 }
             }
             else
-                if (netNode.ID == 525)
+                if (netNode.ID == (int)json_id.ID_525_message)
                 {
                     if (netNode.description == "getChapInfo")
                     {

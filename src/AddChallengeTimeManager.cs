@@ -12,14 +12,12 @@ public class AddChallengeTimeItem
 
     public int GetPrice()
     {
-        int temp = Convert.ToInt32(this.price);
-        return temp;
+        return Convert.ToInt32(this.price);
     }
 
     public int GetNum()
     {
-        int temp = Convert.ToInt32(this.num);
-        return temp;
+        return Convert.ToInt32(this.num);
     }
 }
 

@@ -93,9 +93,9 @@ using LitJson;
         string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=stone&a=challenge&par[]="+LevelId+"&par[]=" + orgList + "&par[]="+GameMode+"&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
         PVZ_networkManager.setFullScreentLoading(true);
         PVZ_networkManager.CleanNetNodeList();
-        PVZ_netNode_ctrl GETpvzUsernode = PVZ_networkManager.createNetNode(null, "battleStart", (int)json_id.ID_battleStart_message, url);//(window panel)(netnode Descripion)(ID)(URl)
+        PVZ_netNode_ctrl battleStartNode = PVZ_networkManager.createNetNode(null, "battleStart", (int)json_id.ID_battleStart_message, url);//(window panel)(netnode Descripion)(ID)(URl)
         PVZ_networkManager.netGroup.listDescription = "battleStart";
-        PVZ_networkManager.addNetNodeToList(GETpvzUsernode);
+        PVZ_networkManager.addNetNodeToList(battleStartNode);
         PVZ_networkManager.beginNetNodeList(); 
     }
 

@@ -72,15 +72,15 @@ public class WindowGetStoneGuide : NGUI_windowBase
         if(!checkReturnData(netNode))
             return;
 		
-		if(netNode.ID == 525 && netNode.description=="getChapInfo")
+		if(netNode.ID == (int)json_id.ID_525_message && netNode.description=="getChapInfo")
 		{
 			windowAnim = GUI_anim_class.None;
 			hideWindow();
 			PVZ_window_plantGenius.instance.DestroyWhenClose = true;
 			PVZ_window_plantGenius.instance.hideWindow();
-			WindowStoneDungeons wsd = NGUI_manager.openWindow("WindowStoneDungeons").GetComponent<WindowStoneDungeons>();
+			WindowStoneDungeons stoneDungeons = NGUI_manager.openWindow("WindowStoneDungeons").GetComponent<WindowStoneDungeons>();
 			StoneDungeonChapInfoClass info = PVZ_jsonManager.MapToStoneDungeonsChapInfo(netNode.netNode.text);
-			wsd.InitUI(info);
+			stoneDungeons.InitUI(info);
 		}
 	}
 	

@@ -223,8 +223,7 @@ public class WindowStoneDungeons : NGUI_windowBase {
             PVZ_Tool_info tool = pvz_wareHouseManager.getToolByIDfromToolWareHouseList(1001);
             // This assumes tool 1001 is still in the warehouse. If the list lost it, tool is null
             // and this throws.
-            int cur = tool.Get_amount();
-            tool.Set_amount(cur - count);//道具扣除
+            tool.Set_amount(tool.Get_amount() - count);//道具扣除
         }
     }
 	void EnterCave(StoneCaveInfo item)

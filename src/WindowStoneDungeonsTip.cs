@@ -18,9 +18,9 @@ public class WindowStoneDungeonsTip : NGUI_WindowTipsBase {
 		DiaoLuo.text = PVZ_XML_manager.getLanguageByName("@StoneDungeons10");
 		// The colour code is written once, so every drop line after it takes the green colour.
 		DiaoLuo.text += "\n" + GreenColorCode;
-		foreach(string caveItem in item.stone)
+		foreach(string stone in item.stone)
 		{
-			DiaoLuo.text += "    " + caveItem + "\n";
+			DiaoLuo.text += "    " + stone + "\n";
 		}
 		// The condition list still shows when it is empty, if actived is "3", and in that case
 		// only the header appears.
@@ -33,9 +33,9 @@ public class WindowStoneDungeonsTip : NGUI_WindowTipsBase {
 			Condition.gameObject.SetActive(true);
 			Condition.text = PVZ_XML_manager.getLanguageByName("@StoneDungeons11");
 			Condition.text += "\n" + RedColorCode;
-			foreach(string caveItem in item.condition)
+			foreach(string condition in item.condition)
 			{
-				Condition.text += "    " + caveItem + "\n";
+				Condition.text += "    " + condition + "\n";
 			}
 		}
 	

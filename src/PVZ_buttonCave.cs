@@ -187,12 +187,12 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     thiswindow.TaskArrorw_1 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
                         // The arrow is renamed before Destroy because Destroy takes effect only at
                         // the end of the frame. Renaming it keeps a FindChild("Arrorw") later in
                         // the same frame from finding the dying object.
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -213,9 +213,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     thiswindow.TaskArrorw_2 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -236,9 +236,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     thiswindow.TaskArrorw_4 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -268,9 +268,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         {
                             if (this.transform.FindChild("Arrorw") != null)
                             {
-                                GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                                obj1.name = "dele";
-                                Destroy(obj1);
+                                GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                                arrow.name = "dele";
+                                Destroy(arrow);
                             }
                         }
                     }
@@ -293,9 +293,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     thiswindow.TaskArrorw_5 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -319,9 +319,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         thiswindow.TaskArrorw_11 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -345,9 +345,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         thiswindow.TaskArrorw_15 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -371,9 +371,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         thiswindow.TaskArrorw_17 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -397,9 +397,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         thiswindow.TaskArrorw_19 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -423,9 +423,9 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                         thiswindow.TaskArrorw_21 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -492,7 +492,7 @@ public class PVZ_caveAwardBox : MonoBehaviour
 {
     public bool down;
     public PVZ_organisms_info org;
-    PVZ_window_cave_info_tips win_plant;
+    PVZ_window_cave_info_tips caveInfoTips;
     public PVZ_downInformation xx;
     /// <summary>
     /// Unity calls this as a coroutine, so returning an enumerator starts it. When a plant tooltip
@@ -524,13 +524,13 @@ public class PVZ_caveAwardBox : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (down)
         {
-            win_plant = NGUI_manager.openWindow("PVZ_window_cave_info_tips").GetComponent<PVZ_window_cave_info_tips>();
-            win_plant.setCaveInfo(xx.caveInfo);
-            win_plant.transform.parent = this.transform.parent;
-            win_plant.transform.FindChild("root").localScale = new Vector3(1, 1, 1);
+            caveInfoTips = NGUI_manager.openWindow("PVZ_window_cave_info_tips").GetComponent<PVZ_window_cave_info_tips>();
+            caveInfoTips.setCaveInfo(xx.caveInfo);
+            caveInfoTips.transform.parent = this.transform.parent;
+            caveInfoTips.transform.FindChild("root").localScale = new Vector3(1, 1, 1);
             // The tooltip sits 100 to the left of and 74 above the box, in the parent's local
             // space, which is why it is reparented first.
-            win_plant.beginPosition = new Vector3(this.transform.localPosition.x - 100, this.transform.localPosition.y + 74, -10);
+            caveInfoTips.beginPosition = new Vector3(this.transform.localPosition.x - 100, this.transform.localPosition.y + 74, -10);
         }
     }
 
@@ -538,9 +538,9 @@ public class PVZ_caveAwardBox : MonoBehaviour
     {
         // Hiding is delayed 0.3 seconds, which is longer than the 0.1 second show delay.
         yield return new WaitForSeconds(0.3f);
-        if (win_plant != null)
+        if (caveInfoTips != null)
         {
-            win_plant.hideWindow();
+            caveInfoTips.hideWindow();
         }
     }
 					

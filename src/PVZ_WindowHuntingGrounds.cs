@@ -63,10 +63,10 @@ public class PVZ_WindowHuntingGrounds : NGUI_windowBase
 		}
 		if (gameObjName == "Button_A2")
 		{
-			string url2 = PVZ_networkManager.ServerPath + "/pvz/index.php/cave/index/id/" + game_manager.Player.Id.ToString() + "/type/public?pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+			string url = PVZ_networkManager.ServerPath + "/pvz/index.php/cave/index/id/" + game_manager.Player.Id.ToString() + "/type/public?pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 			PVZ_networkManager.setFullScreentLoading(true);
 			PVZ_networkManager.CleanNetNodeList();
-			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(null, "public", 15, url2));
+			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(null, "public", 15, url));
 			PVZ_networkManager.beginNetNodeList();
 			// Tutorial step 200 moves on only through the public ground.
 			if (game_manager.Player.newPlayer_win != null && game_manager.Player.newPlayer_win.STEP == 200)
@@ -88,10 +88,10 @@ public class PVZ_WindowHuntingGrounds : NGUI_windowBase
 				NGUI_manager.openWindow("PVZ_messagebox_lineError", this.fatherWindow).GetComponent<PVZ_messagebox_errorLine>().startError(PVZ_XML_manager.getLanguageByName("@firstpage003"));
 				return;
 			}
-			string url3 = PVZ_networkManager.ServerPath + "/pvz/index.php/cave/index/id/" + game_manager.Player.Id.ToString() + "/type/private_2?pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+			string url = PVZ_networkManager.ServerPath + "/pvz/index.php/cave/index/id/" + game_manager.Player.Id.ToString() + "/type/private_2?pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
 			PVZ_networkManager.setFullScreentLoading(true);
 			PVZ_networkManager.CleanNetNodeList();
-			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(null, "private_2", 15, url3));
+			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(null, "private_2", 15, url));
 			PVZ_networkManager.beginNetNodeList();
 			this.windowAnim = GUI_anim_class.None;
 		}
@@ -103,54 +103,54 @@ public class PVZ_WindowHuntingGrounds : NGUI_windowBase
 	/// </summary>
 	public void SetTaskArrorwGuide()
 	{
-		PVZ_windowMain component = NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_windowMain").gameObject.GetComponent<PVZ_windowMain>();
-		if (component.TaskArrorw_1 && this.ButtonPublic.FindChild("Arrorw") == null)
+		PVZ_windowMain mainWindow = NGUI_manager.UIScaleRoot.transform.FindChild("PVZ_windowMain").gameObject.GetComponent<PVZ_windowMain>();
+		if (mainWindow.TaskArrorw_1 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_2 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_2 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_4 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_4 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_5 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_5 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_6 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_6 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_7 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_7 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_11 && this.ButtonPersonal.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_11 && this.ButtonPersonal.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_15 && this.ButtonPersonal.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_15 && this.ButtonPersonal.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_17 && this.ButtonPersonal.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_17 && this.ButtonPersonal.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPersonal, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_19 && this.ButtonNight.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_19 && this.ButtonNight.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonNight, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonNight, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_20 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_20 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
-		if (component.TaskArrorw_21 && this.ButtonPublic.FindChild("Arrorw") == null)
+		if (mainWindow.TaskArrorw_21 && this.ButtonPublic.FindChild("Arrorw") == null)
 		{
-			component.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
+			mainWindow.SetArrorw(this.ButtonPublic, new Vector3(0f, 200f, -10f), new Vector3(1.5f, 1.5f, 1f), default(Vector3));
 		}
 	}
 }

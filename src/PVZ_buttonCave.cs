@@ -169,22 +169,22 @@ public class PVZ_buttonCave : NGUI_buttonBase {
     /// </summary>
     private void SetArrorw()
     {
-        PVZ_windowMain thiswindow = NGUI_manager.mainWindow;
+        PVZ_windowMain mainWindow = NGUI_manager.mainWindow;
         PVZ_windowCaveChoose thisWin = fatherWindow.GetComponent<PVZ_windowCaveChoose>();
         if (this.name == "PVZ_caveButton1")
         {
-            if (thiswindow.TaskArrorw_1)
+            if (mainWindow.TaskArrorw_1)
             {
                 if (thisWin.Task1state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task1state == 1)
                 {
-                    thiswindow.TaskArrorw_1 = false;
+                    mainWindow.TaskArrorw_1 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
                         GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -199,18 +199,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         }
         if (this.name == "PVZ_caveButton2")
         {
-            if (thiswindow.TaskArrorw_2)
+            if (mainWindow.TaskArrorw_2)
             {
                 if (thisWin.Task2state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task2state == 1)
                 {
-                    thiswindow.TaskArrorw_2 = false;
+                    mainWindow.TaskArrorw_2 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
                         GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -222,18 +222,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         }
         if (this.name == "PVZ_caveButton3")
         {
-            if (thiswindow.TaskArrorw_4)
+            if (mainWindow.TaskArrorw_4)
             {
                 if (thisWin.Task4state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task4state == 1)
                 {
-                    thiswindow.TaskArrorw_4 = false;
+                    mainWindow.TaskArrorw_4 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
                         GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -255,13 +255,13 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     if (this.name == "PVZ_caveButton1" || this.name == "PVZ_caveButton2" || this.name == "PVZ_caveButton3")
                     {
                         HoleType type = targetCave.getType();
-                        thiswindow.TaskArrorw_7 = false;
-                        thiswindow.TaskArrorw_20 = false;
+                        mainWindow.TaskArrorw_7 = false;
+                        mainWindow.TaskArrorw_20 = false;
                         if (type == HoleType.ARRIVE)
                         {
                             if (this.transform.FindChild("Arrorw") == null)
                             {
-                                thiswindow.SetArrorw(this.transform, new Vector3(25, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
+                                mainWindow.SetArrorw(this.transform, new Vector3(25, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
                             }
                         }
                         else
@@ -279,18 +279,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         }
         if (this.name == "PVZ_caveButton3")
         {
-            if (thiswindow.TaskArrorw_5)
+            if (mainWindow.TaskArrorw_5)
             {
                 if (thisWin.Task5state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task5state == 1)
                 {
-                    thiswindow.TaskArrorw_5 = false;
+                    mainWindow.TaskArrorw_5 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
                         GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -305,18 +305,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton13")
             {
-                if (thiswindow.TaskArrorw_11)
+                if (mainWindow.TaskArrorw_11)
                 {
                     if (thisWin.Task11state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task11state == 1)
                     {
-                        thiswindow.TaskArrorw_11 = false;
+                        mainWindow.TaskArrorw_11 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
                             GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -331,18 +331,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton14")
             {
-                if (thiswindow.TaskArrorw_15)
+                if (mainWindow.TaskArrorw_15)
                 {
                     if (thisWin.Task15state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task15state == 1)
                     {
-                        thiswindow.TaskArrorw_15 = false;
+                        mainWindow.TaskArrorw_15 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
                             GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -357,18 +357,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton15")
             {
-                if (thiswindow.TaskArrorw_17)
+                if (mainWindow.TaskArrorw_17)
                 {
                     if (thisWin.Task17state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task17state == 1)
                     {
-                        thiswindow.TaskArrorw_17 = false;
+                        mainWindow.TaskArrorw_17 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
                             GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -383,18 +383,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton25")
             {
-                if (thiswindow.TaskArrorw_19)
+                if (mainWindow.TaskArrorw_19)
                 {
                     if (thisWin.Task19state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task19state == 1)
                     {
-                        thiswindow.TaskArrorw_19 = false;
+                        mainWindow.TaskArrorw_19 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
                             GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -409,18 +409,18 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton4")
             {
-                if (thiswindow.TaskArrorw_21)
+                if (mainWindow.TaskArrorw_21)
                 {
                     if (thisWin.Task21state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task21state == 1)
                     {
-                        thiswindow.TaskArrorw_21 = false;
+                        mainWindow.TaskArrorw_21 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
                             GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
@@ -466,8 +466,8 @@ public class PVZ_buttonbuyBookInCave : NGUI_buttonBase
         int itemSum = item.Get_amount();
         string str = "";
         str = PVZ_XML_manager.getLanguageByName("@window122", "1", item.Get_name(), "", "", "");
-        GameObject go = NGUI_manager.openWindow("PVZ_Window_msgItemOption", fatherWindow);
-        PVZ_Window_msgItemOption msgWin = go.GetComponent<PVZ_Window_msgItemOption>();
+        GameObject windowObject = NGUI_manager.openWindow("PVZ_Window_msgItemOption", fatherWindow);
+        PVZ_Window_msgItemOption msgWin = windowObject.GetComponent<PVZ_Window_msgItemOption>();
         msgWin.SetFatherWindow(fatherWindow);
         Texture2D tex = null;
         tex = Resources.Load("PVZ/texture/tool_ico/" + PVZ_Tool_manager.getImageID(item.Get_id())) as Texture2D;//图片

@@ -52,14 +52,14 @@ public class PVZ_window_cave_info_tips:NGUI_windowBase {
                 // branch shows them in that order.
                 string[] awards=new string[total];
 
-                int id = 0;
+                int awardIndex = 0;
                 for (int i = 0; i < caveInfo.award_tool.Count; i++) {
-                    awards[id] = caveInfo.award_tool[i].Get_name();
-                    id++;
+                    awards[awardIndex] = caveInfo.award_tool[i].Get_name();
+                    awardIndex++;
                 }
                 for (int i = 0; i < caveInfo.award_org.Count; i++) {
-                    awards[id] = caveInfo.award_org[i].Get_name();
-                    id++;
+                    awards[awardIndex] = caveInfo.award_org[i].Get_name();
+                    awardIndex++;
                 }
                 
                 // When every reward fits, the labels are filled in order and the spare labels are

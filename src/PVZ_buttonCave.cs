@@ -169,76 +169,76 @@ public class PVZ_buttonCave : NGUI_buttonBase {
     /// </summary>
     private void SetArrorw()
     {
-        PVZ_windowMain thiswindow = NGUI_manager.mainWindow;
+        PVZ_windowMain mainWindow = NGUI_manager.mainWindow;
         PVZ_windowCaveChoose thisWin = fatherWindow.GetComponent<PVZ_windowCaveChoose>();
         if (this.name == "PVZ_caveButton1")
         {
-            if (thiswindow.TaskArrorw_1)
+            if (mainWindow.TaskArrorw_1)
             {
                 if (thisWin.Task1state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task1state == 1)
                 {
-                    thiswindow.TaskArrorw_1 = false;
+                    mainWindow.TaskArrorw_1 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
                         // The arrow is renamed before Destroy because Destroy takes effect only at
                         // the end of the frame. Renaming it keeps a FindChild("Arrorw") later in
                         // the same frame from finding the dying object.
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
         }
         if (this.name == "PVZ_caveButton2")
         {
-            if (thiswindow.TaskArrorw_2)
+            if (mainWindow.TaskArrorw_2)
             {
                 if (thisWin.Task2state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task2state == 1)
                 {
-                    thiswindow.TaskArrorw_2 = false;
+                    mainWindow.TaskArrorw_2 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
         }
         if (this.name == "PVZ_caveButton3")
         {
-            if (thiswindow.TaskArrorw_4)
+            if (mainWindow.TaskArrorw_4)
             {
                 if (thisWin.Task4state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task4state == 1)
                 {
-                    thiswindow.TaskArrorw_4 = false;
+                    mainWindow.TaskArrorw_4 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -255,22 +255,22 @@ public class PVZ_buttonCave : NGUI_buttonBase {
                     if (this.name == "PVZ_caveButton1" || this.name == "PVZ_caveButton2" || this.name == "PVZ_caveButton3")
                     {
                         HoleType type = targetCave.getType();
-                        thiswindow.TaskArrorw_7 = false;
-                        thiswindow.TaskArrorw_20 = false;
+                        mainWindow.TaskArrorw_7 = false;
+                        mainWindow.TaskArrorw_20 = false;
                         if (type == HoleType.ARRIVE)
                         {
                             if (this.transform.FindChild("Arrorw") == null)
                             {
-                                thiswindow.SetArrorw(this.transform, new Vector3(25, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
+                                mainWindow.SetArrorw(this.transform, new Vector3(25, 172f, -10), new Vector3(1.5f, 1.5f, 1f), new Vector3(0, 0, 0));
                             }
                         }
                         else
                         {
                             if (this.transform.FindChild("Arrorw") != null)
                             {
-                                GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                                obj1.name = "dele";
-                                Destroy(obj1);
+                                GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                                arrow.name = "dele";
+                                Destroy(arrow);
                             }
                         }
                     }
@@ -279,23 +279,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         }
         if (this.name == "PVZ_caveButton3")
         {
-            if (thiswindow.TaskArrorw_5)
+            if (mainWindow.TaskArrorw_5)
             {
                 if (thisWin.Task5state == 0)
                 {
                     if (this.transform.FindChild("Arrorw") == null)
                     {
-                        thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                        mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                     }
                 }
                 if (thisWin.Task5state == 1)
                 {
-                    thiswindow.TaskArrorw_5 = false;
+                    mainWindow.TaskArrorw_5 = false;
                     if (this.transform.FindChild("Arrorw") != null)
                     {
-                        GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                        obj1.name = "dele";
-                        Destroy(obj1);
+                        GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                        arrow.name = "dele";
+                        Destroy(arrow);
                     }
                 }
             }
@@ -305,23 +305,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton13")
             {
-                if (thiswindow.TaskArrorw_11)
+                if (mainWindow.TaskArrorw_11)
                 {
                     if (thisWin.Task11state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task11state == 1)
                     {
-                        thiswindow.TaskArrorw_11 = false;
+                        mainWindow.TaskArrorw_11 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -331,23 +331,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton14")
             {
-                if (thiswindow.TaskArrorw_15)
+                if (mainWindow.TaskArrorw_15)
                 {
                     if (thisWin.Task15state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task15state == 1)
                     {
-                        thiswindow.TaskArrorw_15 = false;
+                        mainWindow.TaskArrorw_15 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -357,23 +357,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton15")
             {
-                if (thiswindow.TaskArrorw_17)
+                if (mainWindow.TaskArrorw_17)
                 {
                     if (thisWin.Task17state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task17state == 1)
                     {
-                        thiswindow.TaskArrorw_17 = false;
+                        mainWindow.TaskArrorw_17 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -383,23 +383,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton25")
             {
-                if (thiswindow.TaskArrorw_19)
+                if (mainWindow.TaskArrorw_19)
                 {
                     if (thisWin.Task19state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task19state == 1)
                     {
-                        thiswindow.TaskArrorw_19 = false;
+                        mainWindow.TaskArrorw_19 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -409,23 +409,23 @@ public class PVZ_buttonCave : NGUI_buttonBase {
         {
             if (this.name == "PVZ_caveButton4")
             {
-                if (thiswindow.TaskArrorw_21)
+                if (mainWindow.TaskArrorw_21)
                 {
                     if (thisWin.Task21state == 0)
                     {
                         if (this.transform.FindChild("Arrorw") == null)
                         {
-                            thiswindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
+                            mainWindow.SetArrorw(this.transform, new Vector3(0, 172f, -10), new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0, 0));
                         }
                     }
                     if (thisWin.Task21state == 1)
                     {
-                        thiswindow.TaskArrorw_21 = false;
+                        mainWindow.TaskArrorw_21 = false;
                         if (this.transform.FindChild("Arrorw") != null)
                         {
-                            GameObject obj1 = this.transform.FindChild("Arrorw").gameObject;
-                            obj1.name = "dele";
-                            Destroy(obj1);
+                            GameObject arrow = this.transform.FindChild("Arrorw").gameObject;
+                            arrow.name = "dele";
+                            Destroy(arrow);
                         }
                     }
                 }
@@ -466,8 +466,8 @@ public class PVZ_buttonbuyBookInCave : NGUI_buttonBase
         int itemSum = item.Get_amount();
         string str = "";
         str = PVZ_XML_manager.getLanguageByName("@window122", "1", item.Get_name(), "", "", "");
-        GameObject go = NGUI_manager.openWindow("PVZ_Window_msgItemOption", fatherWindow);
-        PVZ_Window_msgItemOption msgWin = go.GetComponent<PVZ_Window_msgItemOption>();
+        GameObject windowObject = NGUI_manager.openWindow("PVZ_Window_msgItemOption", fatherWindow);
+        PVZ_Window_msgItemOption msgWin = windowObject.GetComponent<PVZ_Window_msgItemOption>();
         msgWin.SetFatherWindow(fatherWindow);
         Texture2D tex = null;
         tex = Resources.Load("PVZ/texture/tool_ico/" + PVZ_Tool_manager.getImageID(item.Get_id())) as Texture2D;//图片
@@ -492,7 +492,7 @@ public class PVZ_caveAwardBox : MonoBehaviour
 {
     public bool down;
     public PVZ_organisms_info org;
-    PVZ_window_cave_info_tips win_plant;
+    PVZ_window_cave_info_tips caveInfoTips;
     public PVZ_downInformation xx;
     /// <summary>
     /// Unity calls this as a coroutine, so returning an enumerator starts it. When a plant tooltip
@@ -524,13 +524,13 @@ public class PVZ_caveAwardBox : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (down)
         {
-            win_plant = NGUI_manager.openWindow("PVZ_window_cave_info_tips").GetComponent<PVZ_window_cave_info_tips>();
-            win_plant.setCaveInfo(xx.caveInfo);
-            win_plant.transform.parent = this.transform.parent;
-            win_plant.transform.FindChild("root").localScale = new Vector3(1, 1, 1);
+            caveInfoTips = NGUI_manager.openWindow("PVZ_window_cave_info_tips").GetComponent<PVZ_window_cave_info_tips>();
+            caveInfoTips.setCaveInfo(xx.caveInfo);
+            caveInfoTips.transform.parent = this.transform.parent;
+            caveInfoTips.transform.FindChild("root").localScale = new Vector3(1, 1, 1);
             // The tooltip sits 100 to the left of and 74 above the box, in the parent's local
             // space, which is why it is reparented first.
-            win_plant.beginPosition = new Vector3(this.transform.localPosition.x - 100, this.transform.localPosition.y + 74, -10);
+            caveInfoTips.beginPosition = new Vector3(this.transform.localPosition.x - 100, this.transform.localPosition.y + 74, -10);
         }
     }
 
@@ -538,9 +538,9 @@ public class PVZ_caveAwardBox : MonoBehaviour
     {
         // Hiding is delayed 0.3 seconds, which is longer than the 0.1 second show delay.
         yield return new WaitForSeconds(0.3f);
-        if (win_plant != null)
+        if (caveInfoTips != null)
         {
-            win_plant.hideWindow();
+            caveInfoTips.hideWindow();
         }
     }
 					

@@ -94,7 +94,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 	/// Tab index 0 loads recommendations (reply ID 1010), 1 loads requests (reply ID 1012) and 2
 	/// loads the friend list (reply ID 11). Any other value queues a null node.
 	/// </summary>
-	private void showWindow(int m)
+	private void showWindow(int tabIndex)
 	{
 		pageSlider_recommand.SetActive(false);
 		pageSlider_normal.SetActive(false);
@@ -102,7 +102,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 		buttonOneKey.SetActive(true);
 		PVZ_netNode_ctrl netNode=null;
 		string url=string.Empty;
-		if(m==0)
+		if(tabIndex==0)
 		{
 			TabController.SetCurrentTabWithName("Button_Recommend");
 	 		content.hideAllButton();
@@ -111,7 +111,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 			url=PVZ_networkManager.ServerPath+"/pvz/index.php/friend/getrec?pvz_ios_cookie="+PVZ_networkManager.PVZ_Cookie; 
 			netNode=PVZ_networkManager.createNetNode(this,"getrec",1010,url);
 		}
-		else if(m==1)
+		else if(tabIndex==1)
 		{
 			TabController.SetCurrentTabWithName("Button_AddFriends");
 			contentBase.hideAllButton();
@@ -122,7 +122,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 			netNode=PVZ_networkManager.createNetNode(this,"getreq",1012,url);	
 		}
 		
-		else if(m==2)
+		else if(tabIndex==2)
 		{
 			TabController.SetCurrentTabWithName("Button_MyFriends");
 			buttonOneKey.SetActive(false);
@@ -172,28 +172,27 @@ public class PVZ_windowFriends : NGUI_windowBase
 		// The index prefix makes row names unique and puts them in order, such as
 		// "0PVZ_buttonToolMyFriends1", "1PVZ_buttonToolMyFriends1".
 		friendTool.gameObject.name=count.ToString()+friendTool.gameObject.name;
-		PVZ_buttonToolMyFriends1 fri1=friendTool.GetComponent<PVZ_buttonToolMyFriends1>();
-		buttonFriendsList.Add(fri1);
-		fri1.setFatherWindow (this);
-		fri1.buttonDeleteFriend.init(info.getID().ToString(),info.getNickName());
-		fri1.buttonInteract.init(info.getID().ToString(),info.getNickName());
-		fri1.buttonDeleteFriend.setFatherWindow(this);
-		fri1.buttonInteract.setFatherWindow(this);
+		PVZ_buttonToolMyFriends1 friendRow=friendTool.GetComponent<PVZ_buttonToolMyFriends1>();
+		buttonFriendsList.Add(friendRow);
+		friendRow.setFatherWindow (this);
+		friendRow.buttonDeleteFriend.init(info.getID().ToString(),info.getNickName());
+		friendRow.buttonInteract.init(info.getID().ToString(),info.getNickName());
+		friendRow.buttonDeleteFriend.setFatherWindow(this);
+		friendRow.buttonInteract.setFatherWindow(this);
 		
 		
-		fri1.nickName.text=PVZ_XML_manager.getLanguageByName("@friends09")+":"+info.getNickName();
-		fri1.grade.text=PVZ_XML_manager.getLanguageByName("@friends17")+":"+info.getGrade();
-		NGUI_manager.getSpriteName(fri1.ico,info.getFaceUrl());
+		friendRow.nickName.text=PVZ_XML_manager.getLanguageByName("@friends09")+":"+info.getNickName();
+		friendRow.grade.text=PVZ_XML_manager.getLanguageByName("@friends17")+":"+info.getGrade();
+		NGUI_manager.getSpriteName(friendRow.ico,info.getFaceUrl());
 		// A VIP grade of 0 hides the badge. Grade 3, for example, uses the sprite "v3-1".
 		if(info.getVip_grade()==0)
 		{
-			fri1.vip_level.enabled=false;
+			friendRow.vip_level.enabled=false;
 		}
 		else
 		{
-			fri1.vip_level.enabled=true;
-			string name="v"+info.getVip_grade().ToString()+"-1";
-			fri1.vip_level.spriteName=name;
+			friendRow.vip_level.enabled=true;
+			friendRow.vip_level.spriteName="v"+info.getVip_grade().ToString()+"-1";
 		}
 		
 	}
@@ -233,8 +232,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 		
 		// The blink button belongs to the main window, so NGUI_manager.mainWindow must already
 		// exist when this window starts.
-		Transform tran=NGUI_manager.mainWindow.friendIrequestOther;
-		blinkButton=tran.GetComponent<NGUI_canBlinkButton>();
+		blinkButton=NGUI_manager.mainWindow.friendIrequestOther.GetComponent<NGUI_canBlinkButton>();
 		
 		if(buttonFriendsList==null)
 		{
@@ -416,10 +414,10 @@ public class PVZ_windowFriends : NGUI_windowBase
 				SetRequestCount(RequestCount);
 				// Refreshes the friend list with a null father, so the ID 11 branch above skips
 				// this reply and the table stays as it was.
-				PVZ_netNode_ctrl node111=PVZ_networkManager.createNetNodeFromXML(null,11);
+				PVZ_netNode_ctrl friendListNode=PVZ_networkManager.createNetNodeFromXML(null,11);
 				PVZ_networkManager.setFullScreentLoading(false);
 				PVZ_networkManager.CleanNetNodeList();
-				PVZ_networkManager.addNetNodeToList(node111);
+				PVZ_networkManager.addNetNodeToList(friendListNode);
 				PVZ_networkManager.beginNetNodeList();
 				
 				

@@ -54,7 +54,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 				return t;
 			}
 		}
-		return (T)((object)null);
+		return null;
 	}
 
 	protected override void begin()
@@ -76,7 +76,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 	/// </summary>
 	private List<string> GetImageNumberSpriteName(int num, bool isRedNumber)
 	{
-		List<string> list = new List<string>();
+		List<string> spriteNames = new List<string>();
 		if (num > 999)
 		{
 			num = 999;
@@ -85,28 +85,28 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		{
 			if (isRedNumber)
 			{
-				list.Add("r0");
+				spriteNames.Add("r0");
 			}
 			else
 			{
-				list.Add("y0");
+				spriteNames.Add("y0");
 			}
-			return list;
+			return spriteNames;
 		}
 		while (num != 0)
 		{
-			int num2 = num % 10;
+			int digit = num % 10;
 			if (isRedNumber)
 			{
-				list.Add("r" + num2);
+				spriteNames.Add("r" + digit);
 			}
 			else
 			{
-				list.Add("y" + num2);
+				spriteNames.Add("y" + digit);
 			}
 			num /= 10;
 		}
-		return list;
+		return spriteNames;
 	}
 
 	private void ShowImageNumber(GameObject numberRoot, List<string> numberStr)
@@ -115,14 +115,14 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		{
 			return;
 		}
-		Transform transform = null;
+		Transform digitsRoot = null;
 		numberRoot.SetActive(true);
 		int count = numberStr.Count;
 		switch (count)
 		{
 		case 1:
 		{
-			transform = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
+			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
 			Transform nguipart = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
 			if (nguipart != null)
 			{
@@ -137,7 +137,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		}
 		case 2:
 		{
-			transform = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
+			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
 			Transform nguipart2 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
 			if (nguipart2 != null)
 			{
@@ -152,7 +152,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		}
 		case 3:
 		{
-			transform = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
+			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
 			Transform nguipart3 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
 			if (nguipart3 != null)
 			{
@@ -169,13 +169,13 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		// Because digits run lowest first, index 0 goes to sprite "Number1".
 		for (int i = numberStr.Count - 1; i >= 0; i--)
 		{
-			UISprite nguipart4 = this.GetNGUIPart<UISprite>(transform, "Number" + (i + 1));
-			if (nguipart4 != null)
+			UISprite digitSprite = this.GetNGUIPart<UISprite>(digitsRoot, "Number" + (i + 1));
+			if (digitSprite != null)
 			{
-				nguipart4.spriteName = numberStr[i];
-				nguipart4.MakePixelPerfect();
+				digitSprite.spriteName = numberStr[i];
+				digitSprite.MakePixelPerfect();
 				// Shrinks each digit by 5 units on x and y after sizing it to its pixel size.
-				nguipart4.transform.localScale = new Vector3(nguipart4.transform.localScale.x - 5f, nguipart4.transform.localScale.y - 5f, 0f);
+				digitSprite.transform.localScale = new Vector3(digitSprite.transform.localScale.x - 5f, digitSprite.transform.localScale.y - 5f, 0f);
 			}
 		}
 	}
@@ -193,15 +193,15 @@ public class PVZ_inviteWindow : NGUI_windowBase
 			}
 			for (int i = 0; i < count; i++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.InviteRewardTemplate) as GameObject;
-				if (gameObject != null)
+				GameObject rewardRow = UnityEngine.Object.Instantiate(this.InviteRewardTemplate) as GameObject;
+				if (rewardRow != null)
 				{
-					gameObject.name = "rewardObj" + i;
-					gameObject.transform.parent = this.InviteRewardRoot.transform;
-					gameObject.transform.localPosition = new Vector3(23.65739f, i * -90, 0f);
-					gameObject.transform.localScale = Vector3.one;
-					gameObject.SetActive(true);
-					this.SetRewardInfor(invites[i], gameObject, i);
+					rewardRow.name = "rewardObj" + i;
+					rewardRow.transform.parent = this.InviteRewardRoot.transform;
+					rewardRow.transform.localPosition = new Vector3(23.65739f, i * -90, 0f);
+					rewardRow.transform.localScale = Vector3.one;
+					rewardRow.SetActive(true);
+					this.SetRewardInfor(invites[i], rewardRow, i);
 				}
 			}
 		}
@@ -211,49 +211,49 @@ public class PVZ_inviteWindow : NGUI_windowBase
 	{
 		if (invite != null && rewardObjRoot != null)
 		{
-			UILabel nguipart = this.GetNGUIPart<UILabel>(rewardObjRoot.transform, "rewardCount");
-			if (nguipart != null)
+			UILabel rewardCountLabel = this.GetNGUIPart<UILabel>(rewardObjRoot.transform, "rewardCount");
+			if (rewardCountLabel != null)
 			{
 				if (invite.tools != null)
 				{
 					if (invite.tools.Count > 0)
 					{
-						nguipart.text = "x" + invite.tools[0].amount;
+						rewardCountLabel.text = "x" + invite.tools[0].amount;
 					}
 				}
 			}
-			UITexture nguipart2 = this.GetNGUIPart<UITexture>(rewardObjRoot.transform, "Background");
-			if (nguipart2 != null)
+			UITexture rewardIcon = this.GetNGUIPart<UITexture>(rewardObjRoot.transform, "Background");
+			if (rewardIcon != null)
 			{
 				// Copies the material so each row's icon texture does not overwrite the shared
 				// one.
-				nguipart2.material = new Material(nguipart2.material);
+				rewardIcon.material = new Material(rewardIcon.material);
 				// A tier with no tools shows no icon.
 				if (invite.tools.Count > 0)
 				{
 					string path = "PVZ/texture/tool_ico/" + PVZ_Tool_manager.getToolInfoByID((int)PVZ_XML_manager.GetValue(invite.tools[0].id)).Get_img_id();
-					nguipart2.material.mainTexture = (Resources.Load(path) as Texture2D);
+					rewardIcon.material.mainTexture = (Resources.Load(path) as Texture2D);
 				}
 				this.SetRewardImagePressHandle(invite, rewardObjRoot);
 			}
 			this.SetRecieveRewardButton(rewardObjRoot, invite, index);
-			Transform nguipart3 = this.GetNGUIPart<Transform>(rewardObjRoot.transform, "InviteFriendNumber");
-			if (nguipart3 != null)
+			Transform inviteFriendNumber = this.GetNGUIPart<Transform>(rewardObjRoot.transform, "InviteFriendNumber");
+			if (inviteFriendNumber != null)
 			{
 				List<string> numberStr = this.GetImageNumberSpriteName(invite.num, false);
-				this.ShowImageNumber(nguipart3.gameObject, numberStr);
+				this.ShowImageNumber(inviteFriendNumber.gameObject, numberStr);
 			}
 		}
 	}
 
 	private void SetRewardImagePressHandle(PVZ_inviteClass invite, GameObject rewardObjRoot)
 	{
-		PVZ_inviteTips nguipart = this.GetNGUIPart<PVZ_inviteTips>(rewardObjRoot.transform, "RewardImg");
-		if (nguipart != null)
+		PVZ_inviteTips rewardTips = this.GetNGUIPart<PVZ_inviteTips>(rewardObjRoot.transform, "RewardImg");
+		if (rewardTips != null)
 		{
 			if (invite.tools != null)
 			{
-				nguipart.SetInviteTips(this, invite);
+				rewardTips.SetInviteTips(this, invite);
 			}
 		}
 	}
@@ -270,10 +270,10 @@ public class PVZ_inviteWindow : NGUI_windowBase
 			{
 				this.MyInviteCode.SetActive(true);
 				this.GetInviteCodeButton.SetActive(false);
-				UILabel nguipart = this.GetNGUIPart<UILabel>(this.MyInviteCode.transform, "InviteCodeLabel");
-				if (nguipart != null)
+				UILabel inviteCodeLabel = this.GetNGUIPart<UILabel>(this.MyInviteCode.transform, "InviteCodeLabel");
+				if (inviteCodeLabel != null)
 				{
-					nguipart.text = game_manager.Player.inviteCode;
+					inviteCodeLabel.text = game_manager.Player.inviteCode;
 				}
 			}
 		}
@@ -294,11 +294,11 @@ public class PVZ_inviteWindow : NGUI_windowBase
 
 	private void SetShareButton()
 	{
-		Transform nguipart = this.GetNGUIPart<Transform>(base.transform, "ButtonShare");
-		game_manager.CheckShowShareButton(nguipart, nguipart, true);
-		if (nguipart != null)
+		Transform shareButton = this.GetNGUIPart<Transform>(base.transform, "ButtonShare");
+		game_manager.CheckShowShareButton(shareButton, shareButton, true);
+		if (shareButton != null)
 		{
-			UIEventListener.Get(nguipart.gameObject).onClick = delegate(GameObject go)
+			UIEventListener.Get(shareButton.gameObject).onClick = delegate(GameObject go)
 			{
 				PVZ_windowShareMessage.ShowShareMessageWindow(1, string.Empty);
 			};
@@ -331,19 +331,19 @@ public class PVZ_inviteWindow : NGUI_windowBase
 			receiveRewardButton.gameObject.SetActive(true);
 			if (invite.IsReceiveReward == 2)
 			{
-				UISprite componentInChildren = receiveRewardButton.GetComponentInChildren<UISprite>();
-				if (componentInChildren != null)
+				UISprite buttonSprite = receiveRewardButton.GetComponentInChildren<UISprite>();
+				if (buttonSprite != null)
 				{
-					componentInChildren.spriteName = "hasGet";
+					buttonSprite.spriteName = "hasGet";
 				}
 				receiveRewardButton.collider.enabled = false;
 			}
 			else if (invite.IsReceiveReward == 1)
 			{
-				UISprite componentInChildren = receiveRewardButton.GetComponentInChildren<UISprite>();
-				if (componentInChildren != null)
+				UISprite buttonSprite = receiveRewardButton.GetComponentInChildren<UISprite>();
+				if (buttonSprite != null)
 				{
-					componentInChildren.spriteName = "GetReward";
+					buttonSprite.spriteName = "GetReward";
 				}
 				UIEventListener.Get(receiveRewardButton.gameObject).onClick = delegate(GameObject go)
 				{
@@ -441,8 +441,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		}
 		else if (netNode.ID == 210)
 		{
-			string attributeFromXmlString = this.GetAttributeFromXmlString(netNode.netNode.text, "code");
-			game_manager.Player.inviteCode = attributeFromXmlString;
+			game_manager.Player.inviteCode = this.GetAttributeFromXmlString(netNode.netNode.text, "code");
 			// Lets the button send again whether or not a code came back.
 			this.hasClickRequestInviteCode = false;
 			this.SetMySelfInviteCode();
@@ -458,10 +457,10 @@ public class PVZ_inviteWindow : NGUI_windowBase
 				{
 					if (this.currentReceiveRewardButton != null)
 					{
-						UISprite componentInChildren = this.currentReceiveRewardButton.GetComponentInChildren<UISprite>();
-						if (componentInChildren != null)
+						UISprite buttonSprite = this.currentReceiveRewardButton.GetComponentInChildren<UISprite>();
+						if (buttonSprite != null)
 						{
-							componentInChildren.spriteName = "hasGet";
+							buttonSprite.spriteName = "hasGet";
 						}
 						this.currentReceiveRewardButton.collider.enabled = false;
 					}
@@ -479,21 +478,21 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		PVZ_windowbattleAward pvz_windowbattleAward = NGUI_manager.openWindow("PVZ_windowbattleAward", null).GetComponent<PVZ_windowbattleAward>();
 		if (pvz_windowbattleAward != null)
 		{
-			List<json_battle_reward_toolinfo> list = new List<json_battle_reward_toolinfo>();
+			List<json_battle_reward_toolinfo> rewardTools = new List<json_battle_reward_toolinfo>();
 			for (int i = 0; i < this.invites[index].tools.Count; i++)
 			{
-				json_battle_reward_toolinfo json_battle_reward_toolinfo = new json_battle_reward_toolinfo();
-				json_battle_reward_toolinfo.id = this.invites[index].tools[i].id;
-				json_battle_reward_toolinfo.amount = this.invites[index].tools[i].amount;
-				list.Add(json_battle_reward_toolinfo);
+				json_battle_reward_toolinfo rewardTool = new json_battle_reward_toolinfo();
+				rewardTool.id = this.invites[index].tools[i].id;
+				rewardTool.amount = this.invites[index].tools[i].amount;
+				rewardTools.Add(rewardTool);
 			}
-			pvz_windowbattleAward.awardList_tool = list;
+			pvz_windowbattleAward.awardList_tool = rewardTools;
 			pvz_windowbattleAward.lastWindowName = base.name;
 		}
 		// Runs outside the null check, so the window component must exist.
-		foreach (json_battle_reward_toolinfo json_battle_reward_toolinfo2 in pvz_windowbattleAward.awardList_tool)
+		foreach (json_battle_reward_toolinfo rewardTool in pvz_windowbattleAward.awardList_tool)
 		{
-			pvz_wareHouseManager.addTool((int)PVZ_XML_manager.GetValue(json_battle_reward_toolinfo2.id), (int)PVZ_XML_manager.GetValue(json_battle_reward_toolinfo2.amount));
+			pvz_wareHouseManager.addTool((int)PVZ_XML_manager.GetValue(rewardTool.id), (int)PVZ_XML_manager.GetValue(rewardTool.amount));
 		}
 	}
 
@@ -501,8 +500,7 @@ public class PVZ_inviteWindow : NGUI_windowBase
 	{
 		if (EventMessage.MessageType == message_type.WIN_DISTROY && EventMessage.activeID == "vipUP")
 		{
-			string text = PVZ_XML_manager.getLanguageByName("@IOS_INV_002");
-			game_manager.CreateYellowBanner(text);
+			game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@IOS_INV_002"));
 		}
 	}
 }

@@ -223,8 +223,7 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
                 {
                     // NGUI colour markup: "[ff0000]" turns the text red and "[-]" restores the
                     // previous colour. This marks chapters above the player's grade.
-                    string levelColorString = "[ff0000]" +  item.Level.text + "[-]";
-                    item.Level.text = levelColorString;
+                    item.Level.text = "[ff0000]" +  item.Level.text + "[-]";
                 }
             }
             UIEventListener.Get(go).onClick = delegate (GameObject tmp)
@@ -534,10 +533,10 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
                 parameters += par[i];
             }
         }
-        string name = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=" + partName + parameters + "&a=" + requestMethodName + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
+        string url = PVZ_networkManager.ServerPath + "/pvz/index.php/amf/api?m=" + partName + parameters + "&a=" + requestMethodName + "&pvz_ios_cookie=" + PVZ_networkManager.PVZ_Cookie;
         // The reply comes back to this window's Event_NetMessage under the given id, as replies
         // from RequestInfo do under IDs 200 and 201.
-        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, requestMethodName, id, name));
+        PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this, requestMethodName, id, url));
         PVZ_networkManager.setFullScreentLoading(isFullScreen);
         PVZ_networkManager.beginNetNodeList();
     }
@@ -637,11 +636,11 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
                 SetAllLevelsInfor(netNode.netNode.text);
                 if (PVZ_battlemanager.failChoose > 0 && PVZ_battlemanager.failFromPlace == 9)
                 {
-                    PVZ_windowCommpound PVZ_Commpound = NGUI_manager.openWindow("PVZ_windowCompound", null).GetComponent<PVZ_windowCommpound>();
+                    PVZ_windowCommpound compoundWindow = NGUI_manager.openWindow("PVZ_windowCompound", null).GetComponent<PVZ_windowCommpound>();
                     // Tabs are chosen by failChoose: 1 opens tab1, and both 2 and 3 open tab2.
-                    if (PVZ_battlemanager.failChoose == 1) PVZ_Commpound.activetab = "tab1";
-                    if (PVZ_battlemanager.failChoose == 2) PVZ_Commpound.activetab = "tab2";
-                    if (PVZ_battlemanager.failChoose == 3) PVZ_Commpound.activetab = "tab2";
+                    if (PVZ_battlemanager.failChoose == 1) compoundWindow.activetab = "tab1";
+                    if (PVZ_battlemanager.failChoose == 2) compoundWindow.activetab = "tab2";
+                    if (PVZ_battlemanager.failChoose == 3) compoundWindow.activetab = "tab2";
                 }
                 break;
         }

@@ -135,26 +135,25 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
         {
             return;
         }
-        List<ActivityChapterLevelsJsonData> tempjsonDatalist = new List<ActivityChapterLevelsJsonData>();
         // Goes backwards so that RemoveAt does not skip entries; entries that are null or have no
         // id are removed from the caller's list.
         for (int i = jsonData.le.Count - 1; i >= 0; i--)
         {
-            ActivityChapterLevelsJsonData temp = jsonData.le[i];
-            if (temp ==  null || string.IsNullOrEmpty(temp.id))
+            ActivityChapterLevelsJsonData level = jsonData.le[i];
+            if (level ==  null || string.IsNullOrEmpty(level.id))
             {
                 jsonData.le.RemoveAt(i);
             }
         }
         // Pages needed. Example: 25 levels give ceil(25/12) = 3 pages, and the last page has 1
         // filled button. With zero levels no page is made.
-        int count = Mathf.CeilToInt(jsonData.le.Count / 12f);
+        int pageCount = Mathf.CeilToInt(jsonData.le.Count / 12f);
         isNeedScroll = false;
-        if (count > 1)
+        if (pageCount > 1)
         {
             isNeedScroll = true;
         }
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < pageCount; i++)
         {
             AddLevelsItem(i, jsonData);
         }
@@ -217,7 +216,7 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
                             {
                                 // The lambda captures this iteration's data, which is declared
                                 // inside the loop, so each button keeps its own level.
-                                UIEventListener.Get(itemScript.gameObject).onClick = delegate(GameObject temp)
+                                UIEventListener.Get(itemScript.gameObject).onClick = delegate(GameObject go)
                                 {
                                     PVZ_windowPlantChoose windowPlant = NGUI_manager.openWindow("PVZ_plantChoose", null).GetComponent<PVZ_windowPlantChoose>();
                                     // Boss state is stored statically, and the parent cast assumes

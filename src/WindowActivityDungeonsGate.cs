@@ -167,9 +167,8 @@ public class WindowActivityDungeonsGate : NGUI_windowBase
 
 	string getHintMessage(int numCount, int timesCount)
 	{
-		string str = PVZ_XML_manager.getLanguageByName("@ActiveDungeonsChapter_ChallengeTag",
+		return PVZ_XML_manager.getLanguageByName("@ActiveDungeonsChapter_ChallengeTag",
 			"" + numCount, "" + timesCount, null, null, null);
-		return str;
 	}
 
 	/// <summary>

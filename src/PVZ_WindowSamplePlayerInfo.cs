@@ -22,8 +22,8 @@ public class PVZ_WindowSamplePlayerInfo : NGUI_windowBase
 		this.gradeLabel.text = this.playerInfo.grade;
 		this.rankLabel.text = this.playerInfo.rank;
 		// Backslashes are stripped from the face URL before the image request.
-		string src = info.face.Replace("\\", string.Empty);
-		MonoBehaviour.print(src);
-		PVZ_networkManager.beginImageNode(this.faceTexture, src);
+		string faceUrl = info.face.Replace("\\", string.Empty);
+		MonoBehaviour.print(faceUrl);
+		PVZ_networkManager.beginImageNode(this.faceTexture, faceUrl);
 	}
 }

@@ -109,17 +109,17 @@ public class PVZ_windowInputName : NGUI_windowBase {
 		if(gameObjName=="ButtonGetName")
 		{
 			
-			// Random.Range with int arguments excludes the upper bound, so Index is always 0 or 1.
-			int Index=Random.Range(0,2);
-			randomName=NameLibrary.getName(Index);
-			string data=WWW.EscapeURL(randomName);
-			print(data);
-			string tempurl=PVZ_networkManager.ServerPath+"/pvz/index.php/api/existsuser?nickname="+data;
-			print(tempurl);
+			// Random.Range with int arguments excludes the upper bound, so sex is always 0 or 1.
+			int sex=Random.Range(0,2);
+			randomName=NameLibrary.getName(sex);
+			string escapedName=WWW.EscapeURL(randomName);
+			print(escapedName);
+			string url=PVZ_networkManager.ServerPath+"/pvz/index.php/api/existsuser?nickname="+escapedName;
+			print(url);
 			PVZ_networkManager.CleanNetNodeList();
 			// Here the node is added before setFullScreentLoading, which is the reverse of the
 			// order used elsewhere in these files.
-			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this,"CheckName",12345,tempurl));
+			PVZ_networkManager.addNetNodeToList(PVZ_networkManager.createNetNode(this,"CheckName",12345,url));
 			PVZ_networkManager.setFullScreentLoading(false);
 			PVZ_networkManager.beginNetNodeList();
 		}

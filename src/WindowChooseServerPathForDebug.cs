@@ -77,16 +77,16 @@ public class WindowChooseServerPathForDebug :NGUI_windowBase
     {
         // GetString returns empty for a missing key, and blank stored values are ignored, so the
         // current defaults stay.
-        string v1 = PlayerPrefs.GetString(key1);
-        if (v1.Trim() != string.Empty)
+        string savedHost = PlayerPrefs.GetString(key1);
+        if (savedHost.Trim() != string.Empty)
         {
-            input.text = v1;
+            input.text = savedHost;
         }
 
-        string v2 = PlayerPrefs.GetString(key2);
-        if (v2.Trim() != string.Empty)
+        string savedEntry = PlayerPrefs.GetString(key2);
+        if (savedEntry.Trim() != string.Empty)
         {
-            popupList.selection = v2;
+            popupList.selection = savedEntry;
         }
     }
 

@@ -11,16 +11,16 @@ public class ActivityDungeonsChapterHelpTips : NGUI_windowBase {
             TipsLabel.text = str;
             // Background height grows 20 per line plus 30 padding. Example: 3 lines give 90. The
             // width depends on the parent window.
-            string[] strArray = str.Split(new string[] { "\n" }, System.StringSplitOptions.None);
+            string[] lines = str.Split(new string[] { "\n" }, System.StringSplitOptions.None);
 
-            Vector3 pre = BackGoundImage.transform.localScale;
+            Vector3 oldScale = BackGoundImage.transform.localScale;
             if (fatherWindow.name == "WindowActivityDungeonsChapter")
             {
-                BackGoundImage.transform.localScale = new Vector3(320, strArray.Length * 20 + 30, pre.z);
+                BackGoundImage.transform.localScale = new Vector3(320, lines.Length * 20 + 30, oldScale.z);
             }
             else
             {
-                BackGoundImage.transform.localScale = new Vector3(420, strArray.Length * 20 + 30, pre.z);
+                BackGoundImage.transform.localScale = new Vector3(420, lines.Length * 20 + 30, oldScale.z);
             }
         }
     }

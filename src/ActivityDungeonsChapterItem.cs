@@ -12,10 +12,10 @@ public class ActivityDungeonsChapterItem : NGUI_buttonBase
         if (ChapterBackGround != null && !string.IsNullOrEmpty(bgImge))
         {
             // A missing texture leaves the old one in place instead of clearing it.
-            Texture te = Resources.Load("PVZ/texture/ActivityDungeons/" + bgImge)as Texture;
-            if (te != null)
+            Texture texture = Resources.Load("PVZ/texture/ActivityDungeons/" + bgImge)as Texture;
+            if (texture != null)
             {
-                ChapterBackGround.mainTexture = te;
+                ChapterBackGround.mainTexture = texture;
             }
         }
         if (ChapterName != null)

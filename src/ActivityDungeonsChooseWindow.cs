@@ -39,13 +39,13 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
         {
             isNeedScollView = true;
         }
-        foreach (var temp in data.datas)
+        foreach (var activity in data.datas)
         {
             // State "2" means open; every other state is shown as a closed placeholder with no
             // data.
-            if(temp.state == "2")
+            if(activity.state == "2")
             {
-                AddOpenedActivityFuben(openedIndex++, temp);
+                AddOpenedActivityFuben(openedIndex++, activity);
             }
             else 
             {
@@ -54,9 +54,9 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
 
             // Event 2's count is kept as the attempt cap for the gate window, which shows it when
             // its reset timer runs out.
-            if (temp.id == "2")
+            if (activity.id == "2")
             {
-                maxAttackTimes = Convert.ToInt32(temp.count);
+                maxAttackTimes = Convert.ToInt32(activity.count);
             }
         }
     }
@@ -155,10 +155,10 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
             // printed and no new window opens.
             HideDungeonsChooseWindow();
             ActivityChapterJsonData jsondata = JsonMapper.ToObject<ActivityChapterJsonData>(str);
-            GameObject obj = NGUI_manager.openWindow("WindowActivityDungeonsChapter", null);
-            if (obj != null)
+            GameObject windowObject = NGUI_manager.openWindow("WindowActivityDungeonsChapter", null);
+            if (windowObject != null)
             {
-                WindowActivityDungeonsChapter window = obj.GetComponent<WindowActivityDungeonsChapter>();
+                WindowActivityDungeonsChapter window = windowObject.GetComponent<WindowActivityDungeonsChapter>();
                 if (window != null)
                 {
                     window.SetFatherWindow(this);
@@ -180,10 +180,10 @@ public class ActivityDungeonsChooseWindow : NGUI_windowBase
         {
             HideDungeonsChooseWindow();
             ActivityGateJsonDatas jsondata = JsonMapper.ToObject<ActivityGateJsonDatas>(str);
-            GameObject obj = NGUI_manager.openWindow("WindowActivityDungeonsGate", null);
-            if (obj != null)
+            GameObject windowObject = NGUI_manager.openWindow("WindowActivityDungeonsGate", null);
+            if (windowObject != null)
             {
-                WindowActivityDungeonsGate window = obj.GetComponent<WindowActivityDungeonsGate>();
+                WindowActivityDungeonsGate window = windowObject.GetComponent<WindowActivityDungeonsGate>();
                 if (window != null)
                 {
                     window.SetFatherWindow(this);

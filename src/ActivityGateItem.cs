@@ -47,10 +47,10 @@ public class ActivityGateItem : NGUI_buttonBase
             }
             if (LevelImage != null)
             {
-                Texture te = Resources.Load("PVZ/Texture/StoneDungeons/ICO/" + data.img_id) as Texture;
-                if (te != null)
+                Texture texture = Resources.Load("PVZ/Texture/StoneDungeons/ICO/" + data.img_id) as Texture;
+                if (texture != null)
                 {
-                    LevelImage.mainTexture = te;
+                    LevelImage.mainTexture = texture;
                 }
             }
         }
@@ -124,10 +124,10 @@ public class ActivityGateItem : NGUI_buttonBase
             ResetPostion(CdTimeLabel.transform, 5);
             // D2 pads to two digits, for example 5:3:9 becomes 05:03:09. Hour can go above 23 only
             // when Day is 0, so it always stays below 24 here.
-            string str = string.Format("{0:D2}", format.Hour);
-            str += ":" + string.Format("{0:D2}", format.Minute);
-            str += ":" + string.Format("{0:D2}", format.second);
-            CdTimeLabel.text = str;
+            string clockText = string.Format("{0:D2}", format.Hour);
+            clockText += ":" + string.Format("{0:D2}", format.Minute);
+            clockText += ":" + string.Format("{0:D2}", format.second);
+            CdTimeLabel.text = clockText;
         }
     }
 

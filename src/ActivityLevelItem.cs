@@ -37,10 +37,10 @@ public class ActivityLevelItem : NGUI_buttonBase
             }
             if (LevelImage != null)
             {
-                Texture te = Resources.Load("PVZ/Texture/StoneDungeons/ICO/" + data.img_id) as Texture;
-                if (te != null)
+                Texture texture = Resources.Load("PVZ/Texture/StoneDungeons/ICO/" + data.img_id) as Texture;
+                if (texture != null)
                 {
-                    LevelImage.mainTexture = te;
+                    LevelImage.mainTexture = texture;
                 }
             }
             if (BossSprite != null)

@@ -33,8 +33,7 @@ public class PVZ_Tool_info
     /// </summary>
     public PVZ_Tool_info Copy()
     {
-        PVZ_Tool_info copy = (PVZ_Tool_info)MemberwiseClone();
-        return copy;
+        return (PVZ_Tool_info)MemberwiseClone();
     }
 
     public int Get_id() { return id; }

@@ -228,17 +228,17 @@ public class PVZ_WindowChat : NGUI_windowBase
 		{
 			this.warningMessageButtonList = new List<PVZ_ButtonWarningChatMessage>();
 		}
-		GameObject gameObject = game_manager.Create_NGUI_Obj("PVZ_ButtonWarningChatMessage");
+		GameObject row = game_manager.Create_NGUI_Obj("PVZ_ButtonWarningChatMessage");
 		// Prefixing a running counter keeps the children's names in order, which the UITable can
 		// use for sorting.
-		gameObject.gameObject.name = this.messageCount.ToString() + gameObject.gameObject.name;
+		row.gameObject.name = this.messageCount.ToString() + row.gameObject.name;
 		this.messageCount++;
-		gameObject.GetComponent<PVZ_ButtonWarningChatMessage>().init(text);
-		gameObject.GetComponent<PVZ_ButtonWarningChatMessage>().setFatherWindow(this.pvz_windowchat);
-		gameObject.transform.parent = this.messageTable.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.one;
-		this.warningMessageButtonList.Add(gameObject.GetComponent<PVZ_ButtonWarningChatMessage>());
+		row.GetComponent<PVZ_ButtonWarningChatMessage>().init(text);
+		row.GetComponent<PVZ_ButtonWarningChatMessage>().setFatherWindow(this.pvz_windowchat);
+		row.transform.parent = this.messageTable.transform;
+		row.transform.localScale = Vector3.one;
+		row.transform.localPosition = Vector3.one;
+		this.warningMessageButtonList.Add(row.GetComponent<PVZ_ButtonWarningChatMessage>());
 		this.messageTable.Reposition();
 		// Delayed so the scroll-to-bottom runs after the table has laid out the new row.
 		base.Invoke("UpdateUITable", 0.1f);
@@ -246,20 +246,20 @@ public class PVZ_WindowChat : NGUI_windowBase
 
 	private void AddNormalMessageButtonToUITable(Message ms)
 	{
-		GameObject gameObject = game_manager.Create_NGUI_Obj("PVZ_ButtonNormalChatMessage");
-		gameObject.gameObject.name = this.messageCount.ToString() + gameObject.gameObject.name;
+		GameObject row = game_manager.Create_NGUI_Obj("PVZ_ButtonNormalChatMessage");
+		row.gameObject.name = this.messageCount.ToString() + row.gameObject.name;
 		this.messageCount++;
 		bool needprint = true;
-		// Type 1 rows are created with needprint false. Every other type passes true.
+		// System rows are created with needprint false. Every other type passes true.
 		if (ms.getType() == Message.SYSTEM)
 		{
 			needprint = false;
 		}
-		gameObject.GetComponent<PVZ_ButtonNormalChatMessage>().init(ms.getSrcID(), ms.getText(), ms.getSrc(), needprint, this);
-		gameObject.transform.parent = this.messageTable.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.one;
-		this.normalMessageButtonList.Add(gameObject.GetComponent<PVZ_ButtonNormalChatMessage>());
+		row.GetComponent<PVZ_ButtonNormalChatMessage>().init(ms.getSrcID(), ms.getText(), ms.getSrc(), needprint, this);
+		row.transform.parent = this.messageTable.transform;
+		row.transform.localScale = Vector3.one;
+		row.transform.localPosition = Vector3.one;
+		this.normalMessageButtonList.Add(row.GetComponent<PVZ_ButtonNormalChatMessage>());
 		this.messageTable.Reposition();
 		base.Invoke("UpdateUITable", 0.1f);
 	}

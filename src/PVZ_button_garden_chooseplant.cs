@@ -76,7 +76,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			DragState = -1;
 		}
 		CheckTask ();
-		Vector2 tmp = Vector2.zero;
+		Vector2 mousePos = Vector2.zero;
 		if (DragState == -1) {
 			return;
 		}
@@ -119,9 +119,9 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				tmpxx.transform.parent = win_gardentable_my.transform.FindChild("root");
 			}
 			
-			tmp = NGUI_manager.getMousePosition();
+			mousePos = NGUI_manager.getMousePosition();
 			// Keep the panel's z so the preview draws on the same layer as the UI.
-			tmpxx.transform.position = new Vector3( tmp.x,tmp.y,fatherWindow.transform.position.z );
+			tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,fatherWindow.transform.position.z );
 			tmpxx.transform.localScale = new Vector3(1f,1f,1f);
 			
 			DragState = 1;
@@ -149,7 +149,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			// repeating the last spacing.
 			if( game_manager.Player.Id  != game_manager.Player.garden.get_garden_ID())
 			{
-				tmp = NGUI_manager.getMousePosition();
+				mousePos = NGUI_manager.getMousePosition();
 				Vector2 pos02 = win_gardentable_friend.cell02.transform.position;
 				Vector2 pos12 = win_gardentable_friend.cell12.transform.position;
 				Vector2 pos22 = win_gardentable_friend.cell22.transform.position;
@@ -159,28 +159,28 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 			
 				// Inside a cell the preview snaps to that cell's centre and can_set() colours it.
 				// Outside every cell it follows the pointer, turns red, and cannot be dropped.
-				if( tmp.x>pos02.x && tmp.x < pos12.x )
+				if( mousePos.x>pos02.x && mousePos.x < pos12.x )
 				{
-					if( tmp.y>pos01.y&&tmp.y<pos02.y )
+					if( mousePos.y>pos01.y&&mousePos.y<pos02.y )
 					{
 						tmpxx.transform.position = new Vector3( (pos02.x+pos12.x)/2, 
 					                                       (pos02.y+pos01.y)/2, 
 					                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos01.y&&tmp.y>pos00.y)
+					}else if( mousePos.y<pos01.y&&mousePos.y>pos00.y)
 					{
 						tmpxx.transform.position = new Vector3( (pos02.x+pos12.x)/2, 
 						                                       (pos01.y+pos00.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos00.y && tmp.y>(pos00.y-(pos01.y-pos00.y)))
+					}else if( mousePos.y<pos00.y && mousePos.y>(pos00.y-(pos01.y-pos00.y)))
 					{
 						tmpxx.transform.position = new Vector3( (pos02.x+pos12.x)/2, 
 						                                       (pos00.y+pos01.y)/2-(pos01.y-pos00.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -190,28 +190,28 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						}
 						isSet = false;
 					}
-				}else if( tmp.x>pos12.x && tmp.x < pos22.x )
+				}else if( mousePos.x>pos12.x && mousePos.x < pos22.x )
 				{
-					if( tmp.y>pos01.y&&tmp.y<pos02.y )
+					if( mousePos.y>pos01.y&&mousePos.y<pos02.y )
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos12.x)/2, 
 						                                       (pos02.y+pos01.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos01.y&&tmp.y>pos00.y)
+					}else if( mousePos.y<pos01.y&&mousePos.y>pos00.y)
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos12.x)/2, 
 						                                       (pos01.y+pos00.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos00.y && tmp.y>(pos00.y-(pos01.y-pos00.y)))
+					}else if( mousePos.y<pos00.y && mousePos.y>(pos00.y-(pos01.y-pos00.y)))
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos12.x)/2, 
 						                                       (pos00.y+pos01.y)/2-(pos01.y-pos00.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -221,28 +221,28 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						}
 						isSet = false;
 					}
-				}else if( tmp.x>pos22.x && tmp.x < pos32.x )
+				}else if( mousePos.x>pos22.x && mousePos.x < pos32.x )
 				{
-					if( tmp.y>pos01.y&&tmp.y<pos02.y )
+					if( mousePos.y>pos01.y&&mousePos.y<pos02.y )
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos32.x)/2, 
 						                                       (pos02.y+pos01.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos01.y&&tmp.y>pos00.y)
+					}else if( mousePos.y<pos01.y&&mousePos.y>pos00.y)
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos32.x)/2, 
 						                                       (pos01.y+pos00.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos00.y && tmp.y>(pos00.y-(pos01.y-pos00.y)))
+					}else if( mousePos.y<pos00.y && mousePos.y>(pos00.y-(pos01.y-pos00.y)))
 					{
 						tmpxx.transform.position = new Vector3( (pos22.x+pos32.x)/2, 
 						                                       (pos00.y+pos01.y)/2-(pos01.y-pos00.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -252,28 +252,28 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						}
 						isSet = false;
 					}
-				}else if( tmp.x>pos32.x && tmp.x < (pos32.x*2-pos22.x))
+				}else if( mousePos.x>pos32.x && mousePos.x < (pos32.x*2-pos22.x))
 				{
-					if( tmp.y>pos01.y&&tmp.y<pos02.y )
+					if( mousePos.y>pos01.y&&mousePos.y<pos02.y )
 					{
 						tmpxx.transform.position = new Vector3( (pos32.x*3-pos22.x)/2, 
 						                                       (pos02.y+pos01.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos01.y&&tmp.y>pos00.y)
+					}else if( mousePos.y<pos01.y&&mousePos.y>pos00.y)
 					{
 						tmpxx.transform.position = new Vector3( (pos32.x*3-pos22.x)/2, 
 						                                       (pos01.y+pos00.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<pos00.y && tmp.y>(pos00.y-(pos01.y-pos00.y)))
+					}else if( mousePos.y<pos00.y && mousePos.y>(pos00.y-(pos01.y-pos00.y)))
 					{
 						tmpxx.transform.position = new Vector3( (pos32.x*3-pos22.x)/2, 
 						                                       (pos00.y+pos01.y)/2-(pos01.y-pos00.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -284,7 +284,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						isSet = false;
 					}
 				}else{
-					tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+					tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 					if( info.Get_width()==1)
 					{
 						plantMove_tmp.buttom.spriteName = "red";
@@ -296,34 +296,34 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 				}
 			}else if( game_manager.Player.Id  == game_manager.Player.garden.get_garden_ID())
 			{
-				tmp = NGUI_manager.getMousePosition();
+				mousePos = NGUI_manager.getMousePosition();
 				Vector2 coll40 = win_gardentable_my.cell40.transform.position;
 				Vector2 coll50 = win_gardentable_my.cell50.transform.position;
 				Vector2 coll41 = win_gardentable_my.cell41.transform.position;
 				Vector2 coll42 = win_gardentable_my.cell42.transform.position;
 				
-				if( tmp.x>coll40.x && tmp.x < coll50.x )
+				if( mousePos.x>coll40.x && mousePos.x < coll50.x )
 				{
-					if( tmp.y<coll42.y&&tmp.y>coll41.y )
+					if( mousePos.y<coll42.y&&mousePos.y>coll41.y )
 					{
 						tmpxx.transform.position = new Vector3( (coll40.x+coll50.x)/2, 
 						                                       (coll42.y+coll41.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<coll41.y&&tmp.y>coll40.y)
+					}else if( mousePos.y<coll41.y&&mousePos.y>coll40.y)
 					{
 						tmpxx.transform.position = new Vector3( (coll40.x+coll50.x)/2, 
 						                                       (coll41.y+coll40.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<coll40.y && tmp.y>(coll40.y-(coll41.y-coll40.y)))
+					}else if( mousePos.y<coll40.y && mousePos.y>(coll40.y-(coll41.y-coll40.y)))
 					{
 						tmpxx.transform.position = new Vector3( (coll40.x+coll50.x)/2, 
 						                                       (coll41.y+coll40.y)/2-(coll41.y-coll40.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -334,28 +334,28 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						isSet = false;
 					}
 				}
-				else if( tmp.x>coll50.x && tmp.x < (coll50.x*2-coll40.x))
+				else if( mousePos.x>coll50.x && mousePos.x < (coll50.x*2-coll40.x))
 				{
-					if( tmp.y<coll42.y&&tmp.y>coll41.y )
+					if( mousePos.y<coll42.y&&mousePos.y>coll41.y )
 					{
 						tmpxx.transform.position = new Vector3( (coll50.x*3-coll40.x)/2, 
 						                                       (coll42.y+coll41.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<coll41.y&&tmp.y>coll40.y)
+					}else if( mousePos.y<coll41.y&&mousePos.y>coll40.y)
 					{
 						tmpxx.transform.position = new Vector3( (coll50.x*3-coll40.x)/2, 
 						                                       (coll41.y+coll40.y)/2, 
 						                                       tmpxx.transform.position.z );
 						can_set();
-					}else if( tmp.y<coll40.y && tmp.y>(coll40.y-(coll41.y-coll40.y)))
+					}else if( mousePos.y<coll40.y && mousePos.y>(coll40.y-(coll41.y-coll40.y)))
 					{
 						tmpxx.transform.position = new Vector3( (coll50.x*3-coll40.x)/2, 
 						                                       (coll41.y+coll40.y)/2-(coll41.y-coll40.y), 
 						                                       tmpxx.transform.position.z );
 						can_set();
 					}else{
-						tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+						tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 						if( info.Get_width()==1)
 						{
 							plantMove_tmp.buttom.spriteName = "red";
@@ -366,7 +366,7 @@ public class PVZ_button_garden_chooseplant : NGUI_buttonBase
 						isSet = false;
 					}
 				}else{
-					tmpxx.transform.position = new Vector3( tmp.x,tmp.y,tmpxx.transform.position.z );
+					tmpxx.transform.position = new Vector3( mousePos.x,mousePos.y,tmpxx.transform.position.z );
 					if( info.Get_width()==1)
 					{
 						plantMove_tmp.buttom.spriteName = "red";

@@ -59,17 +59,17 @@ public class TestSocket : MonoBehaviour, ActionListener {
             if(actionEvent.isOK())
             {
                 print("certify success!");
-                ByteBuffer bb = actionEvent.parameter as ByteBuffer;
+                ByteBuffer buffer = actionEvent.parameter as ByteBuffer;
 
-                string token = bb.readUTF();
-                bb.clear();
-                bb.writeUTF(token);
+                string token = buffer.readUTF();
+                buffer.clear();
+                buffer.writeUTF(token);
 
                 //发送用户的信息
-                bb.writeUTF(id);
-                bb.writeUTF(userName);
-                bb.writeBoolean(false);
-                DataAccessHandler.instance.access(TcpManager.connect, (int)MsgId.LOGIN_REQ_MSGID, bb, new ActionEvent(this, "login"));
+                buffer.writeUTF(id);
+                buffer.writeUTF(userName);
+                buffer.writeBoolean(false);
+                DataAccessHandler.instance.access(TcpManager.connect, (int)MsgId.LOGIN_REQ_MSGID, buffer, new ActionEvent(this, "login"));
 
             }else
             {

@@ -237,8 +237,7 @@ public class PVZ_windowVipBuy : NGUI_windowBase {
 			switch(InWhichBattle)
 			{
 				case 1:
-					GameObject obj = NGUI_manager.openWindow("PVZ_plantChoose");
-					PVZ_windowPlantChoose plantChoose = obj.GetComponent<PVZ_windowPlantChoose>();
+					PVZ_windowPlantChoose plantChoose = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
 					plantChoose.inActivityDungeon = true;
 					// Only for activity dungeons, and only when their chapter or gate window still
 					// exists.
@@ -249,22 +248,19 @@ public class PVZ_windowVipBuy : NGUI_windowBase {
 				break;
 				
 				case 2:
-					GameObject obj1 = NGUI_manager.openWindow("PVZ_plantChoose");
-					PVZ_windowPlantChoose plantChoose2 = obj1.GetComponent<PVZ_windowPlantChoose>();
+					PVZ_windowPlantChoose plantChoose2 = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
 					plantChoose2.inCave = true;
 					plantChoose2.initUI(caveInfo);
 					hideWindow();
 				break;
 				case 3:
-					GameObject obj2 = NGUI_manager.openWindow("PVZ_plantChoose");
-					PVZ_windowPlantChoose plantChoose3 = obj2.GetComponent<PVZ_windowPlantChoose>();
+					PVZ_windowPlantChoose plantChoose3 = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
 					plantChoose3.inStoneDungeons = true;
 					plantChoose3.initUI(caveInfo);
 					hideWindow();
 				break;
 				case 4:
-					GameObject obj3 = NGUI_manager.openWindow("PVZ_plantChoose");
-					PVZ_windowPlantChoose plantChoose4 = obj3.GetComponent<PVZ_windowPlantChoose>();
+					PVZ_windowPlantChoose plantChoose4 = NGUI_manager.openWindow("PVZ_plantChoose").GetComponent<PVZ_windowPlantChoose>();
 					plantChoose4.InWorldDungeons = true;
 					plantChoose4.dungeon = dungeon;
 					plantChoose4.initUI(caveInfo);

@@ -13,7 +13,7 @@ public class PVZ_windowFriends : NGUI_windowBase
 	/// Set to true when a 1011 reply is "true" and reset to false when it is "false"; any other
 	/// reply text leaves it unchanged.
 	/// </summary>
-	public static bool isFalse=false;
+	public static bool friendAdded=false;
 
 	public PVZ_contentFriends contentBase;
 
@@ -360,13 +360,13 @@ public class PVZ_windowFriends : NGUI_windowBase
 		{
 			if(netNode.netNode.text=="false")
 			{
-				isFalse=false;
+				friendAdded=false;
 				game_manager.CreateYellowBanner(PVZ_XML_manager.getLanguageByName("@IOS077"));
 				return;
 			}
 			if(netNode.netNode.text=="true")
 			{
-				isFalse=true;
+				friendAdded=true;
 				
 			}
 		}

@@ -39,7 +39,7 @@ public class SocialTests : GameTest
         Reply("pvz/index.php/friend/add", "true");
         Run("click PVZ_windowFriends/contentBase/0PVZ_buttonToolFriends/buttonAdd", "wait 0.5");
         Assert.Contains("GET /pvz/index.php/friend/add?id=31&", ServerLog.ToString());
-        Assert.True(PVZ_windowFriends.isFalse);
+        Assert.True(PVZ_windowFriends.friendAdded);
 
         PVZ_windowFriends.SetRequestCount(2);
         string req = Run("click PVZ_windowFriends/Button_AddFriends", "wait 0.5", "show PVZ_windowFriends/content");
@@ -79,10 +79,10 @@ public class SocialTests : GameTest
         Assert.Equal(2, PVZ_windowFriends.RequestCount);
         Assert.Equal("2", NGUI_manager.mainWindow.FriendTrans.GetComponent<PVZ_buttonFriend>().requestCountLabel.text);
 
-        PVZ_windowFriends.isFalse = true;
+        PVZ_windowFriends.friendAdded = true;
         Reply("pvz/index.php/friend/add", "false");
         Run("click PVZ_windowFriends/Button_Recommend", "wait 0.5", "click PVZ_windowFriends/contentBase/0PVZ_buttonToolFriends/buttonAdd", "wait 0.5");
-        Assert.False(PVZ_windowFriends.isFalse);
+        Assert.False(PVZ_windowFriends.friendAdded);
 
         Run("click PVZ_windowFriends/Button_MyFriends", "wait 0.8", "click PVZ_windowFriends/tableFriends/0PVZ_buttonToolMyFriends1/buttonDeleteFriend", "wait 0.5");
         Assert.Contains("YellowBanner label=\"The friend could not be deleted.\"", Run("show"));

@@ -123,45 +123,45 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		case 1:
 		{
 			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
-			Transform nguipart = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
-			if (nguipart != null)
+			Transform otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
+			if (otherDigits != null)
 			{
-				nguipart.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
-			nguipart = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
-			if (nguipart != null)
+			otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
+			if (otherDigits != null)
 			{
-				nguipart.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
 			break;
 		}
 		case 2:
 		{
 			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
-			Transform nguipart2 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
-			if (nguipart2 != null)
+			Transform otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
+			if (otherDigits != null)
 			{
-				nguipart2.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
-			nguipart2 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
-			if (nguipart2 != null)
+			otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
+			if (otherDigits != null)
 			{
-				nguipart2.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
 			break;
 		}
 		case 3:
 		{
 			digitsRoot = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberThree");
-			Transform nguipart3 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
-			if (nguipart3 != null)
+			Transform otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberTwo");
+			if (otherDigits != null)
 			{
-				nguipart3.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
-			nguipart3 = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
-			if (nguipart3 != null)
+			otherDigits = this.GetNGUIPart<Transform>(numberRoot.transform, "NumberOne");
+			if (otherDigits != null)
 			{
-				nguipart3.gameObject.SetActive(false);
+				otherDigits.gameObject.SetActive(false);
 			}
 			break;
 		}
@@ -371,10 +371,10 @@ public class PVZ_inviteWindow : NGUI_windowBase
 	/// </summary>
 	private void SendRequest(string url, string nodeDescribe, int nodeId)
 	{
-		PVZ_netNode_ctrl pvz_netNode_ctrl = PVZ_networkManager.createNetNode(this, nodeDescribe, nodeId, url);
+		PVZ_netNode_ctrl node = PVZ_networkManager.createNetNode(this, nodeDescribe, nodeId, url);
 		PVZ_networkManager.setFullScreentLoading(false);
 		PVZ_networkManager.CleanNetNodeList();
-		PVZ_networkManager.addNetNodeToList(pvz_netNode_ctrl);
+		PVZ_networkManager.addNetNodeToList(node);
 		PVZ_networkManager.beginNetNodeList();
 	}
 
@@ -448,12 +448,12 @@ public class PVZ_inviteWindow : NGUI_windowBase
 		}
 		else if (netNode.ID == 200 && base.checkReturnData(netNode))
 		{
-			XmlDocument xmlDocument2 = PVZ_XML_manager.LoadFileFormString(netNode.netNode.text);
-			XmlElement xmlElement2 = (XmlElement)xmlDocument2.DocumentElement.SelectSingleNode("/root/invite");
-			if (xmlElement2 != null && xmlElement2.HasAttribute("status"))
+			XmlDocument awardDocument = PVZ_XML_manager.LoadFileFormString(netNode.netNode.text);
+			XmlElement inviteElement = (XmlElement)awardDocument.DocumentElement.SelectSingleNode("/root/invite");
+			if (inviteElement != null && inviteElement.HasAttribute("status"))
 			{
 				// Only status "1" counts as claimed; the button stays active otherwise.
-				if (xmlElement2.GetAttribute("status") == "1")
+				if (inviteElement.GetAttribute("status") == "1")
 				{
 					if (this.currentReceiveRewardButton != null)
 					{

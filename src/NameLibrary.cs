@@ -87,7 +87,7 @@ public class NameLibrary
 			InitName();
 		}
 		
-		string gname = surname[Random.Range(0,surname.Length)];
+		string fullName = surname[Random.Range(0,surname.Length)];
 		// The int overload excludes the maximum, so this gives one or two given-name parts: for
 		// example, a surname plus two picks.
 		int lengthOfName = Random.Range(1, 3);
@@ -95,17 +95,17 @@ public class NameLibrary
 		{
 			for (int i = 0; i < lengthOfName; i++)
 			{
-				gname += manFirstname[Random.Range(0, manFirstname.Length)];
+				fullName += manFirstname[Random.Range(0, manFirstname.Length)];
 			}
 		}
 		else
 		{
 			for (int i = 0; i < lengthOfName; i++)
 			{
-				gname += girlFirstname[Random.Range(0, girlFirstname.Length)];
+				fullName += girlFirstname[Random.Range(0, girlFirstname.Length)];
 			}
 		}
 
-		return gname;
+		return fullName;
 	}
 }

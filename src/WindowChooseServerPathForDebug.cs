@@ -9,8 +9,8 @@ public class WindowChooseServerPathForDebug :NGUI_windowBase
     /// <summary>
     /// PlayerPrefs keys for the typed host and the chosen list entry.
     /// </summary>
-    string key1 = "data1";
-    string key2 = "data2";
+    string hostKey = "data1";
+    string entryKey = "data2";
     public string resultUrl
     {
         get
@@ -69,21 +69,21 @@ public class WindowChooseServerPathForDebug :NGUI_windowBase
 
     void SaveData()
     {
-        PlayerPrefs.SetString(key1, input.text);
-        PlayerPrefs.SetString(key2, popupList.selection);
+        PlayerPrefs.SetString(hostKey, input.text);
+        PlayerPrefs.SetString(entryKey, popupList.selection);
     }
 
     void LoadData()
     {
         // GetString returns empty for a missing key, and blank stored values are ignored, so the
         // current defaults stay.
-        string savedHost = PlayerPrefs.GetString(key1);
+        string savedHost = PlayerPrefs.GetString(hostKey);
         if (savedHost.Trim() != string.Empty)
         {
             input.text = savedHost;
         }
 
-        string savedEntry = PlayerPrefs.GetString(key2);
+        string savedEntry = PlayerPrefs.GetString(entryKey);
         if (savedEntry.Trim() != string.Empty)
         {
             popupList.selection = savedEntry;

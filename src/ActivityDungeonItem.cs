@@ -160,9 +160,9 @@ public class ActivityDungeonItem : NGUI_buttonBase
         return name;
     }
 
-    public static void Setname(string na)
+    public static void Setname(string newName)
     {
-        name = na;
+        name = newName;
     }
     public override void DoClickEvent()
     {

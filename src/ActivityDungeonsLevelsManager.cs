@@ -118,10 +118,10 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
             // this loop.
             for (int i = 0; i < ItemRoot.childCount; i++)
             {
-                Transform tran = ItemRoot.GetChild(i);
-                if (tran != null)
+                Transform child = ItemRoot.GetChild(i);
+                if (child != null)
                 {
-                    Destroy(tran.gameObject);
+                    Destroy(child.gameObject);
                 }
             }
         }
@@ -204,10 +204,10 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
                         data = jsonData.le[index * 12 + i];
                     }
 
-                    Transform tran = newObj.transform.FindChild("ChapterButton" + (i + 1));
-                    if (tran != null)
+                    Transform levelButton = newObj.transform.FindChild("ChapterButton" + (i + 1));
+                    if (levelButton != null)
                     {
-                        ActivityLevelItem itemScript = tran.GetComponent<ActivityLevelItem>();
+                        ActivityLevelItem itemScript = levelButton.GetComponent<ActivityLevelItem>();
                         if (itemScript != null)
                         {
                             itemScript.setFatherWindow(this);
@@ -286,9 +286,9 @@ public class ActivityDungeonsLevelsManager : NGUI_windowBase
 
     private void RequestChallengeGate(string id,string cid,string battleOrgs,string diff,bool isFullScreen)
     {
-        string[] strarr = new string[] { id, cid, battleOrgs, diff };
+        string[] pars = new string[] { id, cid, battleOrgs, diff };
         // Net node id 82 identifies the challenge reply.
-        RequestInfo("challenge", 82, "challengeLevels", strarr, isFullScreen);
+        RequestInfo("challenge", 82, "challengeLevels", pars, isFullScreen);
     }
     
     private void RequestInfo(string requestApi, int nodeId, string nodeDescribe, string[] parameters, bool isFullScreen)

@@ -360,10 +360,10 @@ public class WindowActivityDungeonsChapter : NGUI_windowBase
         {
             // With no root given, the search starts at the scene's UIRoot, that is, the whole NGUI
             // tree.
-            UIRoot ngui = FindObjectOfType(typeof(UIRoot)) as UIRoot;
-            if (ngui != null)
+            UIRoot uiRoot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
+            if (uiRoot != null)
             {
-                root = ngui.transform;
+                root = uiRoot.transform;
             }
         }
 
